@@ -1,0 +1,131 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.SolriNex.Controls.Utils;
+using DevExpress.SolriNex.Controls.Utils.Drawing;
+using DevExpress.SolriNex.Controls.LookAndFeel;
+using DevExpress.SolriNex.Controls.XtraEditors.Controls;
+using DevExpress.SolriNex.Controls.XtraEditors.Drawing;
+using DevExpress.SolriNex.Controls.XtraEditors.ViewInfo;
+
+namespace DevExpress.SolriNex.Controls.XtraEditors {
+	/// <summary>
+	/// A control painted from its Style (also named Appearance): OnPaint calculates the view info
+	/// and hands it to the painter; mouse and focus changes repaint when the state changes.
+	/// </summary>
+	public class BaseStyleControl : BaseControl {
+		ViewStyle style;
+		UserLookAndFeel lookAndFeel;
+		BorderStyles borderStyle;
+		BaseStyleControlViewInfo viewInfo;
+		BaseControlPainter painter;
+		public BaseStyleControl() {
+			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
+			borderStyle = BorderStyles.Default;
+			style = new ViewStyle("ControlStyle");
+			style.BackColor = SystemColors.Control;
+			style.ForeColor = SystemColors.ControlText;
+			style.StyleOptions = ViewStyle.DefaultStyleOptions;
+			style.Changed += new EventHandler(OnStyleChanged);
+			lookAndFeel = new UserLookAndFeel();
+			lookAndFeel.StyleChanged += new EventHandler(OnStyleChanged);
+		}
+		protected override void Dispose(bool disposing) {
+			if(disposing) lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Appearance")]
+		public virtual ViewStyle Style { get { return style; } }
+		/// <summary>
+		/// Another name for Style.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Appearance")]
+		public ViewStyle Appearance { get { return Style; } }
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Appearance")]
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+		[DefaultValue(BorderStyles.Default), Category("Appearance")]
+		public BorderStyles BorderStyle {
+			get { return borderStyle; }
+			set {
+				if(borderStyle == value) return;
+				borderStyle = value;
+				LayoutChanged();
+			}
+		}
+		[Browsable(false)]
+		public bool IsDesignMode { get { return DesignMode; } }
+		protected virtual BaseStyleControlViewInfo CreateViewInfo() { return new BaseStyleControlViewInfo(this); }
+		protected virtual BaseControlPainter CreatePainter() { return new BaseControlPainter(); }
+		protected internal BaseStyleControlViewInfo ViewInfo {
+			get {
+				if(viewInfo == null) viewInfo = CreateViewInfo();
+				return viewInfo;
+			}
+		}
+		protected BaseControlPainter Painter {
+			get {
+				if(painter == null) painter = CreatePainter();
+				return painter;
+			}
+		}
+		public void LayoutChanged() {
+			Invalidate();
+		}
+		protected virtual void OnStyleChanged(object sender, EventArgs e) {
+			LayoutChanged();
+		}
+		protected void UpdateViewInfoState() {
+			if(ViewInfo.UpdateState()) Invalidate();
+		}
+		protected override void OnPaintBackground(PaintEventArgs e) {
+			if(Style.BackColor.A != 255) base.OnPaintBackground(e);
+		}
+		protected override void OnPaint(PaintEventArgs e) {
+			using(GraphicsCache cache = new GraphicsCache(e.Graphics)) {
+				ViewInfo.CalcViewInfo(e.Graphics, ClientRectangle);
+				Painter.Draw(new ControlGraphicsInfoArgs(ViewInfo, cache, ClientRectangle));
+			}
+			base.OnPaint(e);
+		}
+		protected override void OnMouseEnter(EventArgs e) {
+			base.OnMouseEnter(e);
+			UpdateViewInfoState();
+		}
+		protected override void OnMouseLeave(EventArgs e) {
+			base.OnMouseLeave(e);
+			UpdateViewInfoState();
+		}
+		protected override void OnMouseMove(MouseEventArgs e) {
+			base.OnMouseMove(e);
+			UpdateViewInfoState();
+		}
+		protected override void OnEnabledChanged(EventArgs e) {
+			base.OnEnabledChanged(e);
+			LayoutChanged();
+		}
+		protected override void OnTextChanged(EventArgs e) {
+			base.OnTextChanged(e);
+			LayoutChanged();
+		}
+	}
+	/// <summary>
+	/// A container painted from its Appearance: gradient background and a border after
+	/// BorderStyle, in the appearance's border colour.
+	/// </summary>
+	public class PanelControl : BaseStyleControl, ISupportInitialize {
+		public PanelControl() {
+			SetStyle(ControlStyles.ContainerControl, true);
+			SetStyle(ControlStyles.Selectable, false);
+			TabStop = false;
+		}
+		public void BeginInit() {
+			SuspendLayout();
+		}
+		public void EndInit() {
+			ResumeLayout(false);
+			LayoutChanged();
+		}
+		protected override Size DefaultSize { get { return new Size(200, 100); } }
+	}
+}

@@ -1,0 +1,26 @@
+namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
+	/// <summary>
+	/// Default is the sunken 3D frame of editors and the raised one of buttons.
+	/// </summary>
+	public enum BorderStyles { Default, NoBorder, Simple, HotFlat, Style3D }
+	public enum PopupBorderStyles { Default, NoBorder, Flat, Style3D, Simple }
+	public enum ButtonPredefines { Ellipsis, Glyph }
+	public enum PictureSizeMode { Clip, Stretch, StretchHorizontal, StretchVertical }
+	/// <summary>
+	/// Default keeps an Image value an Image and stores anything else as bytes.
+	/// </summary>
+	public enum PictureStoreMode { Default, Image }
+	/// <summary>
+	/// Standard is the 3D box, Radio the round glyph, Style5 a flat box drawn in the fore colour.
+	/// </summary>
+	public enum CheckStyles { Standard, Radio, Style5 }
+	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+	public enum TimeFormat { HourMinSec }
+	public enum HourFormat { Default }
+	/// <summary>
+	/// Broken fills with separate blocks, Solid with one bar.
+	/// </summary>
+	public enum ProgressViewStyle { Broken, Solid }
+	public enum ProgressKind { Horizontal, Vertical }
+	public enum CalcButtonType { None }
+}

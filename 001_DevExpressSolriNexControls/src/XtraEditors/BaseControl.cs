@@ -2,11 +2,16 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.Utils;
+using DevExpress.SolriNex.Controls.Utils.Drawing;
+using DevExpress.SolriNex.Controls.XtraEditors.Drawing;
+using DevExpress.SolriNex.Controls.XtraEditors.ViewInfo;
 
 namespace DevExpress.SolriNex.Controls.XtraEditors {
 	public enum InplaceType { Standalone, Grid }
 	/// <summary>
-	/// The base of the library's controls: the tooltip a ToolTipController shows over it.
+	/// The base of the library's controls: the tooltip a ToolTipController shows over it, and the
+	/// paint pass (OnPaint calculates the view info and hands it to the painter; the mouse
+	/// repaints when the state changes).
 	/// </summary>
 	[ToolboxItem(false)]
 	public class BaseControl : Control {
@@ -36,6 +41,22 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		public ToolTipIconType ToolTipIconType {
 			get { return toolTipIconType; }
 			set { toolTipIconType = value; }
+		}
+		protected virtual BaseControlViewInfo ViewInfoCore { get { return null; } }
+		protected virtual BaseControlPainter PainterCore { get { return null; } }
+		protected void UpdateViewInfoState() {
+			if(ViewInfoCore.UpdateState()) Invalidate();
+		}
+		protected override void OnPaint(PaintEventArgs e) {
+			using(GraphicsCache cache = new GraphicsCache(e.Graphics)) {
+				ViewInfoCore.CalcViewInfo(e.Graphics, ClientRectangle);
+				PainterCore.Draw(new ControlGraphicsInfoArgs(ViewInfoCore, cache, ClientRectangle));
+			}
+			base.OnPaint(e);
+		}
+		protected override void OnMouseMove(MouseEventArgs e) {
+			base.OnMouseMove(e);
+			UpdateViewInfoState();
 		}
 		protected override void Dispose(bool disposing) {
 			if(disposing) ToolTipController = null;

@@ -14,8 +14,7 @@ using DevExpress.SolriNex.Controls.XtraEditors.ViewInfo;
 namespace DevExpress.SolriNex.Controls.XtraEditors {
 	/// <summary>
 	/// The base of the editors. Its repository item, view info and painter come from the
-	/// registration of its EditorTypeName; OnPaint calculates the view info and hands it to the
-	/// painter. Keys reach the editor through OnEditorKeyDown/Up/Press.
+	/// registration of its EditorTypeName. Keys reach the editor through OnEditorKeyDown/Up/Press.
 	/// </summary>
 	public abstract class BaseEdit : BaseControl {
 		RepositoryItem fProperties;
@@ -51,7 +50,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Properties")]
 		public RepositoryItem Properties { get { return fProperties; } }
 		protected internal BaseEditViewInfo ViewInfo { get { return fViewInfo; } }
-		protected BaseControlPainter Painter { get { return fPainter; } }
+		protected override BaseControlViewInfo ViewInfoCore { get { return fViewInfo; } }
+		protected override BaseControlPainter PainterCore { get { return fPainter; } }
 		[Bindable(true), DefaultValue(null), Category("Data")]
 		public virtual object EditValue {
 			get { return fEditValue; }
@@ -106,22 +106,12 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		public virtual void LayoutChanged() {
 			Invalidate();
 		}
-		protected void UpdateViewInfoState() {
-			if(ViewInfo.UpdateState()) Invalidate();
-		}
 		/// <summary>
 		/// The painter fills the background itself unless the editor shows its parent.
 		/// </summary>
 		protected virtual bool AllowPaintBackground { get { return false; } }
 		protected override void OnPaintBackground(PaintEventArgs e) {
 			if(AllowPaintBackground) base.OnPaintBackground(e);
-		}
-		protected override void OnPaint(PaintEventArgs e) {
-			using(GraphicsCache cache = new GraphicsCache(e.Graphics)) {
-				ViewInfo.CalcViewInfo(e.Graphics, ClientRectangle);
-				Painter.Draw(new ControlGraphicsInfoArgs(ViewInfo, cache, ClientRectangle));
-			}
-			base.OnPaint(e);
 		}
 		protected override void OnEnabledChanged(EventArgs e) {
 			base.OnEnabledChanged(e);
@@ -167,10 +157,6 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		protected override void OnMouseLeave(EventArgs e) {
 			base.OnMouseLeave(e);
 			CheckMouseHere();
-		}
-		protected override void OnMouseMove(MouseEventArgs e) {
-			base.OnMouseMove(e);
-			UpdateViewInfoState();
 		}
 		#endregion
 		#region keys

@@ -11,8 +11,7 @@ using DevExpress.SolriNex.Controls.XtraEditors.ViewInfo;
 
 namespace DevExpress.SolriNex.Controls.XtraEditors {
 	/// <summary>
-	/// A control painted from its Style (also named Appearance): OnPaint calculates the view info
-	/// and hands it to the painter; mouse and focus changes repaint when the state changes.
+	/// A control painted from its Style (also named Appearance).
 	/// </summary>
 	public class BaseStyleControl : BaseControl {
 		ViewStyle style;
@@ -63,7 +62,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 				return viewInfo;
 			}
 		}
-		protected BaseControlPainter Painter {
+		protected override BaseControlViewInfo ViewInfoCore { get { return ViewInfo; } }
+		protected override BaseControlPainter PainterCore {
 			get {
 				if(painter == null) painter = CreatePainter();
 				return painter;
@@ -75,18 +75,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		protected virtual void OnStyleChanged(object sender, EventArgs e) {
 			LayoutChanged();
 		}
-		protected void UpdateViewInfoState() {
-			if(ViewInfo.UpdateState()) Invalidate();
-		}
 		protected override void OnPaintBackground(PaintEventArgs e) {
 			if(Style.BackColor.A != 255) base.OnPaintBackground(e);
-		}
-		protected override void OnPaint(PaintEventArgs e) {
-			using(GraphicsCache cache = new GraphicsCache(e.Graphics)) {
-				ViewInfo.CalcViewInfo(e.Graphics, ClientRectangle);
-				Painter.Draw(new ControlGraphicsInfoArgs(ViewInfo, cache, ClientRectangle));
-			}
-			base.OnPaint(e);
 		}
 		protected override void OnMouseEnter(EventArgs e) {
 			base.OnMouseEnter(e);
@@ -94,10 +84,6 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		}
 		protected override void OnMouseLeave(EventArgs e) {
 			base.OnMouseLeave(e);
-			UpdateViewInfoState();
-		}
-		protected override void OnMouseMove(MouseEventArgs e) {
-			base.OnMouseMove(e);
 			UpdateViewInfoState();
 		}
 		protected override void OnEnabledChanged(EventArgs e) {

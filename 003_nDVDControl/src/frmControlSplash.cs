@@ -6,6 +6,7 @@ using Microsoft.VisualBasic;
 
 namespace nDVDControl
 {
+	using DevExpress = global::DevExpress.SolriNex.Controls;
 	/// <summary>
 	/// Borderless, topmost window centred on screen that explains the tray icon and stores whether
 	/// it should be shown again.

@@ -131,6 +131,14 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
 		protected override BorderPainter GetBorderPainter() {
 			return BorderHelper.GetPainter(OwnerControl.BorderStyle, OwnerControl.LookAndFeel);
 		}
+		/// <summary>
+		/// A plain styled control (a panel) is not hot-tracked.
+		/// </summary>
+		protected override bool UpdateObjectState() {
+			ObjectState old = State;
+			UpdateEnabledState();
+			return old != State;
+		}
 	}
 	public enum EditHitTest { None, InEdit, MaskBox }
 	/// <summary>

@@ -7,22 +7,24 @@ using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 namespace DevExpress.SolriNex.Controls.XtraEditors.Drawing {
 	public class ProgressBarObjectInfoArgs : ObjectInfoArgs {
 		float percent;
-		Color startColor, endColor;
+		Color backColor, startColor, endColor;
 		ProgressViewStyle viewStyle;
 		ProgressKind kind;
 		public float Percent { get { return percent; } set { percent = value; } }
+		public Color BackColor { get { return backColor; } set { backColor = value; } }
 		public Color StartColor { get { return startColor; } set { startColor = value; } }
 		public Color EndColor { get { return endColor; } set { endColor = value; } }
 		public ProgressViewStyle ViewStyle { get { return viewStyle; } set { viewStyle = value; } }
 		public ProgressKind Kind { get { return kind; } set { kind = value; } }
 	}
 	/// <summary>
-	/// Fills Percent of the bounds, left to right or bottom to top, with a gradient from
-	/// StartColor to EndColor; Broken cuts the fill into blocks.
+	/// Fills the bounds with BackColor, then Percent of them, left to right or bottom to top, with
+	/// a gradient from StartColor to EndColor; Broken cuts the fill into blocks.
 	/// </summary>
 	public class ProgressBarObjectPainter : ObjectPainter {
 		public override void DrawObject(ObjectInfoArgs e) {
 			ProgressBarObjectInfoArgs pi = (ProgressBarObjectInfoArgs)e;
+			using(Brush back = new SolidBrush(pi.BackColor)) e.Graphics.FillRectangle(back, e.Bounds);
 			Rectangle r = Rectangle.Inflate(e.Bounds, -1, -1);
 			if(r.Width <= 0 || r.Height <= 0 || pi.Percent <= 0) return;
 			bool vertical = pi.Kind == ProgressKind.Vertical;

@@ -42,6 +42,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
 			base.CalcContentRect(bounds);
 			progressInfo.Bounds = ContentRect;
 			progressInfo.Percent = Percent;
+			progressInfo.BackColor = PaintStyle.BackColor;
 			progressInfo.StartColor = Item.StartColor;
 			progressInfo.EndColor = Item.EndColor;
 			progressInfo.ViewStyle = Item.ProgressViewStyle;

@@ -103,8 +103,16 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			ViewInfo.RefreshDisplayText = true;
 			LayoutChanged();
 		}
+		/// <summary>
+		/// The view info is calculated at once, so hit tests hold before the next paint.
+		/// </summary>
 		public virtual void LayoutChanged() {
+			ViewInfo.CalcViewInfo(null, ClientRectangle);
 			Invalidate();
+		}
+		protected override void OnResize(EventArgs e) {
+			base.OnResize(e);
+			LayoutChanged();
 		}
 		/// <summary>
 		/// The painter fills the background itself unless the editor shows its parent.

@@ -237,6 +237,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		}
 
 		protected virtual void OnPropertiesChanged() {
+			if(lockUpdate != 0) return;
 			RaisePropertiesChanged(EventArgs.Empty);
 		}
 		protected virtual void RaisePropertiesChanged(EventArgs e) {

@@ -24,7 +24,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			maskBox.KeyUp += new KeyEventHandler(OnMaskBox_KeyUp);
 			maskBox.KeyPress += new KeyPressEventHandler(OnMaskBox_KeyPress);
 			Controls.Add(maskBox);
-			UpdateMaskBox();
+			LayoutChanged();
 		}
 		public override string EditorTypeName { get { return "TextEdit"; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Properties")]
@@ -58,11 +58,10 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			if(maskBox != null) maskBox.SetEditValue(EditValue, ViewInfo.DisplayText, true);
 		}
 		/// <summary>
-		/// Lays the box out from a fresh view info and gives it the settings and paint style.
+		/// Lays the box out from the view info and gives it the settings and paint style.
 		/// </summary>
 		protected virtual void UpdateMaskBox() {
 			if(maskBox == null) return;
-			ViewInfo.CalcViewInfo(null, ClientRectangle);
 			maskBox.Bounds = ViewInfo.MaskBoxRect;
 			maskBox.Visible = ViewInfo.AllowMaskBox && Properties.TextEditStyle != TextEditStyles.HideTextEditor;
 			maskBox.ReadOnly = Properties.ReadOnly || Properties.TextEditStyle == TextEditStyles.DisableTextEditor;
@@ -74,11 +73,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			maskBox.MaxLength = Properties.MaxLength == 0 ? 32767 : Properties.MaxLength;
 		}
 		public override void LayoutChanged() {
-			UpdateMaskBox();
 			base.LayoutChanged();
-		}
-		protected override void OnResize(EventArgs e) {
-			base.OnResize(e);
 			UpdateMaskBox();
 		}
 		protected override void OnGotFocus(EventArgs e) {

@@ -44,6 +44,20 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		}
 		protected virtual BaseControlViewInfo ViewInfoCore { get { return null; } }
 		protected virtual BaseControlPainter PainterCore { get { return null; } }
+		public virtual void LayoutChanged() {
+			Invalidate();
+		}
+		/// <summary>
+		/// The painter fills the background itself unless its style lets the parent show through.
+		/// </summary>
+		protected virtual bool AllowPaintBackground { get { return ViewInfoCore.PaintStyle.BackColor.A != 255; } }
+		protected override void OnPaintBackground(PaintEventArgs e) {
+			if(AllowPaintBackground) base.OnPaintBackground(e);
+		}
+		protected override void OnEnabledChanged(EventArgs e) {
+			base.OnEnabledChanged(e);
+			LayoutChanged();
+		}
 		protected void UpdateViewInfoState() {
 			if(ViewInfoCore.UpdateState()) Invalidate();
 		}

@@ -106,23 +106,12 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		/// <summary>
 		/// The view info is calculated at once, so hit tests hold before the next paint.
 		/// </summary>
-		public virtual void LayoutChanged() {
+		public override void LayoutChanged() {
 			ViewInfo.CalcViewInfo(null, ClientRectangle);
-			Invalidate();
+			base.LayoutChanged();
 		}
 		protected override void OnResize(EventArgs e) {
 			base.OnResize(e);
-			LayoutChanged();
-		}
-		/// <summary>
-		/// The painter fills the background itself unless the editor shows its parent.
-		/// </summary>
-		protected virtual bool AllowPaintBackground { get { return false; } }
-		protected override void OnPaintBackground(PaintEventArgs e) {
-			if(AllowPaintBackground) base.OnPaintBackground(e);
-		}
-		protected override void OnEnabledChanged(EventArgs e) {
-			base.OnEnabledChanged(e);
 			LayoutChanged();
 		}
 		protected override void OnGotFocus(EventArgs e) {

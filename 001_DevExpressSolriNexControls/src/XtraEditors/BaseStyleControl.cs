@@ -69,14 +69,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 				return painter;
 			}
 		}
-		public void LayoutChanged() {
-			Invalidate();
-		}
 		protected virtual void OnStyleChanged(object sender, EventArgs e) {
 			LayoutChanged();
-		}
-		protected override void OnPaintBackground(PaintEventArgs e) {
-			if(Style.BackColor.A != 255) base.OnPaintBackground(e);
 		}
 		protected override void OnMouseEnter(EventArgs e) {
 			base.OnMouseEnter(e);
@@ -85,10 +79,6 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		protected override void OnMouseLeave(EventArgs e) {
 			base.OnMouseLeave(e);
 			UpdateViewInfoState();
-		}
-		protected override void OnEnabledChanged(EventArgs e) {
-			base.OnEnabledChanged(e);
-			LayoutChanged();
 		}
 		protected override void OnTextChanged(EventArgs e) {
 			base.OnTextChanged(e);

@@ -22,6 +22,8 @@ namespace Tests.Editors {
 		class Menu : PictureMenu {
 			public Menu(IPictureMenu edit) : base(edit) { }
 			public void Delete() { OnClickedDelete(null, EventArgs.Empty); }
+			public void Cut() { OnClickedCut(null, EventArgs.Empty); }
+			public void Paste() { OnClickedPaste(null, EventArgs.Empty); }
 			public void Paste(Image im) { PasteImage(im); }
 		}
 		static Bitmap Red(int w, int h) {
@@ -44,6 +46,21 @@ namespace Tests.Editors {
 					Assert.IsType<Bitmap>(p.EditValue);
 					menu.Delete();
 					Assert.Null(p.EditValue);
+				}
+			});
+		}
+
+		[Fact]
+		public void CutMovesThePictureThroughTheClipboard() {
+			Sta.Run(() => {
+				using(PictureEdit a = new PictureEdit())
+				using(PictureEdit b = new PictureEdit()) {
+					a.Image = Red(5, 5);
+					new Menu(a).Cut();
+					Assert.Null(a.EditValue);
+					b.Properties.PictureStoreMode = PictureStoreMode.Image;
+					new Menu(b).Paste();
+					Assert.Equal(new Size(5, 5), b.Image.Size);
 				}
 			});
 		}

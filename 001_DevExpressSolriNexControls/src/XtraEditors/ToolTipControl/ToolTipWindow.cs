@@ -40,7 +40,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ToolTipControl {
 			this.style = style;
 			Size textSize;
 			using(Graphics g = CreateGraphics()) textSize = Size.Ceiling(PaintStyle.CalcTextSize(g, text, MaxTextWidth));
-			Size = new Size(textSize.Width + IconWidth + 10, Math.Max(textSize.Height, icon == null ? 0 : 16) + 8);
+			Size = new Size(textSize.Width + IconWidth + 14, Math.Max(textSize.Height, icon == null ? 0 : 16) + 8);
 			Location = location;
 			Invalidate();
 			if(!Visible) Show();
@@ -51,7 +51,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ToolTipControl {
 			using(GraphicsCache cache = new GraphicsCache(e.Graphics)) s.FillRectangle(cache, r);
 			using(Pen pen = new Pen(s.BorderColor.IsEmpty ? SystemColors.WindowFrame : s.BorderColor)) e.Graphics.DrawRectangle(pen, 0, 0, r.Width - 1, r.Height - 1);
 			if(icon != null) e.Graphics.DrawIcon(icon, new Rectangle(5, 4, 16, 16));
-			s.DrawString(e.Graphics, text, new Rectangle(5 + IconWidth, 4, r.Width - 10 - IconWidth, r.Height - 8));
+			s.DrawString(e.Graphics, text, new Rectangle(5 + IconWidth, 4, r.Width - 8 - IconWidth, r.Height - 8));
 		}
 	}
 }

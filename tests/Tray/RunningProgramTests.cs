@@ -50,6 +50,32 @@ namespace Tests.Tray {
 			Assert.True(program.WaitForExit(5000));
 		}
 
+		/// <summary>
+		/// The icon docks in a system tray (trayer, at the top right of the display) and is clicked there (xdotool): a left
+		/// click, or "Launch nDVD", the first item of the menu that a right click opens to the left below the pointer.
+		/// </summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void ALeftClickOnTheTrayIconOrLaunchNDVDStartsThePlayer(bool menu) {
+			Process tray = Process.Start(new ProcessStartInfo("trayer", "--edge top --align right --widthtype pixel --width 100 --heighttype pixel --height 32") { UseShellExecute = false });
+			Started.Add(tray);
+			Process geometry = Process.Start(new ProcessStartInfo("xdotool", "getdisplaygeometry") { UseShellExecute = false, RedirectStandardOutput = true });
+			int width = int.Parse(geometry.StandardOutput.ReadToEnd().Split(' ')[0]);
+			Start();
+			string icon = (width - 13) + " 16";
+			if (menu) {
+				Process.Start("xdotool", "mousemove " + icon + " click 3").WaitForExit();
+				Thread.Sleep(1000);
+				Process.Start("xdotool", "mousemove " + (width - 133) + " 28").WaitForExit();
+				Thread.Sleep(500);
+				Process.Start("xdotool", "click 1").WaitForExit();
+			} else {
+				Process.Start("xdotool", "mousemove " + icon + " click 1").WaitForExit();
+			}
+			Assert.True(WaitFor(() => NewPlayers().Length > 0, 5000));
+		}
+
 		/// <summary>The keys are typed on the display (xdotool) and reach the program through its keyboard hook.</summary>
 		[Fact]
 		public void OnlyTheSelectedCtrlShiftKeyStartsThePlayer() {

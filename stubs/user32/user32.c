@@ -12,16 +12,14 @@
  *    named after the process in $TMPDIR/.devicebroadcast/ (see stubs/dvd/dvd). For each line
  *    "arrival E" or "removal E" read from it, it sends WM_DEVICECHANGE with DBT_DEVICEARRIVAL
  *    or DBT_DEVICEREMOVECOMPLETE and a DEV_BROADCAST_VOLUME for the drive to every top-level
- *    window of the process, as Windows does. The message is posted the way Mono's own
- *    PostMessage does it on X11: a client message of the "_SWF_PostMessageAtom" type carrying
- *    the window handle, the message, wParam and lParam.
+ *    window of the process, as Windows does. It goes as an X client message of the
+ *    "_SWF_PostMessageAtom" type, which Mono's X11 driver takes from its queue as a posted window
+ *    message (window handle, message, wParam, lParam).
  */
 #include <X11/Xlib.h>
-#include <X11/Xatom.h>
 #include <X11/keysym.h>
 #include <X11/extensions/record.h>
 #include <X11/extensions/XRes.h>
-#include <errno.h>
 #include <fcntl.h>
 #include <pthread.h>
 #include <stdint.h>

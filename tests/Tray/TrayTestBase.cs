@@ -25,6 +25,7 @@ namespace Tests.Tray {
 		readonly object savedRun;
 		readonly HashSet<int> playersBefore = new HashSet<int>(Players().Select(p => p.Id));
 		protected readonly List<Process> Started = new List<Process>();
+		readonly List<LowLevelKeyBoardhook> hooks = new List<LowLevelKeyBoardhook>();
 
 		protected TrayTestBase() {
 			foreach (string name in Settings)
@@ -36,6 +37,8 @@ namespace Tests.Tray {
 		}
 
 		public void Dispose() {
+			foreach (LowLevelKeyBoardhook hook in hooks)
+				hook.Dispose();
 			// The players go first, while the program that started them is there to reap them: a player left as a
 			// zombie still counts as running for the next program's Timer1.
 			foreach (Process process in NewPlayers().Concat(Started))
@@ -119,11 +122,12 @@ namespace Tests.Tray {
 
 		/// <summary>
 		/// A new tray form, with Timer1 stopped before it could tick: it ends the whole test process when it sees a
-		/// process named nDVD.
+		/// process named nDVD. Its keyboard hook is removed when the test ends.
 		/// </summary>
-		protected static frmnDVDcontrol NewForm() {
+		protected frmnDVDcontrol NewForm() {
 			frmnDVDcontrol form = new frmnDVDcontrol();
 			Field<System.Windows.Forms.Timer>(form, "_Timer1").Enabled = false;
+			hooks.Add(Field<LowLevelKeyBoardhook>(form, "_llkb"));
 			return form;
 		}
 

@@ -6,9 +6,6 @@ using nDVDControl;
 using Xunit;
 
 namespace Tests.Editors {
-	/// <summary>
-	/// Needs tests/Tests.csproj to reference 003; the file is renamed to SplashTests.cs then.
-	/// </summary>
 	public class SplashTests {
 		static string CloseWith(bool doNotShow) {
 			string stored = null;

@@ -1,0 +1,3 @@
+// RepositoryItemRadioGroup imports this namespace and calls nothing from it; declaring it is enough.
+namespace DevExpress.SolriNex.Controls.Utils.Serializing {
+}

@@ -14,6 +14,7 @@ namespace DevExpress.SolriNex.Controls.Utils.Drawing {
 		public GraphicsCache(Graphics g) {
 			this.graphics = g;
 		}
+		public GraphicsCache(PaintEventArgs e) : this(e.Graphics) { }
 		public Graphics Graphics { get { return graphics; } }
 		public XPaint Paint { get { return XPaint.Graphics; } }
 		public virtual void Dispose() {

@@ -42,6 +42,11 @@ namespace DevExpress.SolriNex.Controls.LookAndFeel {
 		}
 		[Browsable(false)]
 		public bool ActiveXPTheme { get { return UseWindowsXPTheme && System.Windows.Forms.Application.RenderWithVisualStyles; } }
+		/// <summary>
+		/// The painters of its elements.
+		/// </summary>
+		[Browsable(false)]
+		public LookAndFeelPainters Painter { get { return LookAndFeelPainters.Flat; } }
 		public bool ShouldSerialize() { return !useDefault; }
 		void OnParentStyleChanged(object sender, EventArgs e) { OnStyleChanged(); }
 		protected virtual void OnStyleChanged() {

@@ -4,7 +4,10 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 	/// </summary>
 	public enum BorderStyles { Default, NoBorder, Simple, HotFlat, Style3D }
 	public enum PopupBorderStyles { Default, NoBorder, Flat, Style3D, Simple }
-	public enum ButtonPredefines { Ellipsis, Glyph }
+	/// <summary>
+	/// Combo is the drop-down arrow of popup editors.
+	/// </summary>
+	public enum ButtonPredefines { Ellipsis, Glyph, Combo }
 	public enum PictureSizeMode { Clip, Stretch, StretchHorizontal, StretchVertical }
 	/// <summary>
 	/// Default keeps an Image value an Image and stores anything else as bytes.
@@ -22,5 +25,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 	/// </summary>
 	public enum ProgressViewStyle { Broken, Solid }
 	public enum ProgressKind { Horizontal, Vertical }
-	public enum CalcButtonType { None }
+	/// <summary>
+	/// The keys of the calculator: digits, point, the four operators, equals, percent, square root,
+	/// reciprocal, sign, clear, clear entry, back and the memory keys (clear, recall, store, add).
+	/// </summary>
+	public enum CalcButtonType { None, D0, D1, D2, D3, D4, D5, D6, D7, D8, D9, Point, Add, Sub, Mul, Div, Equal, Percent, Sqrt, Reciprocal, Sign, Clear, ClearEntry, Back, MC, MR, MS, MAdd }
 }

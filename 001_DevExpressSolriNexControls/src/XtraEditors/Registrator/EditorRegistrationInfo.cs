@@ -34,6 +34,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Registrator {
 			Register(new EditorClassInfo("CheckEdit", typeof(RepositoryItemCheckEdit), typeof(CheckEditViewInfo), typeof(CheckEditPainter)));
 			Register(new EditorClassInfo("PictureEdit", typeof(RepositoryItemPictureEdit), typeof(PictureEditViewInfo), typeof(PictureEditPainter)));
 			Register(new EditorClassInfo("ProgressBarControl", typeof(RepositoryItemProgressBar), typeof(ProgressBarViewInfo), typeof(ProgressBarPainter)));
+			Register(new EditorClassInfo("ButtonEdit", typeof(RepositoryItemButtonEdit), typeof(ButtonEditViewInfo), typeof(ButtonEditPainter)));
+			Register(new EditorClassInfo("CalcEdit", typeof(RepositoryItemCalcEdit), typeof(CalcEditViewInfo), typeof(ButtonEditPainter)));
+			Register(new EditorClassInfo("ImageEdit", typeof(RepositoryItemImageEdit), typeof(ImageEditViewInfo), typeof(ButtonEditPainter)));
 		}
 		public static EditorRegistrationInfo Default { get { return defaultInfo; } }
 		public void Register(EditorClassInfo info) { editors[info.Name] = info; }

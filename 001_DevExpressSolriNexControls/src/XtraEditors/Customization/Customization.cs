@@ -1,0 +1,3 @@
+// ComboBoxViewInfo imports this namespace and calls nothing from it; declaring it is enough.
+namespace DevExpress.SolriNex.Controls.XtraEditors.Customization {
+}

@@ -1,0 +1,3 @@
+// ImageEdit imports this namespace and calls nothing from it; declaring it is enough.
+namespace DevExpress.SolriNex.Controls.XtraEditors.Design {
+}

@@ -5,9 +5,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 	public enum BorderStyles { Default, NoBorder, Simple, HotFlat, Style3D }
 	public enum PopupBorderStyles { Default, NoBorder, Flat, Style3D, Simple }
 	/// <summary>
-	/// Combo is the drop-down arrow of popup editors.
+	/// Combo is the drop-down arrow of popup editors; SpinUp and SpinDown the arrows of spin editors.
 	/// </summary>
-	public enum ButtonPredefines { Ellipsis, Glyph, Combo }
+	public enum ButtonPredefines { Ellipsis, Glyph, Combo, SpinUp, SpinDown }
 	public enum PictureSizeMode { Clip, Stretch, StretchHorizontal, StretchVertical }
 	/// <summary>
 	/// Default keeps an Image value an Image and stores anything else as bytes.
@@ -18,8 +18,11 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 	/// </summary>
 	public enum CheckStyles { Standard, Radio, Style5 }
 	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
-	public enum TimeFormat { HourMinSec }
-	public enum HourFormat { Default }
+	public enum TimeFormat { HourMinSec, HourMin, Hour }
+	/// <summary>
+	/// Default follows the culture's long time pattern.
+	/// </summary>
+	public enum HourFormat { Default, Hour12, Hour24 }
 	/// <summary>
 	/// Broken fills with separate blocks, Solid with one bar.
 	/// </summary>

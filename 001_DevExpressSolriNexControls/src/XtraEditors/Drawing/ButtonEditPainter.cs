@@ -30,6 +30,10 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Drawing {
 			Brush brush = (e.State & ObjectState.Disabled) != 0 ? SystemBrushes.GrayText : SystemBrushes.ControlText;
 			if(e.Button.Kind == ButtonPredefines.Combo)
 				e.Graphics.FillPolygon(brush, new Point[] { new Point(cx - 4, cy - 2), new Point(cx + 4, cy - 2), new Point(cx, cy + 2) });
+			else if(e.Button.Kind == ButtonPredefines.SpinUp || e.Button.Kind == ButtonPredefines.SpinDown) {
+				int d = e.Button.Kind == ButtonPredefines.SpinUp ? -1 : 1;
+				e.Graphics.FillPolygon(brush, new Point[] { new Point(cx - 4, cy - 2 * d), new Point(cx + 4, cy - 2 * d), new Point(cx, cy + 2 * d) });
+			}
 			else if(e.Button.Kind == ButtonPredefines.Ellipsis)
 				for(int i = -1; i <= 1; i ++) e.Graphics.FillRectangle(brush, cx + i * 3 - 1, cy + 2, 2, 2);
 		}

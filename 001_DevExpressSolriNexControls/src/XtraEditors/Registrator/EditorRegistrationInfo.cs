@@ -38,6 +38,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Registrator {
 			Register(new EditorClassInfo("CalcEdit", typeof(RepositoryItemCalcEdit), typeof(CalcEditViewInfo), typeof(ButtonEditPainter)));
 			Register(new EditorClassInfo("ImageEdit", typeof(RepositoryItemImageEdit), typeof(ImageEditViewInfo), typeof(ButtonEditPainter)));
 			Register(new EditorClassInfo("RadioGroup", typeof(RepositoryItemRadioGroup), typeof(RadioGroupViewInfo), typeof(RadioGroupPainter)));
+			Register(new EditorClassInfo("TimeEdit", typeof(RepositoryItemTimeEdit), typeof(ButtonEditViewInfo), typeof(ButtonEditPainter)));
 		}
 		public static EditorRegistrationInfo Default { get { return defaultInfo; } }
 		public void Register(EditorClassInfo info) { editors[info.Name] = info; }

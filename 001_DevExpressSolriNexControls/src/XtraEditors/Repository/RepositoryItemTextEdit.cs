@@ -76,8 +76,12 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Repository {
 		}
 	}
 	/// <summary>
-	/// Settings shared by spin editors.
+	/// Settings shared by spin editors: an up and a down button.
 	/// </summary>
-	public class RepositoryItemBaseSpinEdit : RepositoryItemTextEdit {
+	public class RepositoryItemBaseSpinEdit : RepositoryItemButtonEdit {
+		public RepositoryItemBaseSpinEdit() {
+			Buttons.Add(new EditorButton(ButtonPredefines.SpinUp));
+			Buttons.Add(new EditorButton(ButtonPredefines.SpinDown));
+		}
 	}
 }

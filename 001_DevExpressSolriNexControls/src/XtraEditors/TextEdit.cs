@@ -16,6 +16,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 	[ToolboxItem(true), DefaultEvent("EditValueChanged")]
 	public class TextEdit : BaseEdit {
 		TextBoxMaskBox maskBox;
+		bool typing;
 		public TextEdit() {
 			maskBox = new TextBoxMaskBox(this);
 			maskBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
@@ -43,19 +44,34 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int SelectionLength { get { return maskBox.SelectionLength; } set { maskBox.SelectionLength = value; } }
 		public void SelectAll() { maskBox.SelectAll(); }
+		/// <summary>
+		/// Each typed change becomes the EditValue; OldEditValue keeps the value from before the
+		/// typing began.
+		/// </summary>
 		void OnMaskBox_EditValueChanged(object sender, EventArgs e) {
 			IsModified = true;
+			object before = typing ? fOldEditValue : fEditValue;
+			typing = true;
 			EditValue = maskBox.EditValue;
+			fOldEditValue = before;
 		}
 		void OnMaskBox_KeyDown(object sender, KeyEventArgs e) { OnEditorKeyDown(e); }
 		void OnMaskBox_KeyUp(object sender, KeyEventArgs e) { OnEditorKeyUp(e); }
 		void OnMaskBox_KeyPress(object sender, KeyPressEventArgs e) { OnEditorKeyPress(e); }
 		protected override void OnEditValueChanged() {
+			if(maskBox == null || maskBox.EditValue != (EditValue as string)) typing = false;
 			base.OnEditValueChanged();
 			UpdateMaskBoxDisplayText();
 		}
+		/// <summary>
+		/// A new text puts the caret at its start; false keeps the caret where it was.
+		/// </summary>
+		protected virtual bool ResetSelectionOnTextChange { get { return true; } }
 		protected void UpdateMaskBoxDisplayText() {
-			if(maskBox != null) maskBox.SetEditValue(EditValue, ViewInfo.DisplayText, true);
+			if(maskBox == null) return;
+			int caret = maskBox.SelectionStart;
+			maskBox.SetEditValue(EditValue, ViewInfo.DisplayText, true);
+			if(!ResetSelectionOnTextChange && maskBox.SelectionLength == 0) maskBox.SelectionStart = Math.Min(caret, maskBox.Text.Length);
 		}
 		/// <summary>
 		/// Lays the box out from the view info and gives it the settings and paint style.

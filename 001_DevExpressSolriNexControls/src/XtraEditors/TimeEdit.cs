@@ -12,12 +12,11 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 	/// </summary>
 	[ToolboxItem(true)]
 	public class TimeEdit : ButtonEdit {
-		object validValue;
 		public TimeEdit() {
 			UpdateMaskBoxDisplayText();
 		}
 		protected override void InitializeDefault() {
-			fOldEditValue = fEditValue = validValue = DateTime.Today;
+			fOldEditValue = fEditValue = DateTime.Today;
 		}
 		public override string EditorTypeName { get { return "TimeEdit"; } }
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Properties")]
@@ -28,17 +27,15 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			set { EditValue = value; }
 		}
 		/// <summary>
-		/// The text typed becomes a time; text that is no time gives the last time back.
+		/// The text typed becomes a time; text that is no time gives the time from before the typing
+		/// back.
 		/// </summary>
 		protected void ParseEditorValue() {
-			object value = Properties.ConvertToObject(EditValue, validValue);
-			EditValue = value is DateTime || value == null ? value : validValue;
+			object value = Properties.ConvertToObject(EditValue, OldEditValue);
+			EditValue = value is DateTime || value == null ? value : OldEditValue;
 			UpdateMaskBoxDisplayText();
 		}
-		protected override void OnEditValueChanged() {
-			if(EditValue is DateTime || EditValue == null) validValue = EditValue;
-			base.OnEditValueChanged();
-		}
+		protected override bool ResetSelectionOnTextChange { get { return false; } }
 		/// <summary>
 		/// A new format shows at once.
 		/// </summary>
@@ -60,7 +57,6 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			DateTime time = EditValue is DateTime ? (DateTime)EditValue : Properties.NullTime;
 			IsModified = true;
 			EditValue = Properties.TimeMask.Step(time, caret, delta);
-			SelectionStart = Math.Min(caret, Text.Length);
 		}
 		protected override void OnEditorKeyDown(KeyEventArgs e) {
 			base.OnEditorKeyDown(e);

@@ -18,6 +18,10 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 	/// </summary>
 	public enum CheckStyles { Standard, Radio, Style5 }
 	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+	/// <summary>
+	/// What a date editor takes for a typed text that is no date: its last value, today or NullDate.
+	/// </summary>
+	public enum DateOnError { Undo, Today, NullDate }
 	public enum TimeFormat { HourMinSec, HourMin, Hour }
 	/// <summary>
 	/// Default follows the culture's long time pattern.

@@ -31,7 +31,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 		PictureEditOpenFileError,
 		PictureEditOpenFileErrorCaption,
 		PictureEditSaveFileFilter,
-		PictureEditSaveFileTitle
+		PictureEditSaveFileTitle,
+		DateEditToday,
+		DateEditClear
 	}
 	#endregion
 
@@ -89,6 +91,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 				case StringId.PictureEditOpenFileErrorCaption: return "Load picture";
 				case StringId.PictureEditSaveFileFilter: return "Bitmaps (*.bmp)|*.bmp|GIF images (*.gif)|*.gif|JPEG images (*.jpg)|*.jpg";
 				case StringId.PictureEditSaveFileTitle: return "Save picture";
+				case StringId.DateEditToday: return "Today";
+				case StringId.DateEditClear: return "Clear";
 			}
 			return string.Empty;
 		}

@@ -62,6 +62,30 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Repository {
 		protected virtual void OnStyleChanged(object sender, EventArgs e) {
 			OnPropertiesChanged();
 		}
+		/// <summary>
+		/// A style from defaults entry n, not hooked to this item (what an unchanged style holds).
+		/// </summary>
+		protected ViewStyle CreateStyleFromDefault(int n) {
+			StyleDefaults sd = GetStyleDefaults()[n];
+			ViewStyle v = new ViewStyle(sd.Name);
+			sd.AssignTo(v);
+			return v;
+		}
+		protected void DestroyStyle(ViewStyle style) {
+			style.Changed -= new EventHandler(OnStyleChanged);
+		}
+		/// <summary>
+		/// Unhooks the styles when the item is disposed.
+		/// </summary>
+		protected virtual void DestroyStyles() {
+			DestroyStyle(Style);
+			DestroyStyle(AppearanceFocused);
+			DestroyStyle(StyleBorder);
+		}
+		protected override void Dispose(bool disposing) {
+			if(disposing) DestroyStyles();
+			base.Dispose(disposing);
+		}
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public ViewStyle Style { get { return style; } }
 		/// <summary>

@@ -22,6 +22,11 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 	/// What a date editor takes for a typed text that is no date: its last value, today or NullDate.
 	/// </summary>
 	public enum DateOnError { Undo, Today, NullDate }
+	/// <summary>
+	/// How a look-up editor takes typed text: AutoComplete completes it from the first row it
+	/// starts; AutoFilter also shows only the rows it starts.
+	/// </summary>
+	public enum SearchMode { AutoComplete, AutoFilter }
 	public enum TimeFormat { HourMinSec, HourMin, Hour }
 	/// <summary>
 	/// Default follows the culture's long time pattern.

@@ -40,6 +40,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Registrator {
 			Register(new EditorClassInfo("RadioGroup", typeof(RepositoryItemRadioGroup), typeof(RadioGroupViewInfo), typeof(RadioGroupPainter)));
 			Register(new EditorClassInfo("TimeEdit", typeof(RepositoryItemTimeEdit), typeof(ButtonEditViewInfo), typeof(ButtonEditPainter)));
 			Register(new EditorClassInfo("DateEdit", typeof(RepositoryItemDateEdit), typeof(PopupBaseEditViewInfo), typeof(ButtonEditPainter)));
+			Register(new EditorClassInfo("LookUpEdit", typeof(RepositoryItemLookUpEdit), typeof(LookUpEditViewInfo), typeof(ButtonEditPainter)));
 		}
 		public static EditorRegistrationInfo Default { get { return defaultInfo; } }
 		public void Register(EditorClassInfo info) { editors[info.Name] = info; }

@@ -49,6 +49,27 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization {
 		}
 
 		/// <summary>
+		/// The saving side: takes the control's settings; info holds its children's elements.
+		/// </summary>
+		public DockElementInfo(DockSerializationInfo serializationInfo, BaseDockControl control) : this() {
+			this.serializationInfo = serializationInfo;
+			this.bounds = control.Bounds;
+			this.originalSize = control.OriginalSize;
+			this.floatingSize = control.FloatingSize;
+			this.style = control.DockStyle;
+			this.allowDock = control.AllowDock;
+			this.allowDockClients = control.AllowDockClients;
+			this.captionButtons = control.CaptionButtons;
+			this.autoHide = control.AutoHideControl == control;
+			this.showCaption = control.ShowCaption;
+			this.dockable = control.Dockable;
+			this.allowFloating = control.AllowFloating;
+			this.dockControlVisible = control.DockControlVisible;
+			this.imageIndex = control.ImageIndex;
+			this.appearance.Assign(control.Appearance);
+		}
+
+		/// <summary>
 		/// The subclass creates or finds the control and then the common settings are copied onto
 		/// it; subclasses add their own settings afterwards.
 		/// </summary>

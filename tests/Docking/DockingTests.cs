@@ -106,5 +106,83 @@ namespace Tests.Docking {
 				Assert.InRange((double)a.Height / (a.Height + b.Height), share - 0.05, share + 0.05);
 			});
 		}
+	
+		[Fact]
+		public void FloatingPanelOpensItsWindowAndDocksBack() {
+			Run((form, manager, site) => {
+				manager.SetFloatFormText += (s, e) => e.FloatFormText = "Floating " + e.FloatFormText;
+				DockPanel log = new DockPanel(manager, DockStyle.Right, "Log");
+				log.MakeFloating(new Point(300, 200));
+				Sta.Pump(() => false, 200);
+				FloatForm window = log.FloatForm;
+				Assert.True(window.Visible);
+				Assert.Equal(new Point(300, 200), window.Location);
+				Assert.Equal("Floating Log", window.Text);
+				Assert.Equal(DockingState.Floating, ((IDockControl)log).DockControl.DockState);
+				log.DockTo(site, DockStyle.Right);
+				Sta.Pump(() => false, 200);
+				Assert.Null(log.FloatForm);
+				Assert.False(window.Visible);
+				Assert.Same(site, ((IDockControl)log).DockControl.ParentDockControl);
+			});
+		}
+
+		[Fact]
+		public void AutoHiddenPanelSlidesOutOnHoverAndBack() {
+			Run((form, manager, site) => {
+				DockPanel output = new DockPanel(manager, DockStyle.Bottom, "Output");
+				string events = "";
+				site.ShowControl += (s, e) => events += "show ";
+				site.HideControl += (s, e) => events += "hide ";
+				output.AutoHide = true;
+				Sta.Pump(() => false, 200);
+				Assert.False(output.Visible);
+				Rectangle client = site.ClientRect;
+				Assert.True(client.Bottom < site.Height);
+				Xdo("windowfocus " + form.Handle);
+				Xdo("mousemove " + At(site, 20, client.Bottom + 10));
+				Assert.True(Sta.Pump(() => events == "show " && output.Visible && site.VisibleAutoHideDockPanel == output, 2000));
+				Xdo("mousemove " + At(site, 400, 20));
+				Sta.Pump(() => events == "show hide " && !output.Visible, 3000);
+				Assert.Equal("show hide " + false, events + output.Visible);
+				output.AutoHide = false;
+				Assert.Equal(DockStyle.Bottom, ((IDockControl)output).DockControl.DockStyle);
+				Assert.True(output.Visible);
+			});
+		}
+
+		[Fact]
+		public void CloseButtonHidesThePanelAndShowBringsItBack() {
+			Run((form, manager, site) => {
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools");
+				BaseDockControl b = ((IDockControl)tools).DockControl;
+				Sta.Pump(() => false, 200);
+				Xdo("mousemove " + At(b, b.Width - 10, 11) + " click 1");
+				Assert.True(Sta.Pump(() => !tools.DockPanelVisible, 1000));
+				BaseDockControl fill = ((IDockControl)manager.GetControlByName("dockPanel0")).DockControl;
+				Assert.Equal(0, fill.Left);
+				tools.Show();
+				Assert.True(tools.Visible);
+				Assert.Equal(b.Right, fill.Left);
+				tools.Hide();
+				Assert.False(tools.DockPanelVisible);
+			});
+		}
+
+		[Fact]
+		public void DraggingAnEdgeResizesAndACaptionDocksInAZone() {
+			Run((form, manager, site) => {
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools"), log = new DockPanel(manager, DockStyle.Right, "Log");
+				BaseDockControl t = ((IDockControl)tools).DockControl, l = ((IDockControl)log).DockControl;
+				Sta.Pump(() => false, 200);
+				int width = t.Width;
+				Xdo("mousemove " + At(t, t.Width - 2, 200) + " mousedown 1 mousemove " + At(t, t.Width + 20, 200) + " mousemove " + At(t, t.Width + 50, 200) + " mouseup 1");
+				Assert.True(Sta.Pump(() => t.Width == width + 52, 1000));
+				Xdo("mousemove " + At(l, 20, 10) + " mousedown 1 mousemove " + At(site, 400, 300) + " mousemove " + At(site, 400, site.Height - 5));
+				Xdo("mouseup 1");
+				Assert.True(Sta.Pump(() => l.DockStyle == DockStyle.Bottom && l.ParentDockControl == site, 1000));
+				Assert.Equal(site.ClientRect.Bottom, l.Bottom);
+			});
+		}
 	}
 }

@@ -155,7 +155,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 					if(site != null && dockControls.Contains(site)) result.Add(site);
 				}
 			foreach(BaseDockControl c in dockControls)
-				if(c is FloatDockSite && !c.IsDisposing) result.Add(c);
+				if(c is FloatDockSite && !c.IsDisposing && c.ChildCount > 0) result.Add(c);
 			return result;
 		}
 		#endregion

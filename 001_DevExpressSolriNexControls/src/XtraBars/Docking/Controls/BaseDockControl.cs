@@ -219,7 +219,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			parent.children.Insert(index, this);
 			dockParent = parent;
 			dockStyle = style;
-			if(autoHideContainer == null) parent.Controls.Add(this);
+			if(autoHideContainer == null) MoveInto(parent);
 			CheckRegistered();
 			parent.OnChildAdded(this);
 		}
@@ -227,6 +227,16 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			UpdateLayout();
 			UpdateText();
 			FireChanged();
+		}
+		/// <summary>
+		/// Under Mono a window moved into a parent that has no handle yet stays where it was, so
+		/// the parent gets its handle first.
+		/// </summary>
+		void MoveInto(Control parent) {
+			if(IsHandleCreated && !parent.IsHandleCreated) {
+				IntPtr handle = parent.Handle;
+			}
+			parent.Controls.Add(this);
 		}
 		/// <summary>
 		/// Out of the tree without folding anything: a layout being restored rebuilds it.
@@ -264,7 +274,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			other.dockStyle = dockStyle;
 			dockParent = null;
 			if(Parent == p) p.Controls.Remove(this);
-			p.Controls.Add(other);
+			other.MoveInto(p);
 			other.CheckRegistered();
 			other.SetControlBounds(bounds);
 		}
@@ -418,7 +428,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 				autoHideContainer = new DockSiteAutoHideContainer();
 				autoHideContainer.Visible = false;
 				autoHideContainer.Parent = site.AutoSize && site.Parent != null ? site.Parent : site;
-				autoHideContainer.Controls.Add(this);
+				MoveInto(autoHideContainer);
 				site.RegisterAutoHideDockControl(this, position);
 				site.UpdateLayout();
 				site.OnControlAutoHideChanged(this);
@@ -460,7 +470,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 				container.Parent = null;
 				container.Dispose();
 			}
-			if(dockParent != null) dockParent.Controls.Add(this);
+			if(dockParent != null) MoveInto(dockParent);
 			if(site != null) site.InvalidateNC();
 		}
 		public virtual bool CanAutoHide { get { return AutoHideHostSite != null; } }
@@ -692,9 +702,18 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			if(autoHideContainer != null && !IsSizeLocked && AutoHideHostSite != null && AutoHideHostSite.ShowingControl == this) AutoHideHostSite.SetFinalPosition(this);
 			Invalidate();
 		}
+		/// <summary>
+		/// The controls inside are laid out again once their own handles exist: under Mono a text
+		/// box created in a panel takes its one-line height back with its handle.
+		/// </summary>
 		protected override void OnHandleCreated(EventArgs e) {
 			base.OnHandleCreated(e);
 			RealignChildrenBounds();
+			BeginInvoke(new MethodInvoker(LayoutControls));
+		}
+		void LayoutControls() {
+			if(IsDisposed) return;
+			foreach(Control c in Controls) c.PerformLayout();
 		}
 		protected override void OnTextChanged(EventArgs e) {
 			base.OnTextChanged(e);
@@ -729,7 +748,6 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			if(DockBottomZone.ValidateDockZone(this, control)) control.DockZones.Add(new DockBottomZone(this, zoneWidth));
 		}
 		protected virtual void UpdateControlResizeZones(BaseDockControl control) {
-			if(control != this) return;
 			if(autoHideContainer != null) {
 				if(AutoHideRightZone.ValidateResizeZone(this, control)) control.ResizeZones.Add(new AutoHideRightZone(this, ResizeZoneWidth));
 				if(AutoHideLeftZone.ValidateResizeZone(this, control)) control.ResizeZones.Add(new AutoHideLeftZone(this, ResizeZoneWidth));

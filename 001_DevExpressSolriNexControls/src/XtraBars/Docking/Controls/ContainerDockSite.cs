@@ -247,9 +247,21 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		public new FloatForm FloatForm { get { return floatForm; } }
 		public Point FloatFormLocation { get { return floatForm.Location; } set { floatForm.Location = value; } }
 		public Size FloatFormClientSize { set { floatForm.ClientSize = value; } }
+		/// <summary>
+		/// Before its owner is on the screen, the window waits for it, so it opens above it.
+		/// </summary>
 		public void ShowFloatForm() {
-			if(!floatForm.Visible) floatForm.Show();
 			UpdateText();
+			Form owner = floatForm.Owner;
+			if(owner != null && !owner.Visible) {
+				owner.Shown += new EventHandler(OnOwnerShown);
+				return;
+			}
+			if(!floatForm.Visible) floatForm.Show();
+		}
+		void OnOwnerShown(object sender, EventArgs e) {
+			((Form)sender).Shown -= new EventHandler(OnOwnerShown);
+			if(!IsDisposed && ValidChildCount > 0) floatForm.Show();
 		}
 		public void HideFloatForm() { floatForm.Hide(); }
 		public override int DockTypeID { get { return DockType.FloatSite; } }
@@ -288,7 +300,10 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 				base.DestroyLayout(control);
 				return;
 			}
-			Dispose();
+			// The site may be handling the mouse release that emptied it: it goes after that.
+			HideFloatForm();
+			if(IsHandleCreated) BeginInvoke(new MethodInvoker(Dispose));
+			else Dispose();
 		}
 		protected override void DisposingCore() {
 			base.DisposingCore();

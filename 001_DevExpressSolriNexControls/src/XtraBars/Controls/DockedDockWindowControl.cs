@@ -342,6 +342,22 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
             }
             return p;
         }
+        /// <summary>
+        /// A press on a sizing strip starts sizing; a press on a tab shows its window; a press on the title
+        /// bar or a tab is where a drag to move starts from.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e) {
+            base.OnMouseDown(e);
+            if(e.Button != MouseButtons.Left) return;
+            Point p = new Point(e.X, e.Y);
+            lastHitTest = CalcHitTest(p);
+            if(lastHitTest == HitTest.None) return;
+            lastMouseDown = p;
+            if(lastHitTest == HitTest.TabPage)
+                SwitchDockWindow((BarDockWindow)TabBar.TabPages[TabBar.GetHitIndex(p)]);
+            if(lastHitTest == HitTest.VerticalSizer) SizingMode = SizingModeEnum.Vertical;
+            if(lastHitTest == HitTest.HorizontalSizer) SizingMode = SizingModeEnum.Horizontal;
+        }
         protected override void OnMouseMove(MouseEventArgs e) {
             if(e.Button == MouseButtons.Left && !lastMouseDown.IsEmpty) {
                 if(SizingMode == SizingModeEnum.None) {

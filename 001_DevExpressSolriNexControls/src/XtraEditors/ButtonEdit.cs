@@ -47,6 +47,18 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			ViewInfo.PressedButton = null;
 			base.ClearHotPressed();
 		}
+		/// <summary>
+		/// A press in the text box reaches the editor too (the wheel reaches it by itself).
+		/// </summary>
+		protected internal override void OnMaskBoxWndProc(ref Message m) {
+			const int WM_LBUTTONDOWN = 0x201, WM_LBUTTONDBLCLK = 0x203;
+			base.OnMaskBoxWndProc(ref m);
+			if(m.Msg != WM_LBUTTONDOWN && m.Msg != WM_LBUTTONDBLCLK) return;
+			long lParam = m.LParam.ToInt64();
+			Point p = new Point((short)(lParam & 0xFFFF), (short)((lParam >> 16) & 0xFFFF));
+			p.Offset(MaskBox.Location);
+			OnMouseDown(new MouseEventArgs(MouseButtons.Left, m.Msg == WM_LBUTTONDBLCLK ? 2 : 1, p.X, p.Y, 0));
+		}
 		protected virtual void OnPressButton(EditorButton button) { }
 		protected virtual void OnClickButton(EditorButton button) {
 			Properties.RaiseButtonClick(new ButtonPressedEventArgs(button));

@@ -26,7 +26,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		/// search text.
 		/// </summary>
 		const char backSpaceChar = '\u0008';
-		string autoSearchText;
+		string autoSearchText = "";
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ComboBoxEdit"/> class.
 		/// </summary>

@@ -105,6 +105,17 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			}
 			base.OnEditorKeyDown(e);
 		}
+		/// <summary>
+		/// Alt with an arrow comes as a command key, before any key event.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
+			if(keyData == (Keys.Down | Keys.Alt) || keyData == (Keys.Up | Keys.Alt)) {
+				KeyEventArgs e = new KeyEventArgs(keyData);
+				OnEditorKeyDown(e);
+				if(e.Handled) return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
 		protected virtual void ProcessPopupKeyDown(KeyEventArgs e) {
 			switch(e.KeyData) {
 				case Keys.Escape:

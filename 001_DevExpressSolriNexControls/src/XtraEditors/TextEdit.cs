@@ -54,6 +54,12 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			base.OnEditValueChanged();
 			UpdateMaskBoxDisplayText();
 		}
+		/// <summary>
+		/// The text becomes the edit value as typed, without parsing.
+		/// </summary>
+		protected void SetTextCore(string text) {
+			EditValue = text;
+		}
 		protected void UpdateMaskBoxDisplayText() {
 			if(maskBox != null) maskBox.SetEditValue(EditValue, ViewInfo.DisplayText, true);
 		}

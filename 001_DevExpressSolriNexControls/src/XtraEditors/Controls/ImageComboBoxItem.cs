@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using DevExpress.SolriNex.Controls.Utils.Design;
 using System.Windows.Forms;
+using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 
 namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 	[TypeConverter("DevExpress.SolriNex.Controls.XtraEditors.Design.ImageComboBoxItemTypeConverter, DevExpress.SolriNex.Controls.Design")]

@@ -113,7 +113,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
 		protected virtual Brush DrawItemBackground(ListBoxDrawItemEventArgs e) {
 			Brush foreBrush = Style.ForeBrush, backBrush = Style.BackBrush;
 			// Selected rows use the system highlight colors whatever the Style says.
-			if((e.State & XtraEditors.Drawing.ObjectState.Selected) != 0) {
+			if((e.State & DrawItemState.Selected) != 0) {
 				backBrush = SystemBrushes.Highlight;
 				foreBrush = SystemBrushes.HighlightText;
 			}

@@ -37,6 +37,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Registrator {
 			Register(new EditorClassInfo("ButtonEdit", typeof(RepositoryItemButtonEdit), typeof(ButtonEditViewInfo), typeof(ButtonEditPainter)));
 			Register(new EditorClassInfo("CalcEdit", typeof(RepositoryItemCalcEdit), typeof(CalcEditViewInfo), typeof(ButtonEditPainter)));
 			Register(new EditorClassInfo("ImageEdit", typeof(RepositoryItemImageEdit), typeof(ImageEditViewInfo), typeof(ButtonEditPainter)));
+			Register(new EditorClassInfo("ComboBoxEdit", typeof(RepositoryItemComboBox), typeof(ComboBoxViewInfo), typeof(ButtonEditPainter)));
+			Register(new EditorClassInfo("ImageComboBoxEdit", typeof(RepositoryItemImageComboBox), typeof(ImageComboBoxEditViewInfo), typeof(ImageComboBoxEditPainter)));
 		}
 		public static EditorRegistrationInfo Default { get { return defaultInfo; } }
 		public void Register(EditorClassInfo info) { editors[info.Name] = info; }

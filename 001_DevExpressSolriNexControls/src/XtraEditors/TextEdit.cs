@@ -67,6 +67,12 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		/// A new text puts the caret at its start; false keeps the caret where it was.
 		/// </summary>
 		protected virtual bool ResetSelectionOnTextChange { get { return true; } }
+		/// <summary>
+		/// The text becomes the edit value as typed, without parsing.
+		/// </summary>
+		protected void SetTextCore(string text) {
+			EditValue = text;
+		}
 		protected void UpdateMaskBoxDisplayText() {
 			if(maskBox == null) return;
 			int caret = maskBox.SelectionStart;

@@ -25,12 +25,17 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 	public abstract class NavigatorBase : BaseStyleControl {
 		NavigatorButtonsBase buttons;
 		BorderStyles buttonStyle;
+		ToolTipController hintController;
 		public NavigatorBase() {
 			buttonStyle = BorderStyles.Default;
 			TabStop = false;
 			buttons = CreateButtons();
-			ToolTipController = new ToolTipController();
+			ToolTipController = hintController = new ToolTipController();
 			LayoutChanged();
+		}
+		protected override void Dispose(bool disposing) {
+			base.Dispose(disposing);
+			if(disposing) hintController.Dispose();
 		}
 		protected abstract NavigatorButtonsBase CreateButtons();
 		[Browsable(false)]

@@ -116,10 +116,12 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Calendar {
 			return CalcViewInfo(null, new Rectangle(Point.Empty, Size));
 		}
 		/// <summary>
-		/// Today and Clear share one size and sit side by side under the days.
+		/// Today and Clear, as the settings show them, share one size and sit side by side under the
+		/// days.
 		/// </summary>
 		public override void LayoutChanged() {
 			if(painter == null) return;
+			UpdateButtons();
 			CalcViewInfo(null, ClientRectangle);
 			Size size = infoArgs.TodayButtonSize;
 			int count = (ShowTodayButton ? 1 : 0) + (ShowClearButton ? 1 : 0);

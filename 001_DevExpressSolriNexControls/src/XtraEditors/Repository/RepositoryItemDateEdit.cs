@@ -113,9 +113,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Repository {
 			finally {
 				EndUpdate();
 			}
-			// Runs after EndUpdate and outside the null check, so assigning from an item that is
-			// not a date repository item reaches this line with a null source and throws.
-			Events.AddHandler(customDrawDayNumberCell, source.Events[customDrawDayNumberCell]);
+			// Runs after EndUpdate: the source's custom-draw handlers come with its settings.
+			if(source != null) Events.AddHandler(customDrawDayNumberCell, source.Events[customDrawDayNumberCell]);
 		}
 		protected internal override bool CancelPopupInputOnButtonClose { get { return true; } }
 		protected internal override bool AllowInputOnOpenPopup { get { return false; } }

@@ -79,8 +79,7 @@ namespace Tests.Editors3 {
 				edit.Properties.SearchMode = SearchMode.AutoComplete;
 				using(Form form = Window.Show(edit)) {
 					edit.EditValue = 1;
-					edit.SelectAll();
-					edit.Type("Zed");
+					edit.Controls[0].Text = "Zed";
 					Assert.Equal("Zed", edit.Text);
 					Assert.False(edit.IsPopupOpen);
 					edit.Key(Keys.Enter);

@@ -21,13 +21,20 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Properties")]
 		public new RepositoryItemLookUpEdit Properties { get { return base.Properties as RepositoryItemLookUpEdit; } }
 		/// <summary>
-		/// A value that is not of the ValueMember's type is refused.
+		/// A value that is not of the ValueMember's type is refused; text changed in the box (a
+		/// deletion, a paste) waits as the typed text for Enter or validation.
 		/// </summary>
 		public override object EditValue {
 			get { return base.EditValue; }
 			set {
 				Type type = Properties.DataAdapter.GetFieldType(Properties.ValueMember);
-				if(!Properties.IsNullValue(value) && type != typeof(object) && !type.IsInstanceOfType(value)) throw new InvalidLookUpEditValueTypeException(value.GetType(), type);
+				if(!Properties.IsNullValue(value) && type != typeof(object) && !type.IsInstanceOfType(value)) {
+					if(IsModified && value is string && MaskBox.EditValue == (string)value) {
+						autoSearchText = (string)value;
+						return;
+					}
+					throw new InvalidLookUpEditValueTypeException(value.GetType(), type);
+				}
 				base.EditValue = value;
 			}
 		}

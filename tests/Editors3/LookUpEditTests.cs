@@ -90,6 +90,11 @@ namespace Tests.Editors3 {
 					edit.Type("Zed");
 					edit.Key(Keys.Enter);
 					Assert.Equal(6, edit.EditValue);
+					edit.SelectAll();
+					edit.Type("b");
+					edit.Key(Keys.Enter);
+					Assert.Equal(2, edit.EditValue);
+					Assert.Equal(6, people.Rows.Count);
 					Assert.Throws<InvalidLookUpEditValueTypeException>(() => edit.EditValue = "6");
 				}
 			});

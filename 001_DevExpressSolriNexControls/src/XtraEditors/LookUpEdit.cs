@@ -78,12 +78,13 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			SelectionLength = Math.Max(0, Text.Length - text.Length);
 		}
 		/// <summary>
-		/// Typed text that matches no row is offered to ProcessNewValue; a handler that adds the row
-		/// and sets Handled makes it the value, else the text goes back to the value's.
+		/// The text in the box (typed or completed) chooses its row; one that matches no row is
+		/// offered to ProcessNewValue: a handler that adds the row and sets Handled makes it the
+		/// value, else the text goes back to the value's.
 		/// </summary>
 		protected override void ParseEditorValue() {
 			if(filtering || autoSearchText.Length == 0) return;
-			string text = autoSearchText;
+			string text = Text;
 			int record = Properties.FindRecordByText(text, true);
 			if(record < 0) {
 				ProcessNewValueEventArgs e = new ProcessNewValueEventArgs(text);

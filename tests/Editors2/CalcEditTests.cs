@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -74,6 +76,23 @@ namespace Tests.Editors2 {
 					Click(popup, CalcButtonType.Sign);
 					calc.ClosePopup();
 					Assert.Equal(-0.333333m, calc.Value);
+				}
+			});
+		}
+
+		[Fact]
+		public void AClickOutsideClosesThePopupAndKeepsItsValue() {
+			Sta.Run(() => {
+				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+				KeyCalcEdit calc = new KeyCalcEdit();
+				using(Form form = Window.Show(calc)) {
+					form.ClientSize = new Size(300, 300);
+					calc.ShowPopup();
+					calc.Type("7");
+					Point outside = form.PointToScreen(new Point(250, 250));
+					Process.Start("xdotool", string.Format("mousemove {0} {1} click 1", outside.X, outside.Y)).WaitForExit();
+					Assert.True(Sta.Pump(() => !calc.IsPopupOpen, 3000));
+					Assert.Equal(7m, calc.Value);
 				}
 			});
 		}

@@ -59,7 +59,12 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			if(!IsPopupOpen) return;
 			if(mouseFilter != null) Application.RemoveMessageFilter(mouseFilter);
 			mouseFilter = null;
+			bool popupFocused = popupForm.ContainsFocus;
 			popupForm.HidePopupForm();
+			if(popupFocused && CanFocus) {
+				if(FindForm() != null) FindForm().Activate();
+				Focus();
+			}
 			if(IsMaskBoxAvailable) MaskBox.ReadOnly = Properties.ReadOnly || Properties.TextEditStyle == TextEditStyles.DisableTextEditor;
 			bool accept = closeMode != PopupCloseMode.Cancel && !(closeMode == PopupCloseMode.ButtonClick && Properties.CancelPopupInputOnButtonClose);
 			if(accept) OnPopupFormValueChanged();
@@ -160,8 +165,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			if(IsPopupOpen && !PopupForm.ContainsFocus) ClosePopup(PopupCloseMode.Immediate);
 		}
 		/// <summary>
-		/// Closes the popup when a mouse button goes down on a window that is neither the popup nor
-		/// the editor.
+		/// Closes the popup when a mouse button goes down on a form's window that is neither the
+		/// popup nor the editor (a menu the popup opened leaves it open).
 		/// </summary>
 		class PopupMouseFilter : IMessageFilter {
 			const int WM_LBUTTONDOWN = 0x201, WM_RBUTTONDOWN = 0x204, WM_MBUTTONDOWN = 0x207, WM_NCLBUTTONDOWN = 0xA1;
@@ -172,6 +177,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			public bool PreFilterMessage(ref Message m) {
 				if(m.Msg != WM_LBUTTONDOWN && m.Msg != WM_RBUTTONDOWN && m.Msg != WM_MBUTTONDOWN && m.Msg != WM_NCLBUTTONDOWN) return false;
 				Control target = Control.FromHandle(m.HWnd);
+				if(target == null || !(target.TopLevelControl is Form)) return false;
 				if(IsWithin(target, edit.PopupForm) || IsWithin(target, edit)) return false;
 				edit.ClosePopup(PopupCloseMode.Immediate);
 				return false;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.Utils.Drawing;
+using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 
 namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
@@ -79,6 +80,17 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
 		}
 		public virtual void HidePopupForm() {
 			Hide();
+		}
+		/// <summary>
+		/// With the focus in the popup (a control of its own took it), Escape and Enter still
+		/// close it.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
+			if(keyData == Keys.Escape || keyData == Keys.Enter) {
+				OwnerEdit.ClosePopup(keyData == Keys.Escape ? PopupCloseMode.Cancel : PopupCloseMode.Normal);
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 		public virtual void ProcessKeyDown(KeyEventArgs e) { }
 		public virtual void ProcessKeyPress(KeyPressEventArgs e) { }

@@ -329,12 +329,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			if(value == null || GetItemCheckState(index) == state) return;
 			checkStates[value] = state;
 			LayoutChanged();
-			if(ItemCheck != null) ItemCheck(this, new ItemCheckEventArgs(index, state, state == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked));
 		}
 		public bool GetItemChecked(int index) { return GetItemCheckState(index) == CheckState.Checked; }
 		public void SetItemChecked(int index, bool value) { SetItemCheckState(index, value ? CheckState.Checked : CheckState.Unchecked); }
-		[Category("Events")]
-		public event ItemCheckEventHandler ItemCheck;
 		void ToggleItem(int index) { SetItemChecked(index, !GetItemChecked(index)); }
 		protected override void OnMouseDown(MouseEventArgs e) {
 			base.OnMouseDown(e);

@@ -50,6 +50,9 @@ namespace Tests.Editors3 {
 					popup.Calendar.ClearButton.PerformClick();
 					Assert.Null(edit.EditValue);
 					Assert.Equal("", edit.Text);
+					edit.ShowPopup();
+					Assert.Equal(DateTime.Today, popup.Calendar.InfoArgs.EditDate);
+					edit.ClosePopup(PopupCloseMode.Cancel);
 				}
 			});
 		}

@@ -79,8 +79,7 @@ namespace Tests.Editors3 {
 				edit.Properties.SearchMode = SearchMode.AutoComplete;
 				using(Form form = Window.Show(edit)) {
 					edit.EditValue = 1;
-					edit.SelectAll();
-					edit.Type("Zed");
+					edit.Controls[0].Text = "Zed";
 					Assert.Equal("Zed", edit.Text);
 					Assert.False(edit.IsPopupOpen);
 					edit.Key(Keys.Enter);
@@ -91,6 +90,11 @@ namespace Tests.Editors3 {
 					edit.Type("Zed");
 					edit.Key(Keys.Enter);
 					Assert.Equal(6, edit.EditValue);
+					edit.SelectAll();
+					edit.Type("b");
+					edit.Key(Keys.Enter);
+					Assert.Equal(2, edit.EditValue);
+					Assert.Equal(6, people.Rows.Count);
 					Assert.Throws<InvalidLookUpEditValueTypeException>(() => edit.EditValue = "6");
 				}
 			});

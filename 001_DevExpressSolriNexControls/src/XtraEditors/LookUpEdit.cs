@@ -21,13 +21,20 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("Properties")]
 		public new RepositoryItemLookUpEdit Properties { get { return base.Properties as RepositoryItemLookUpEdit; } }
 		/// <summary>
-		/// A value that is not of the ValueMember's type is refused.
+		/// A value that is not of the ValueMember's type is refused; text changed in the box (a
+		/// deletion, a paste) waits as the typed text for Enter or validation.
 		/// </summary>
 		public override object EditValue {
 			get { return base.EditValue; }
 			set {
 				Type type = Properties.DataAdapter.GetFieldType(Properties.ValueMember);
-				if(!Properties.IsNullValue(value) && type != typeof(object) && !type.IsInstanceOfType(value)) throw new InvalidLookUpEditValueTypeException(value.GetType(), type);
+				if(!Properties.IsNullValue(value) && type != typeof(object) && !type.IsInstanceOfType(value)) {
+					if(IsModified && value is string && MaskBox.EditValue == (string)value) {
+						autoSearchText = (string)value;
+						return;
+					}
+					throw new InvalidLookUpEditValueTypeException(value.GetType(), type);
+				}
 				base.EditValue = value;
 			}
 		}
@@ -71,12 +78,13 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			SelectionLength = Math.Max(0, Text.Length - text.Length);
 		}
 		/// <summary>
-		/// Typed text that matches no row is offered to ProcessNewValue; a handler that adds the row
-		/// and sets Handled makes it the value, else the text goes back to the value's.
+		/// The text in the box (typed or completed) chooses its row; one that matches no row is
+		/// offered to ProcessNewValue: a handler that adds the row and sets Handled makes it the
+		/// value, else the text goes back to the value's.
 		/// </summary>
 		protected override void ParseEditorValue() {
 			if(filtering || autoSearchText.Length == 0) return;
-			string text = autoSearchText;
+			string text = Text;
 			int record = Properties.FindRecordByText(text, true);
 			if(record < 0) {
 				ProcessNewValueEventArgs e = new ProcessNewValueEventArgs(text);

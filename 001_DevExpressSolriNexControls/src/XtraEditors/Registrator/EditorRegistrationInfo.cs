@@ -37,6 +37,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Registrator {
 			Register(new EditorClassInfo("ButtonEdit", typeof(RepositoryItemButtonEdit), typeof(ButtonEditViewInfo), typeof(ButtonEditPainter)));
 			Register(new EditorClassInfo("CalcEdit", typeof(RepositoryItemCalcEdit), typeof(CalcEditViewInfo), typeof(ButtonEditPainter)));
 			Register(new EditorClassInfo("ImageEdit", typeof(RepositoryItemImageEdit), typeof(ImageEditViewInfo), typeof(ButtonEditPainter)));
+			Register(new EditorClassInfo("ComboBoxEdit", typeof(RepositoryItemComboBox), typeof(ComboBoxViewInfo), typeof(ButtonEditPainter)));
+			Register(new EditorClassInfo("ImageComboBoxEdit", typeof(RepositoryItemImageComboBox), typeof(ImageComboBoxEditViewInfo), typeof(ImageComboBoxEditPainter)));
 			Register(new EditorClassInfo("RadioGroup", typeof(RepositoryItemRadioGroup), typeof(RadioGroupViewInfo), typeof(RadioGroupPainter)));
 			Register(new EditorClassInfo("TimeEdit", typeof(RepositoryItemTimeEdit), typeof(ButtonEditViewInfo), typeof(ButtonEditPainter)));
 			Register(new EditorClassInfo("DateEdit", typeof(RepositoryItemDateEdit), typeof(PopupBaseEditViewInfo), typeof(ButtonEditPainter)));

@@ -184,5 +184,74 @@ namespace Tests.Docking {
 				Assert.Equal(site.ClientRect.Bottom, l.Bottom);
 			});
 		}
+	
+		[Fact]
+		public void RestoredLayoutPutsThePanelsBackWhereTheyWere() {
+			Run((form, manager, site) => {
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools"), props = new DockPanel(manager, "Properties");
+				tools.AddTab(props);
+				DockPanel output = new DockPanel(manager, DockStyle.Bottom, "Output"), log = new DockPanel(manager, DockStyle.Right, "Log");
+				output.AutoHide = true;
+				log.MakeFloating(new Point(300, 200));
+				Sta.Pump(() => false, 200);
+				MemoryStream saved = new MemoryStream();
+				manager.SaveLayoutToStream(saved);
+				props.DockTo(site, DockStyle.Right);
+				output.AutoHide = false;
+				log.DockTo(site, DockStyle.Top);
+				Sta.Pump(() => false, 200);
+				Assert.Null(tools.TabContainer);
+				manager.RestoreLayoutFromStream(new MemoryStream(saved.ToArray()));
+				Sta.Pump(() => false, 200);
+				Assert.NotNull(tools.TabContainer);
+				Assert.Same(tools.TabContainer, props.TabContainer);
+				Assert.Equal(DockStyle.Left, tools.TabContainer.DockStyle);
+				Assert.Same(((IDockControl)props).DockControl, tools.TabContainer.ActiveChild);
+				Assert.True(output.AutoHide);
+				Assert.Equal(AutoHidePosition.Bottom, site.GetPositionByControl(((IDockControl)output).DockControl));
+				Assert.NotNull(log.FloatForm);
+				Assert.True(log.FloatForm.Visible);
+				Assert.Equal(new Point(300, 200), log.FloatForm.Location);
+				Assert.Equal(((IDockControl)log).DockControl.FloatingSize, log.FloatForm.ClientSize);
+				Assert.Same(((IDockControl)manager.GetControlByName("dockPanel0")).DockControl, site.GetChild(site.ChildCount - 1));
+			});
+		}
+	
+		[Fact]
+		public void AutoSizeSiteTakesTheSizeOfItsClientOrOfItsHideBar() {
+			Run((form, manager, site) => {
+				SDIDockSite side = new SDIDockSite(manager, DockStyle.Left);
+				side.AutoSize = true;
+				Assert.Equal(0, side.Width);
+				DockPanel panel = new DockPanel(manager, "Auto");
+				panel.DockTo(side, DockStyle.Fill);
+				Sta.Pump(() => false, 200);
+				Assert.Equal(((IDockControl)panel).DockControl.OriginalWidth, side.Width);
+				Assert.Equal(side.Right, site.Left);
+				panel.AutoHide = true;
+				Sta.Pump(() => false, 200);
+				Assert.Equal(DockConsts.DefaultAutoHideWidth, side.Width);
+				Assert.Equal(side.Right, site.Left);
+			});
+		}
+
+		[Fact]
+		public void ControllerOptionsReachTheDockedContainers() {
+			Run((form, manager, site) => {
+				BarAndDockingController controller = new BarAndDockingController();
+				manager.Controller = controller;
+				int changed = 0;
+				controller.Changed += (s, e) => changed++;
+				DockPanel log = new DockPanel(manager, DockStyle.Right, "Log");
+				log.AddVertItem(new DockPanel(manager, "Watch"));
+				Sta.Pump(() => false, 200);
+				BaseDockControl first = ((IDockControl)log).DockControl;
+				Assert.True(first.Top > BaseDockControl.CaptionHeight);
+				manager.DockingProperties.DockingOptions.SideContainerHasCaption = false;
+				Assert.Equal(1, changed);
+				Assert.Equal(0, first.Top);
+				Assert.Same(BarAndDockingController.Default.PaintStyle, manager.DockingProperties.PaintStyle);
+			});
+		}
 	}
 }

@@ -552,11 +552,11 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
             }
         }
         /// <summary>
-        /// Applies with at most one valid child and not while loading or deserializing, so restored
-        /// layouts keep their saved bounds.
+        /// Applies with no valid child (an empty site, or its client auto-hidden or hidden) and not
+        /// while loading or deserializing, so restored layouts keep their saved bounds.
         /// </summary>
         private bool CanAdjustAutoSizeBounds() {
-            return AutoSize && ValidChildCount < 2 && !IsLoading && !Manager.IsDeserializing;
+            return AutoSize && ValidChildCount == 0 && !IsLoading && !Manager.IsDeserializing;
         }
         /// <summary>
         /// An auto-size site with no content shrinks to its hide bar: a Left or Right site gets the
@@ -626,6 +626,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
                 base.BringToFront();
         }
         protected internal virtual void OnControlAutoHideChanged(BaseDockControl control) {
+            // An auto-size site takes the size of its bar or of its client again.
+            AdjustAutoSizeBounds();
             if (control.AutoHide && !this.DockingOptions.HideImmediatelyOnAutoHide && !Manager.IsDeserializing)
                 ShowImmediately(control);
         }

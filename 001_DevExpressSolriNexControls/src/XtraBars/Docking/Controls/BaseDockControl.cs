@@ -698,6 +698,15 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			base.OnResize(e);
 			if(IsDisposing) return;
 			(dockParent != null ? dockParent : this).UpdateControlOriginalSize(this);
+			// A site docked on the form that changed its own size: the form docks the others again.
+			if(dockParent == null && Dock != DockStyle.None && Dock != DockStyle.Fill && Parent != null && !IsLayoutLocked) {
+				lockLayout++;
+				try {
+					Parent.PerformLayout();
+				} finally {
+					lockLayout--;
+				}
+			}
 			RealignChildrenBounds();
 			if(autoHideContainer != null && !IsSizeLocked && AutoHideHostSite != null && AutoHideHostSite.ShowingControl == this) AutoHideHostSite.SetFinalPosition(this);
 			Invalidate();

@@ -129,7 +129,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		}
 		protected override void OnChildAdded(BaseDockControl control) {
 			control.SetDockStyle(DockStyle.Fill);
-			if(ActiveChild == null) ActiveChild = control;
+			if(ActiveChild == null && !control.IsLoading) ActiveChild = control;
 			base.OnChildAdded(control);
 		}
 		protected override void OnActiveChildChanged() {
@@ -153,7 +153,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		/// </summary>
 		protected internal override void RealignChildrenBounds() {
 			if(IsLoading) return;
-			if(!IsValidChild(ActiveChild)) ValidateActiveChild(ActiveChildIndex);
+			if(ActiveChild != null && !IsValidChild(ActiveChild)) ValidateActiveChild(ActiveChildIndex);
 			Rectangle r = ClientRect;
 			for(int i = 0; i < ChildCount; i++) {
 				BaseDockControl c = GetValidChild(i);
@@ -246,7 +246,12 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		[Browsable(false)]
 		public new FloatForm FloatForm { get { return floatForm; } }
 		public Point FloatFormLocation { get { return floatForm.Location; } set { floatForm.Location = value; } }
-		public Size FloatFormClientSize { set { floatForm.ClientSize = value; } }
+		public Size FloatFormClientSize {
+			set {
+				floatForm.ClientSize = value;
+				SetOriginalSize(value);
+			}
+		}
 		/// <summary>
 		/// Before its owner is on the screen, the window waits for it, so it opens above it.
 		/// </summary>

@@ -69,7 +69,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		}
 		protected override void OnPaint(PaintEventArgs e) {
 			GraphicsCache cache = new GraphicsCache(e);
-			HideBar.Draw(cache);
+			if(HideBar != null) HideBar.Draw(cache);
 			cache.Dispose();
 		}
 		/// <summary>

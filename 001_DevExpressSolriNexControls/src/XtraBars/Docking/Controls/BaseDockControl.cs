@@ -354,6 +354,19 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		public void DockBack() {
 			DockPositionArgs args = savedPosition;
 			savedPosition = null;
+			if(args != null && args.Parent != null && args.Parent.IsDisposed) {
+				// The container folded away: the panel goes back beside the sibling it had there.
+				BaseDockControl sibling = args.PrevSibling != null ? args.PrevSibling : args.NextSibling;
+				if(sibling != null && !sibling.IsDisposed && sibling.ParentDockControl != null && sibling.FloatDockSite == null) {
+					DockStyle style = DockStyle.Fill;
+					if(args.Parent is HorzContainerDockSite) style = sibling == args.PrevSibling ? DockStyle.Right : DockStyle.Left;
+					if(args.Parent is VertContainerDockSite) style = sibling == args.PrevSibling ? DockStyle.Bottom : DockStyle.Top;
+					SetOriginalWidth(args.OriginalWidth);
+					SetOriginalHeight(args.OriginalHeight);
+					DockTo(sibling, style, -1);
+					return;
+				}
+			}
 			if(args == null || args.Parent == null || args.Parent.IsDisposed || args.Parent.TopMostDockControl == FloatDockSite) {
 				DockSite site = Manager.FindFirstDockSiteInForm();
 				if(site != null) DockTo(site, DockStyle.Left, 0);
@@ -843,8 +856,10 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		protected override void OnMouseMove(MouseEventArgs e) {
 			base.OnMouseMove(e);
 			if(Manager == null) return;
+			// The loops take the pointer's screen position: under Mono a captured window is told
+			// positions outside it clipped.
 			if(Manager.IsMouseLoop) {
-				Manager.MouseLoopMove(PointToScreen(new Point(e.X, e.Y)));
+				Manager.MouseLoopMove(Cursor.Position);
 				return;
 			}
 			if(e.Button != MouseButtons.None) return;
@@ -857,7 +872,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			if(Manager == null) return;
 			Capture = false;
 			if(Manager.IsMouseLoop) {
-				Manager.MouseLoopUp(PointToScreen(new Point(e.X, e.Y)));
+				Manager.MouseLoopUp(Cursor.Position);
 				return;
 			}
 			CaptionButtonArgs button = GetCaptionButtonAt(new Point(e.X, e.Y));

@@ -87,8 +87,16 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Drawers {
 			g.DrawRectangle(SystemPens.ControlDarkDark, r.X, r.Y, r.Width - 1, r.Height - 1);
 			using(StringFormat sf = new StringFormat(StringFormatFlags.NoWrap)) {
 				sf.Alignment = sf.LineAlignment = StringAlignment.Center;
-				if(vertical) sf.FormatFlags |= StringFormatFlags.DirectionVertical;
-				g.DrawString(text, font, SystemBrushes.ControlText, r, sf);
+				if(!vertical) {
+					g.DrawString(text, font, SystemBrushes.ControlText, r, sf);
+					return;
+				}
+				// Turned a quarter round about the button's centre, read from top to bottom.
+				GraphicsState state = g.Save();
+				g.TranslateTransform(r.X + r.Width / 2f, r.Y + r.Height / 2f);
+				g.RotateTransform(90);
+				g.DrawString(text, font, SystemBrushes.ControlText, new RectangleF(-r.Height / 2f, -r.Width / 2f, r.Height, r.Width), sf);
+				g.Restore(state);
 			}
 		}
 		public void DrawSelectedComponentFrame(Graphics g, bool active, Rectangle r, Color backColor) {

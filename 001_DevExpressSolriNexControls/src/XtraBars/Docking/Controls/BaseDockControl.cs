@@ -354,29 +354,33 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		public void DockBack() {
 			DockPositionArgs args = savedPosition;
 			savedPosition = null;
-			if(args != null && args.Parent != null && args.Parent.IsDisposed) {
-				// The container folded away: the panel goes back beside the sibling it had there.
-				BaseDockControl sibling = args.PrevSibling != null ? args.PrevSibling : args.NextSibling;
-				if(sibling != null && !sibling.IsDisposed && sibling.ParentDockControl != null && sibling.FloatDockSite == null) {
-					DockStyle style = DockStyle.Fill;
-					if(args.Parent is HorzContainerDockSite) style = sibling == args.PrevSibling ? DockStyle.Right : DockStyle.Left;
-					if(args.Parent is VertContainerDockSite) style = sibling == args.PrevSibling ? DockStyle.Bottom : DockStyle.Top;
-					SetOriginalWidth(args.OriginalWidth);
-					SetOriginalHeight(args.OriginalHeight);
-					DockTo(sibling, style, -1);
-					return;
-				}
+			if(RestoreDockPosition(args)) return;
+			DockSite site = Manager.FindFirstDockSiteInForm();
+			if(site != null) DockTo(site, DockStyle.Left, 0);
+		}
+		/// <summary>
+		/// Docks the control by a stored position: into the parent it had, or, where that
+		/// container folded away, beside the sibling it had there. False when neither is docked
+		/// in a dock site.
+		/// </summary>
+		bool RestoreDockPosition(DockPositionArgs args) {
+			if(args == null || args.Parent == null) return false;
+			BaseDockControl target = args.Parent;
+			DockStyle style = args.DockStyle;
+			int index = args.DockIndex;
+			if(target.IsDisposed) {
+				target = args.PrevSibling != null ? args.PrevSibling : args.NextSibling;
+				index = -1;
+				style = DockStyle.Fill;
+				if(args.Parent is HorzContainerDockSite) style = target == args.PrevSibling ? DockStyle.Right : DockStyle.Left;
+				if(args.Parent is VertContainerDockSite) style = target == args.PrevSibling ? DockStyle.Bottom : DockStyle.Top;
 			}
-			if(args == null || args.Parent == null || args.Parent.IsDisposed || args.Parent.TopMostDockControl == FloatDockSite) {
-				DockSite site = Manager.FindFirstDockSiteInForm();
-				if(site != null) DockTo(site, DockStyle.Left, 0);
-				return;
-			}
+			if(target == null || target.IsDisposed || target.AutoHide || !(target.TopMostDockControl is DockSite)) return false;
 			SetOriginalWidth(args.OriginalWidth);
 			SetOriginalHeight(args.OriginalHeight);
-			BaseDockControl parent = args.Parent;
-			DockTo(parent, args.DockStyle, Math.Min(args.DockIndex, parent.ChildCount));
-			if(dockParent != null) dockParent.OnRestoreChildDockPosition(this, args);
+			DockTo(target, style, index < 0 ? -1 : Math.Min(index, target.ChildCount));
+			if(dockParent == target) target.OnRestoreChildDockPosition(this, args);
+			return dockParent != null;
 		}
 		protected virtual void OnStoreChildDockPosition(BaseDockControl control, DockPositionArgs args) { }
 		protected virtual void OnRestoreChildDockPosition(BaseDockControl control, DockPositionArgs args) { }
@@ -458,11 +462,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 				SetVisibility(DockControlVisible);
 				DockPositionArgs args = savedPosition;
 				savedPosition = null;
-				if(args != null && args.Parent != null && !args.Parent.IsDisposed && args.Parent != site && args.Parent.TopMostDockControl == site) {
-					SetOriginalWidth(args.OriginalWidth);
-					SetOriginalHeight(args.OriginalHeight);
-					DockTo(args.Parent, args.DockStyle == DockStyle.Fill ? DockStyle.Fill : args.DockStyle, args.DockIndex);
-				} else
+				if(args == null || args.Parent == site || !RestoreDockPosition(args))
 					site.UpdateLayout();
 				if(site != null) site.OnControlAutoHideChanged(this);
 			} finally {

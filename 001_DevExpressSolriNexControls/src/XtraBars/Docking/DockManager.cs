@@ -33,7 +33,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		Point dragStart, lastPoint;
 		bool dragStarted;
 		Rectangle frame;
-		static readonly object setFloatFormText = new object(), activePanelChanged = new object();
+		static readonly object setFloatFormText = new object();
 
 		public DockManager() : this(null) { }
 		public DockManager(IContainer container) {
@@ -109,8 +109,6 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		}
 		protected internal virtual void DoUnregisterDockPanel(DockPanel panel) { panels.Remove(panel); }
 		protected internal virtual void DockPanelRemoving(DockPanel panel) { DoUnregisterDockPanel(panel); }
-		[Browsable(false)]
-		public DockPanel[] Panels { get { return (DockPanel[])panels.ToArray(typeof(DockPanel)); } }
 		public void AddToContainer(IComponent component) { AddToContainer(component, null); }
 		/// <summary>
 		/// Names the component (the given name, or its kind and the first free number) and adds it
@@ -172,15 +170,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 					if(value.AutoHide && value.AutoHideHostSite != null) value.AutoHideHostSite.ShowImmediately(value.AutoHideControl);
 					value.TopMostDockControl.Invalidate(true);
 				}
-				Delegate eh = Events[activePanelChanged];
-				if(eh != null) ((EventHandler)eh)(this, EventArgs.Empty);
 			}
-		}
-		[Browsable(false)]
-		public DockPanel ActivePanel { get { return activeDockControl == null ? null : activeDockControl.FindDockPanel(); } }
-		public event EventHandler ActivePanelChanged {
-			add { Events.AddHandler(activePanelChanged, value); }
-			remove { Events.RemoveHandler(activePanelChanged, value); }
 		}
 		/// <summary>
 		/// Raised when a floating window's text is set: a handler may give the window another.

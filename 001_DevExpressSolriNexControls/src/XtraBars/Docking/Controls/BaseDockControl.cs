@@ -351,7 +351,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		/// Docks a floating control back where it was before it floated: beside a sibling that is
 		/// still docked, or into the parent it had, or into the first dock site.
 		/// </summary>
-		public void DockBack() {
+		protected internal void DockBack() {
 			DockPositionArgs args = savedPosition;
 			savedPosition = null;
 			if(RestoreDockPosition(args)) return;

@@ -351,19 +351,36 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		/// Docks a floating control back where it was before it floated: beside a sibling that is
 		/// still docked, or into the parent it had, or into the first dock site.
 		/// </summary>
-		public void DockBack() {
+		protected internal void DockBack() {
 			DockPositionArgs args = savedPosition;
 			savedPosition = null;
-			if(args == null || args.Parent == null || args.Parent.IsDisposed || args.Parent.TopMostDockControl == FloatDockSite) {
-				DockSite site = Manager.FindFirstDockSiteInForm();
-				if(site != null) DockTo(site, DockStyle.Left, 0);
-				return;
+			if(RestoreDockPosition(args)) return;
+			DockSite site = Manager.FindFirstDockSiteInForm();
+			if(site != null) DockTo(site, DockStyle.Left, 0);
+		}
+		/// <summary>
+		/// Docks the control by a stored position: into the parent it had, or, where that
+		/// container folded away, beside the sibling it had there. False when neither is docked
+		/// in a dock site.
+		/// </summary>
+		bool RestoreDockPosition(DockPositionArgs args) {
+			if(args == null || args.Parent == null) return false;
+			BaseDockControl target = args.Parent;
+			DockStyle style = args.DockStyle;
+			int index = args.DockIndex;
+			if(target.IsDisposed) {
+				target = args.PrevSibling != null ? args.PrevSibling : args.NextSibling;
+				index = -1;
+				style = DockStyle.Fill;
+				if(args.Parent is HorzContainerDockSite) style = target == args.PrevSibling ? DockStyle.Right : DockStyle.Left;
+				if(args.Parent is VertContainerDockSite) style = target == args.PrevSibling ? DockStyle.Bottom : DockStyle.Top;
 			}
+			if(target == null || target.IsDisposed || target.AutoHide || !(target.TopMostDockControl is DockSite)) return false;
 			SetOriginalWidth(args.OriginalWidth);
 			SetOriginalHeight(args.OriginalHeight);
-			BaseDockControl parent = args.Parent;
-			DockTo(parent, args.DockStyle, Math.Min(args.DockIndex, parent.ChildCount));
-			if(dockParent != null) dockParent.OnRestoreChildDockPosition(this, args);
+			DockTo(target, style, index < 0 ? -1 : Math.Min(index, target.ChildCount));
+			if(dockParent == target) target.OnRestoreChildDockPosition(this, args);
+			return dockParent != null;
 		}
 		protected virtual void OnStoreChildDockPosition(BaseDockControl control, DockPositionArgs args) { }
 		protected virtual void OnRestoreChildDockPosition(BaseDockControl control, DockPositionArgs args) { }
@@ -445,11 +462,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 				SetVisibility(DockControlVisible);
 				DockPositionArgs args = savedPosition;
 				savedPosition = null;
-				if(args != null && args.Parent != null && !args.Parent.IsDisposed && args.Parent != site && args.Parent.TopMostDockControl == site) {
-					SetOriginalWidth(args.OriginalWidth);
-					SetOriginalHeight(args.OriginalHeight);
-					DockTo(args.Parent, args.DockStyle == DockStyle.Fill ? DockStyle.Fill : args.DockStyle, args.DockIndex);
-				} else
+				if(args == null || args.Parent == site || !RestoreDockPosition(args))
 					site.UpdateLayout();
 				if(site != null) site.OnControlAutoHideChanged(this);
 			} finally {
@@ -698,6 +711,15 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			base.OnResize(e);
 			if(IsDisposing) return;
 			(dockParent != null ? dockParent : this).UpdateControlOriginalSize(this);
+			// A site docked on the form that changed its own size: the form docks the others again.
+			if(dockParent == null && Dock != DockStyle.None && Dock != DockStyle.Fill && Parent != null && !IsLayoutLocked) {
+				lockLayout++;
+				try {
+					Parent.PerformLayout();
+				} finally {
+					lockLayout--;
+				}
+			}
 			RealignChildrenBounds();
 			if(autoHideContainer != null && !IsSizeLocked && AutoHideHostSite != null && AutoHideHostSite.ShowingControl == this) AutoHideHostSite.SetFinalPosition(this);
 			Invalidate();
@@ -834,8 +856,10 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		protected override void OnMouseMove(MouseEventArgs e) {
 			base.OnMouseMove(e);
 			if(Manager == null) return;
+			// The loops take the pointer's screen position: under Mono a captured window is told
+			// positions outside it clipped.
 			if(Manager.IsMouseLoop) {
-				Manager.MouseLoopMove(PointToScreen(new Point(e.X, e.Y)));
+				Manager.MouseLoopMove(Cursor.Position);
 				return;
 			}
 			if(e.Button != MouseButtons.None) return;
@@ -848,7 +872,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			if(Manager == null) return;
 			Capture = false;
 			if(Manager.IsMouseLoop) {
-				Manager.MouseLoopUp(PointToScreen(new Point(e.X, e.Y)));
+				Manager.MouseLoopUp(Cursor.Position);
 				return;
 			}
 			CaptionButtonArgs button = GetCaptionButtonAt(new Point(e.X, e.Y));

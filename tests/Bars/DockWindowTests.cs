@@ -18,10 +18,11 @@ namespace Tests.Bars {
 			Sta.Run(() => {
 				using(Form form = new Form()) {
 					form.ClientSize = new Size(800, 600);
-					BarManager manager = new BarManager(form);
-					form.Show();
-					Application.DoEvents();
-					test(form, manager);
+					using(BarManager manager = new BarManager(form)) {
+						form.Show();
+						Application.DoEvents();
+						test(form, manager);
+					}
 				}
 			});
 		}

@@ -97,8 +97,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 			UpdateLayout();
 		}
 		/// <summary>
-		/// Rows are as thick as their thickest window; along a row each window takes its DockedSize and the last
-		/// one the rest.
+		/// Rows are as thick as their thickest window; along a row each window takes the size its control asks
+		/// for (its DockedSize) and the last one the rest.
 		/// </summary>
 		public void UpdateLayout() {
 			if(lockUpdate > 0 || layouting) return;
@@ -114,7 +114,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 					int along = 0;
 					for(int i = 0; i < row.ObjectCount; i ++) {
 						BarDockWindow window = (BarDockWindow)row[i];
-						int size = i == row.ObjectCount - 1 ? length - along : IsVertical ? window.DockedSize.Height : window.DockedSize.Width;
+						Size windowSize = window.barControl.CalcSize(length, length);
+						int size = i == row.ObjectCount - 1 ? length - along : IsVertical ? windowSize.Height : windowSize.Width;
 						window.barControl.Bounds = IsVertical ? new Rectangle(rowPos, along, thickness, size) : new Rectangle(along, rowPos, size, thickness);
 						window.barControl.LayoutChanged();
 						along += size;
@@ -129,7 +130,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 		int CalcRowThickness(DockRow row) {
 			int thickness = 0;
 			for(int i = 0; i < row.ObjectCount; i ++) {
-				Size size = ((BarDockWindow)row[i]).DockedSize;
+				Size size = ((BarDockWindow)row[i]).barControl.CalcSize(0, 0);
 				thickness = Math.Max(thickness, IsVertical ? size.Width : size.Height);
 			}
 			return thickness;

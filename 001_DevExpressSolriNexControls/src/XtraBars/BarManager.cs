@@ -52,6 +52,12 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 		}
 		public BarManagerPaintStyle PaintStyle { get { return Controller.PaintStyle; } }
 		public BarDrawParameters DrawParameters { get { return drawParameters; } }
+		protected override void Dispose(bool disposing) {
+			if(disposing) {
+				for(int i = DockWindows.Count - 1; i >= 0; i --) DockWindows[i].Dispose();
+			}
+			base.Dispose(disposing);
+		}
 		void OnDockWindowsChanged(object sender, CollectionChangeEventArgs e) {
 			BarDockWindow window = e.Element as BarDockWindow;
 			if(window == null) return;

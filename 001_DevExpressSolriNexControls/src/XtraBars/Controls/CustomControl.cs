@@ -27,8 +27,19 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
 		protected bool CanInit { get { return viewInfo == null && Manager != null; } }
 		protected bool Destroying { get { return destroying; } }
 		protected internal virtual void Init() {
+			CreateViewInfo();
+			Manager.Controller.Changed += new EventHandler(OnControllerChanged);
+		}
+		void CreateViewInfo() {
 			viewInfo = Manager.PaintStyle.CreateControlViewInfo(this);
 			painter = Manager.PaintStyle.CreateControlPainter(this);
+		}
+		/// <summary>
+		/// Another paint style: the view info and painter are made again for it.
+		/// </summary>
+		void OnControllerChanged(object sender, EventArgs e) {
+			CreateViewInfo();
+			RaiseSchemeChanged();
 		}
 		protected virtual void RaiseSchemeChanged() {
 			LayoutChanged();
@@ -53,6 +64,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
 		}
 		protected override void Dispose(bool disposing) {
 			destroying = true;
+			if(disposing && viewInfo != null) Manager.Controller.Changed -= new EventHandler(OnControllerChanged);
 			base.Dispose(disposing);
 		}
 	}

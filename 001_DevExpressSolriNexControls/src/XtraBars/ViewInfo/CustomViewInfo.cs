@@ -23,7 +23,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.ViewInfo {
 		public Rectangle Bounds { get { return bounds; } }
 	}
 	/// <summary>
-	/// The colors and font the bars are drawn with; one brush per appearance is kept.
+	/// The colors the bars are drawn with and the content indent; one brush per appearance is kept.
 	/// </summary>
 	public class BarDrawParameters {
 		Hashtable brushes = new Hashtable();
@@ -36,7 +36,6 @@ namespace DevExpress.SolriNex.Controls.XtraBars.ViewInfo {
 			if(brush == null) brushes[appearance] = brush = new SolidBrush(GetBackColor(appearance));
 			return brush;
 		}
-		public Font Font { get { return System.Windows.Forms.Control.DefaultFont; } }
 		public BarIndent Indent { get { return indent; } }
 	}
 	/// <summary>

@@ -32,6 +32,10 @@ namespace DevExpress.SolriNex.Controls.Utils {
 			Reset();
 		}
 		public static StyleOptions DefaultStyleOptions { get { return StyleOptions.StyleEnabled; } }
+		/// <summary>
+		/// The key of the expand button's style in a view's style table.
+		/// </summary>
+		public const string ExpandButton = "ExpandButton";
 		[Browsable(false)]
 		public string Name { get { return name; } }
 		public virtual void Reset() {

@@ -8,6 +8,27 @@ namespace DevExpress.SolriNex.Controls.XtraPrintingLinks {
 		private Size imageSize;
 		private TreeView treeView = null;
 		private RectangleF checkRect, imageRect, textRect;
+		/// <summary>
+		/// Lays out the node in pixels from the left of its row: the check box when the tree shows
+		/// them, the image when it has an ImageList, then the text as wide as the node's label,
+		/// each centred in the row height.
+		/// </summary>
+		public NodeDrawInfo(TreeNode node) {
+			this.node = node;
+			this.treeView = node.TreeView;
+			this.defaultCheckSize = new Size(13, 13);
+			this.imageSize = treeView.ImageList == null ? Size.Empty : treeView.ImageList.ImageSize;
+			float height = System.Math.Max(node.Bounds.Height, treeView.ItemHeight), x = 0;
+			if(treeView.CheckBoxes) {
+				checkRect = new RectangleF(x + 1, (height - defaultCheckSize.Height) / 2, defaultCheckSize.Width, defaultCheckSize.Height);
+				x += defaultCheckSize.Width + 3;
+			}
+			if(treeView.ImageList != null) {
+				imageRect = new RectangleF(x, (height - imageSize.Height) / 2, imageSize.Width, imageSize.Height);
+				x += imageSize.Width + 3;
+			}
+			textRect = new RectangleF(x, 0, node.Bounds.Width, height);
+		}
 		public TreeView TreeView { get { return this.treeView; } }
 		public RectangleF CheckRect { get { return this.checkRect; } }
 		public RectangleF ImageRect { get { return this.imageRect; } }

@@ -268,6 +268,19 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 			dragStart = ptScreen;
 			dragStarted = false;
 		}
+		/// <summary>
+		/// An empty auto-size site has no area to point at: its zones reach out from its edge.
+		/// </summary>
+		BaseDockZone GetEmptyAutoSizeSiteZone(BaseDockControl control, Point pt) {
+			foreach(BaseDockControl c in dockControls) {
+				DockSite site = c as DockSite;
+				if(site == null || !site.AutoSize || site.ChildCount > 0 || !site.Visible) continue;
+				site.DoUpdateDockZones();
+				for(int i = 0; i < site.DockZones.Count; i++)
+					if(site.DockZones[i].IsZonePoint(pt)) return site.GetDockZoneAtPos(control, pt);
+			}
+			return null;
+		}
 		internal void MouseLoopMove(Point pt) {
 			DrawFrame();
 			if(sizing.IsSizing) {
@@ -288,6 +301,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 				target.DoUpdateDockZones();
 				zone = target.GetDockZoneAtPos(docked, pt);
 			}
+			if(zone == null && docked != null && docked.Dockable) zone = GetEmptyAutoSizeSiteZone(docked, pt);
 			docking.DockingTargetZone = zone;
 			docking.IsControl = zone != null;
 			if(zone != null) {

@@ -76,6 +76,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		}
 		protected virtual void Register() {
 			registered = true;
+			manager = Manager;
 			Manager.RegisterDockControl(this);
 		}
 		protected virtual void Unregister() {
@@ -997,11 +998,11 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 		/// </summary>
 		protected virtual void DisposingCore() {
 			if(autoHideContainer != null) ReleaseAutoHide();
+			// Before the tree is left: a container knows its manager through its parent.
+			if(registered) Unregister();
 			if(dockParent != null) DetachFromParent();
 			for(int i = ChildCount - 1; i >= 0; i--) GetChild(i).dockParent = null;
 			children.Clear();
-			if(Manager != null && Manager.ActiveDockControl == this) Manager.ActiveDockControl = null;
-			if(registered) Unregister();
 		}
 	}
 }

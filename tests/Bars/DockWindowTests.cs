@@ -122,6 +122,35 @@ namespace Tests.Bars {
 		}
 
 		[Fact]
+		public void TitleBarDragFloatsThePlaceWithItsTabsAtTheBottom() {
+			Run((form, manager) => {
+				BarDockWindow a = Window(manager, "A", BarDockStyle.Left), b = Window(manager, "B", BarDockStyle.Left);
+				DockedDockWindowControl control = (DockedDockWindowControl)a.Parent;
+				Point p = new Point(20, control.TitleBar.ElementRectangle.Y + 5);
+				Mouse(control, "OnMouseDown", p);
+				Mouse(control, "OnMouseMove", new Point(p.X + 10, p.Y));
+				FloatingDockWindowControlForm floatForm = a.FloatForm;
+				Assert.Same(floatForm, b.FloatForm);
+				Mouse(floatForm, "OnMouseUp", floatForm.PointToClient(form.PointToScreen(new Point(400, 300))));
+				Assert.Equal(0, manager.DockControls[BarDockStyle.Left].Width);
+				Assert.Equal(new object[] { a, b }, floatForm.TabBar.TabPages.ToArray());
+				Rectangle strip = floatForm.TabBar.ElementRectangle;
+				Assert.True(strip.Height > 0);
+				Assert.Equal(floatForm.ViewInfo.ControlRect.Bottom, strip.Y);
+				Click(floatForm, Center(floatForm.TabBar.ViewInfo.TabRects[1]));
+				Assert.Same(b, floatForm.DockWindow);
+				Assert.Same(floatForm, b.Parent);
+				Assert.Null(a.Parent);
+				Click(floatForm, Center(floatForm.TitleBar.ViewInfo.CloseItemRect));
+				Assert.False(b.Visible);
+				Assert.Same(a, floatForm.DockWindow);
+				Assert.Equal(new object[] { a }, floatForm.TabBar.TabPages.ToArray());
+				Assert.Equal(a.DockedSize, floatForm.ViewInfo.ControlRect.Size);
+				Assert.Equal(floatForm.ClientSize.Height - 5, floatForm.ViewInfo.ControlRect.Bottom);
+			});
+		}
+
+		[Fact]
 		public void Office2000ViewInfosGiveTheirTitleBarBorderAndIndent() {
 			Run((form, manager) => {
 				BarDockWindow window = Window(manager, "W", BarDockStyle.Bottom);

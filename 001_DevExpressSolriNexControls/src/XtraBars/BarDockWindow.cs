@@ -101,17 +101,19 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 		void OnDockedSizeChanged() {
 			if(lockUpdate > 0) return;
 			if(dockControl != null) dockControl.UpdateLayout();
-			if(floatForm != null) floatForm.UpdateSize();
+			if(floatForm != null && floatForm.DockWindow == this) floatForm.UpdateSize();
 		}
 		/// <summary>
-		/// The windows that share this window's place, this one among them, in the manager's order.
+		/// The windows that share this window's place (the same row and place of a dock control, or the same
+		/// floating form), this one among them, in the manager's order.
 		/// </summary>
 		internal ArrayList GetPlaceWindows() {
 			ArrayList list = new ArrayList();
-			if(dockControl == null) list.Add(this);
+			if(dockControl == null && floatForm == null) list.Add(this);
 			else {
 				foreach(BarDockWindow window in Manager.DockWindows) {
-					if(window == this || (window.dockControl == dockControl && window.DockRow == DockRow && window.DockCol == DockCol))
+					if(window == this || (floatForm != null ? window.floatForm == floatForm :
+						window.dockControl == dockControl && window.DockRow == DockRow && window.DockCol == DockCol))
 						list.Add(window);
 				}
 			}
@@ -134,8 +136,15 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 			if(dockControl != null) dockControl.RemoveDockWindow(this);
 			if(floatForm != null) {
 				FloatingDockWindowControlForm form = floatForm;
+				ArrayList place = GetPlaceWindows();
+				place.Remove(this);
 				floatForm = null;
-				form.Dispose();
+				if(place.Count == 0) {
+					form.Dispose();
+					return;
+				}
+				if(form.DockWindow == this) form.SwitchDockWindow((BarDockWindow)place[0]);
+				form.TabBar.InitTabPages();
 			}
 		}
 		protected override void SetVisibleCore(bool value) {
@@ -172,7 +181,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 		}
 		/// <summary>
 		/// Called when the mouse has dragged the window's title bar or tab: the window (the tab's window when a
-		/// tab was dragged) floats under the mouse and moves with it until the button is released.
+		/// tab was dragged; with the title bar, all windows of the place as tabs) floats under the mouse and moves
+		/// with it until the button is released.
 		/// </summary>
 		public virtual void StartMoving(Control control, int tabIndex) {
 			ArrayList windows = GetPlaceWindows();
@@ -182,7 +192,17 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 			window.FloatLocation = new Point(MousePosition.X - offset.X, MousePosition.Y - offset.Y);
 			control.Capture = false;
 			window.DockStyle = BarDockStyle.None;
-			if(window.floatForm != null) window.floatForm.StartMoving(offset);
+			if(window.floatForm == null) return;
+			if(tabIndex < 0) {
+				foreach(BarDockWindow other in windows) {
+					if(other == window || !other.dockVisible) continue;
+					other.LeaveDock();
+					other.dockStyle = BarDockStyle.None;
+					other.floatForm = window.floatForm;
+				}
+				window.floatForm.TabBar.InitTabPages();
+			}
+			window.floatForm.StartMoving(offset);
 		}
 		public void ClearParent() { ClearParent(true); }
 		/// <summary>

@@ -8,8 +8,9 @@ using DevExpress.SolriNex.Controls.XtraBars.Objects;
 
 namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
 	/// <summary>
-	/// The window of a floating dock window: its caption, the window, the tab strip at the bottom. Dragging the
-	/// caption moves it; released near an edge of the manager's form, the window docks there.
+	/// The window of floating dock windows: the caption, the window shown, the tab strip at the bottom (a click on
+	/// a tab shows its window). Dragging the caption moves it; released near an edge of the manager's form, its
+	/// windows dock there.
 	/// </summary>
 	[ToolboxItem(false)]
 	public class FloatingDockWindowControlForm : ControlForm {
@@ -22,6 +23,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
 			Init();
 			tabBar = ViewInfo.CreateTabBarInstance(dockWindow);
 			tabBar.Control = this;
+			tabBar.TabBarLayoutChanged += new EventHandler(OnTabBarLayoutChanged);
 			TitleBar.CloseItemClick += new EventHandler(OnCloseItemClick);
 			Text = dockWindow.DockCaption;
 			dockWindow.Parent = this;
@@ -32,6 +34,20 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
 		public BarDockWindow DockWindow { get { return dockWindow; } }
 		public TabBarEl TabBar { get { return tabBar; } }
 		public new FloatingDockWindowControlFormViewInfo ViewInfo { get { return base.ViewInfo as FloatingDockWindowControlFormViewInfo; } }
+		/// <summary>
+		/// Shows another window of the form's tabs.
+		/// </summary>
+		internal void SwitchDockWindow(BarDockWindow window) {
+			if(window == DockWindow) return;
+			DockWindow.ClearParent();
+			this.dockWindow = window;
+			TabBar.DockWindow = window;
+			window.Parent = this;
+			window.Dock = DockStyle.None;
+			Text = window.DockCaption;
+			TabBar.InitTabPages();
+			UpdateSize();
+		}
 		internal void UpdateSize() {
 			Size = DockWindow.DockedSize + ViewInfo.CalcMinSize();
 			LayoutChanged();
@@ -43,6 +59,9 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
 			base.DrawContent(e);
 			TabBar.DoDraw(e);
 		}
+		void OnTabBarLayoutChanged(object sender, EventArgs e) {
+			UpdateSize();
+		}
 		void OnCloseItemClick(object sender, EventArgs e) {
 			DockWindow.OnCloseButtonClick();
 		}
@@ -53,6 +72,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
 		}
 		protected override void OnMouseDown(MouseEventArgs e) {
 			base.OnMouseDown(e);
+			int tab = TabBar.GetHitIndex(new Point(e.X, e.Y));
+			if(tab != -1) SwitchDockWindow((BarDockWindow)TabBar.TabPages[tab]);
 			if(e.Button == MouseButtons.Left && TitleBar.ElementRectangle.Contains(e.X, e.Y) && !TitleBar.ViewInfo.CloseItemRect.Contains(e.X, e.Y))
 				StartMoving(new Point(e.X, e.Y));
 		}
@@ -69,7 +90,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
 			Capture = false;
 			DockWindow.FloatLocation = Location;
 			BarDockStyle dock = Manager.GetDockStyle(PointToScreen(new Point(e.X, e.Y)));
-			if(dock != BarDockStyle.None) DockWindow.DockStyle = dock;
+			if(dock == BarDockStyle.None) return;
+			foreach(BarDockWindow window in DockWindow.GetPlaceWindows()) window.DockStyle = dock;
 		}
 		protected override void Dispose(bool disposing) {
 			if(disposing) {

@@ -195,7 +195,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars {
 			if(window.floatForm == null) return;
 			if(tabIndex < 0) {
 				foreach(BarDockWindow other in windows) {
-					if(other == window || !other.dockVisible) continue;
+					if(other == window) continue;
 					other.LeaveDock();
 					other.dockStyle = BarDockStyle.None;
 					other.floatForm = window.floatForm;

@@ -84,7 +84,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 		
 		public TextBrick() {}
 		public TextBrick(BorderSide sides, float borderWidth, Color borderColor, Color backColor, Color foreColor) : base(sides, borderWidth, borderColor, backColor) {
-			Style.ForeColor = foreColor;
+			ForeColor = foreColor;
 		}
 		protected override void DrawObject(IGraphics gr, RectangleF rect) {
 			Brick.BrickPaint.DrawString(fText, gr, rect, ps.Gdi);

@@ -26,6 +26,18 @@ namespace DevExpress.SolriNex.Controls.Utils.Controls {
 		}
 		#endregion
 
+		#region CreateImageFromResources
+		/// <summary>
+		/// The image stored as the manifest resource 'name' of 'asm'; null when there is none.
+		/// </summary>
+		public static Image CreateImageFromResources(string name, Assembly asm) {
+			Stream stream = asm.GetManifestResourceStream(name);
+			if(stream == null) return null;
+			// GDI+ reads an image lazily from its stream, so the stream stays open with it.
+			return Image.FromStream(stream);
+		}
+		#endregion
+
 		#region CreateImageListFromResources
 		/// <summary>
 		/// Cuts the strip stored as the manifest resource 'name' of 'asm' into images of 'size',

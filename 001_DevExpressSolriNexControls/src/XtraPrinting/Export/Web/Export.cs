@@ -179,7 +179,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export.Web
 	
 		private LayoutControl CreateLayoutControl( Brick brick )
 		{
-			Control htmlControl = brick.GetHtmlControl( scriptControl, DocToPixelConverter.Convert( brick.Rect ) );
+			System.Web.UI.Control htmlControl = brick.GetHtmlControl( scriptControl, DocToPixelConverter.Convert( brick.Rect ) );
 			if( htmlControl == null )
 			{
 				return null;

@@ -106,5 +106,18 @@ namespace Tests.Printing {
 				}
 			});
 		}
+
+		[Fact]
+		public void BricksOfEqualStylesShareThemWithoutChangingEachOther() {
+			TextBrick red = new TextBrick(BorderSide.All, 1, Color.Black, Color.White, Color.Red);
+			TextBrick blue = new TextBrick(BorderSide.All, 1, Color.Black, Color.White, Color.Blue);
+			TextBrick red2 = new TextBrick(BorderSide.All, 1, Color.Black, Color.White, Color.Red);
+			Assert.Equal(Color.Red, red.ForeColor);
+			Assert.Equal(Color.Blue, blue.ForeColor);
+			Assert.Same(red.Style, red2.Style);
+			red2.BackColor = Color.Yellow;
+			Assert.Equal(Color.White, red.BackColor);
+			Assert.Equal(Color.Black, new TextBrick().ForeColor);
+		}
 	}
 }

@@ -36,52 +36,56 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 		public virtual Type PrintableObjectType { get { return typeof(object); } }
 		public virtual void SetDataObject(object data) {
 		}
+		static readonly BrickModifier[] reportAreas = { BrickModifier.ReportHeader, BrickModifier.DetailHeader, BrickModifier.Detail,
+			BrickModifier.DetailFooter, BrickModifier.ReportFooter };
+		static readonly BrickModifier[] documentAreas = { BrickModifier.MarginalHeader, BrickModifier.ReportHeader, BrickModifier.DetailHeader,
+			BrickModifier.Detail, BrickModifier.DetailFooter, BrickModifier.ReportFooter, BrickModifier.MarginalFooter };
 		public virtual void CreateDocument() {
 			ps.ActiveLink = this;
 			BeforeCreate();
 			ps.Document.Begin();
 			try {
-				CreateAreas(ps.Graph, true);
+				foreach(BrickModifier area in documentAreas) {
+					ps.Graph.Modifier = area;
+					CreateArea(ps.Graph, area);
+				}
 			} finally {
 				ps.Document.End();
 			}
 			AfterCreate();
 		}
 		/// <summary>
-		/// Adds this link's detail areas to the document being built, offset (in the graphics'
-		/// units) from where its content ends.
+		/// Adds this link's report areas to the document being built, one below the other from offset
+		/// (in the graphics' units) to the area that calls it; that area then goes on where it was.
 		/// </summary>
 		public virtual void AddSubreport(PointF offset) {
 			if(ps == null || ps.Document.IsLocked) return;
 			BrickGraphics graph = ps.Graph;
 			BrickModifier modifier = graph.Modifier;
 			PointF baseOffset = ps.Document.BaseOffset;
-			float dx = GraphicsUnitConverter.Convert(offset.X, graph.Dpi, GraphicsDpi.Document);
-			float dy = GraphicsUnitConverter.Convert(offset.Y, graph.Dpi, GraphicsDpi.Document);
+			PointF origin = new PointF(baseOffset.X + GraphicsUnitConverter.Convert(offset.X, graph.Dpi, GraphicsDpi.Document),
+				baseOffset.Y + GraphicsUnitConverter.Convert(offset.Y, graph.Dpi, GraphicsDpi.Document));
 			try {
-				CreateAreas(graph, false, dx, dy);
+				foreach(BrickModifier area in reportAreas) {
+					graph.Modifier = area;
+					ps.Document.BaseOffset = origin;
+					BrickList bricks = ps.Document.Bricks;
+					int first = bricks.Count;
+					CreateArea(graph, area);
+					for(int i = first; i < bricks.Count; i++)
+						origin.Y = Math.Max(origin.Y, bricks[i].Rect.Bottom);
+				}
 			} finally {
 				graph.Modifier = modifier;
 				ps.Document.BaseOffset = baseOffset;
 			}
 		}
-		void CreateAreas(BrickGraphics graph, bool withMarginals) {
-			CreateAreas(graph, withMarginals, 0, 0);
-		}
-		void CreateAreas(BrickGraphics graph, bool withMarginals, float dx, float dy) {
-			if(withMarginals) CreateArea(graph, BrickModifier.MarginalHeader, 0, 0);
-			CreateArea(graph, BrickModifier.ReportHeader, dx, dy);
-			CreateArea(graph, BrickModifier.DetailHeader, dx, dy);
-			CreateArea(graph, BrickModifier.Detail, dx, dy);
-			CreateArea(graph, BrickModifier.DetailFooter, dx, dy);
-			CreateArea(graph, BrickModifier.ReportFooter, dx, dy);
-			if(withMarginals) CreateArea(graph, BrickModifier.MarginalFooter, 0, 0);
-		}
-		void CreateArea(BrickGraphics graph, BrickModifier modifier, float dx, float dy) {
-			graph.Modifier = modifier;
-			PointF offset = ps.Document.BaseOffset;
-			ps.Document.BaseOffset = new PointF(offset.X + dx, offset.Y + dy);
-			switch(modifier) {
+		/// <summary>
+		/// Draws one area, the graphics' Modifier set to it: its bricks start below what its part of
+		/// the document holds, unless the base offset is set after the modifier.
+		/// </summary>
+		void CreateArea(BrickGraphics graph, BrickModifier area) {
+			switch(area) {
 				case BrickModifier.MarginalHeader: CreatePageHeader(graph); break;
 				case BrickModifier.ReportHeader: CreateReportHeader(graph); break;
 				case BrickModifier.DetailHeader: CreateDetailHeader(graph); break;

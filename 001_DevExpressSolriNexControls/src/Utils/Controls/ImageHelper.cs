@@ -36,15 +36,22 @@ namespace DevExpress.SolriNex.Controls.Utils.Controls {
 			ImageList res = new ImageList();
 			res.ImageSize = size;
 			res.ColorDepth = ColorDepth.Depth32Bit;
+			FillImageListFromResources(res, name, asm);
+			return res;
+		}
+		/// <summary>
+		/// Adds the images of the strip 'name' of 'asm' to 'list', cut at the list's image size; a
+		/// missing resource adds none.
+		/// </summary>
+		public static void FillImageListFromResources(ImageList list, string name, Assembly asm) {
 			Stream stream = asm.GetManifestResourceStream(name);
-			if(stream == null) return res;
+			if(stream == null) return;
 			// The list keeps the strip, so it gets a copy that does not depend on the stream.
 			Bitmap strip;
 			using(stream)
 			using(Bitmap loaded = new Bitmap(stream))
 				strip = new Bitmap(MakeTransparent(loaded));
-			res.Images.AddStrip(strip);
-			return res;
+			list.Images.AddStrip(strip);
 		}
 		#endregion
 	}

@@ -55,7 +55,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		#endregion
 		const int innerMargin = 5;
 		static readonly object HidePopupEvent = new object();
-		Control owner;
+		System.Windows.Forms.Control owner;
 		Rectangle baseRect;
 		bool canMouseSelect;
 		Size imageSize;
@@ -111,6 +111,23 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			if (handler != null) handler(this, EventArgs.Empty);
 		}
 		#endregion
+		public MultiplePagesDialog() {
+			InitializeComponent();
+			InitializeDialog();
+			imageSize = new Size(20, 20);
+			pageBitmap = CreatePageBitmap(imageSize);
+		}
+		/// <summary>
+		/// The picture of a page in each cell: a white sheet with a dark edge.
+		/// </summary>
+		static Bitmap CreatePageBitmap(Size size) {
+			Bitmap bmp = new Bitmap(size.Width, size.Height);
+			using(Graphics g = Graphics.FromImage(bmp)) {
+				g.Clear(Color.White);
+				g.DrawRectangle(SystemPens.ControlDarkDark, 0, 0, size.Width - 1, size.Height - 1);
+			}
+			return bmp;
+		}
 		#region Component Designer generated code	
 		private void InitializeComponent() {
 			this.lbMultiplePages = new System.Windows.Forms.Label();
@@ -166,7 +183,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		#region paint-handlers
 		protected override void OnMouseDown(MouseEventArgs e) {
 			base.OnMouseDown(e);
-			Point point = this.panel.PointToClient(Control.MousePosition);
+			Point point = this.panel.PointToClient(System.Windows.Forms.Control.MousePosition);
 			// A press outside the panel closes the popup. A press inside it still closes on mouse
 			// up, keeping the last hovered selection.
 			if(!this.panel.ClientRectangle.Contains(point)) HideDialog();
@@ -180,7 +197,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			if(!this.canMouseSelect) return;
 			// Capture lets moves outside the form arrive here. The screen position is mapped into
 			// panel coordinates.
-			Point point = this.panel.PointToClient(Control.MousePosition);
+			Point point = this.panel.PointToClient(System.Windows.Forms.Control.MousePosition);
 			SetSelectionParams(point);
 			SelectPages();
 			this.panel.Invalidate();
@@ -241,7 +258,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			Hide();
 			OnHidePopup();
 		}
-		public void ShowPopup(Rectangle rect, Control owner) {
+		public void ShowPopup(Rectangle rect, System.Windows.Forms.Control owner) {
 			// A value of -1 means cancelled if the popup closes before anything is picked.
 			this.selPageRows = -1;
 			this.selPageColumns = -1;

@@ -529,6 +529,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			PreviewLayout layout = new PreviewLayout();
 			ser.DeserializeObject(layout, layoutKey, layout.GetType().Name);
 			layout.RestoreFormLayout(this);
+			printControl.Zoom = layout.Zoom;
 		}
 		#endregion
 

@@ -109,5 +109,23 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 		}
 		protected virtual void CreateReportFooter(BrickGraphics graph) {
 		}
+		/// <summary>
+		/// The open preview window that shows this link's printing system, or null.
+		/// </summary>
+		public Preview.PrintPreviewForm PreviewForm {
+			get {
+				foreach(Form form in Application.OpenForms) {
+					Preview.PrintPreviewForm preview = form as Preview.PrintPreviewForm;
+					if(preview != null && ps != null && preview.PrintingSystem == ps) return preview;
+				}
+				return null;
+			}
+		}
+		public Preview.PrintPreviewBar PreviewBar { get { return PreviewForm.PrintPreviewBar; } }
+		/// <summary>
+		/// The preview's toolbar tells the active link of each button clicked, after its own command.
+		/// </summary>
+		protected internal virtual void OnToolbarButtonClick(ToolBarButton button) {
+		}
 	}
 }

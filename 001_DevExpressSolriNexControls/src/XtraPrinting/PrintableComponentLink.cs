@@ -103,7 +103,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 		#endregion
 
 		#region OnToolbarButtonClick
-		protected override void OnToolbarButtonClick(ToolBarButton button) {
+		protected internal override void OnToolbarButtonClick(ToolBarButton button) {
 			if(button.Equals(PreviewBar.ButtonCustomize) && printable != null) {
 				// The editor control is reused across clicks until a rebuild or Cancel clears it.
 				if(propertyEditor == null) propertyEditor = printable.PropertyEditorControl;

@@ -9,7 +9,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 	/// and the page settings.
 	/// </summary>
 	[ToolboxItem(true)]
-	public class PrintingSystem : Component {
+	public partial class PrintingSystem : Component {
 		static Page drawingPage;
 		static bool isPrinting;
 		BrickGraphics graph;

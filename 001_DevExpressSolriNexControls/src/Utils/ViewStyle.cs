@@ -151,6 +151,8 @@ namespace DevExpress.SolriNex.Controls.Utils {
 		public Brush BackBrush { get { return new SolidBrush(BackColor); } }
 		[Browsable(false)]
 		public Brush ForeBrush { get { return new SolidBrush(ForeColor); } }
+		[Browsable(false)]
+		public Pen ForePen { get { return new Pen(ForeColor); } }
 		/// <summary>
 		/// A new format each call, built from the text options; Default horizontal is Near.
 		/// </summary>

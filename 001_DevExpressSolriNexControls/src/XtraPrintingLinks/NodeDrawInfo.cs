@@ -20,7 +20,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrintingLinks {
 			this.imageSize = treeView.ImageList == null ? Size.Empty : treeView.ImageList.ImageSize;
 			float height = System.Math.Max(node.Bounds.Height, treeView.ItemHeight), x = 0;
 			if(treeView.CheckBoxes) {
-				checkRect = new RectangleF(x + 1, (height - defaultCheckSize.Height) / 2, defaultCheckSize.Width, defaultCheckSize.Height);
+				checkRect = new RectangleF(x, (height - defaultCheckSize.Height) / 2, defaultCheckSize.Width, defaultCheckSize.Height);
 				x += defaultCheckSize.Width + 3;
 			}
 			if(treeView.ImageList != null) {

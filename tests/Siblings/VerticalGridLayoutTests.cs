@@ -40,6 +40,15 @@ namespace Tests.Siblings {
 					Assert.Equal(HitInfoTypeEnum.ValueCell, vi.CalcHitTest(new Point(250, edge.Y)).HitInfoType);
 					grid.BehaviorOptions = BehaviorOptionsFlags.None;
 					Assert.Equal(HitInfoTypeEnum.None, vi.CalcHitTest(edge).HitInfoType);
+
+					// Without a gap neighbouring records share one line; a narrow client shows only
+					// the records that at least partly fit.
+					grid.RecordsInterval = 0;
+					vi.CalcViewInfo(new Rectangle(0, 0, 250, 200));
+					name = (BaseRowViewInfo)vi.RowsViewInfo[1];
+					Assert.Equal(new object[] { new Rectangle(83, name.RowRect.Top, 100, name.RowRect.Height), new Rectangle(184, name.RowRect.Top, 100, name.RowRect.Height) }, name.ValuesRects.ToArray());
+					Assert.Equal(250, vi.ViewRects.BandWidth);
+					Assert.Empty(vi.ViewRects.EmptyRects);
 				}
 			});
 		}

@@ -36,13 +36,13 @@ namespace DevExpress.SolriNex.Controls.XtraVerticalGrid {
 		public bool IsSetOption(ViewOptionsFlags flag) { return (viewOptions & flag) != 0; }
 		public bool IsSetOption(BehaviorOptionsFlags flag) { return (behaviorOptions & flag) != 0; }
 		public PaintStyle PaintStyle { get { return paintStyle; } set { paintStyle = value; } }
-		public int RecordCount { get { return recordCount; } set { recordCount = Math.Max(0, value); } }
+		public int RecordCount { get { return recordCount; } set { recordCount = value; } }
 		/// <summary>
 		/// The gap in pixels between neighbouring records; 0 makes them share one vertical line.
 		/// </summary>
-		public int RecordsInterval { get { return recordsInterval; } set { recordsInterval = Math.Max(0, value); } }
-		public int RecordWidth { get { return recordWidth; } set { recordWidth = Math.Max(0, value); } }
-		public int RowHeaderWidth { get { return rowHeaderWidth; } set { rowHeaderWidth = Math.Max(0, value); } }
+		public int RecordsInterval { get { return recordsInterval; } set { recordsInterval = value; } }
+		public int RecordWidth { get { return recordWidth; } set { recordWidth = value; } }
+		public int RowHeaderWidth { get { return rowHeaderWidth; } set { rowHeaderWidth = value; } }
 	}
 }
 // BaseRowHeaderInfo and MultiRecordViewInfo import these namespaces and call nothing from them; declaring them is enough.

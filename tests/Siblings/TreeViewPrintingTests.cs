@@ -77,8 +77,10 @@ namespace Tests.Siblings {
 					// Each node has a check box image and its own image.
 					Assert.Equal(8, html.ToString().Split(new[] { "<img " }, StringSplitOptions.None).Length - 1);
 
-					Assert.Equal(new[] { "[-]Alpha" }, bricks[0].GetTextView()[0]);
-					Assert.Equal(new[] { "", "", "[-]Gamma" }, bricks[2].GetTextView()[0]);
+					// The text export: a row a node, indented by level, its check box as "[+]" or "[-]".
+					string textFile = Path.Combine(Path.GetTempPath(), "tree.txt");
+					ps.ExportToText(textFile);
+					Assert.Equal(new[] { "[-]Alpha", "\t\t[+]Beta", "\t\t\t\t[-]Gamma", "[-]Delta" }, File.ReadAllLines(textFile));
 					tv.CheckBoxes = false;
 					Assert.Equal(new[] { "", "Beta" }, bricks[1].GetTextView()[0]);
 				}

@@ -13,8 +13,10 @@ namespace Tests.Editors {
 				try { action(); } catch(Exception e) { error = e; }
 			});
 			t.SetApartmentState(ApartmentState.STA);
+			t.IsBackground = true;
 			t.Start();
-			t.Join();
+			// A window left waiting for input fails its test instead of holding the whole run.
+			if(!t.Join(TimeSpan.FromMinutes(2))) throw new TimeoutException("STA: still running after 2 minutes");
 			if(error != null) throw new Exception("STA: " + error.Message, error);
 		}
 		/// <summary>

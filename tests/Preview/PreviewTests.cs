@@ -18,7 +18,8 @@ using Xunit;
 namespace Tests.Preview {
 	/// <summary>
 	/// The print preview window under Xvfb over a document of 20-pixel rows: toolbar buttons are
-	/// clicked as the mouse clicks them, keys and the common dialogs are typed with xdotool.
+	/// clicked as the mouse clicks them, keys are typed with xdotool, the common dialogs are answered
+	/// through their own controls.
 	/// </summary>
 	public class PreviewTests {
 		/// <summary>
@@ -53,15 +54,22 @@ namespace Tests.Preview {
 			return form.PrintControl.Controls.OfType<PrintPreviewStatus>().First().Panels[panel].Text;
 		}
 		static Process Xdotool(string args) {
-			return Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false });
+			return Process.Start(new ProcessStartInfo("timeout", "10 xdotool " + args) { UseShellExecute = false });
 		}
 		/// <summary>
-		/// Once the dialog titled so is shown (by the click that follows), types the text into it, if
-		/// any, and presses Return.
+		/// Once the common dialog titled so is shown (by the click that follows), puts the text, if any,
+		/// into its focused box and presses its accepting button, as Return does.
 		/// </summary>
 		static void WhenShown(string title, string text) {
-			string type = text == null ? "" : " type --delay 5 '" + text + "'";
-			Process.Start(new ProcessStartInfo("sh", "-c \"timeout 20 xdotool search --sync --onlyvisible --name '^" + title + "$' windowfocus --sync %1 sleep 0.3" + type + "; sleep 0.5; xdotool key Return\"") { UseShellExecute = false });
+			Timer timer = new Timer { Interval = 200 };
+			timer.Tick += delegate {
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
+				if(dialog == null) return;
+				timer.Dispose();
+				if(text != null) dialog.ActiveControl.Text = text;
+				(dialog.AcceptButton ?? dialog.Controls.OfType<Button>().First(b => b.Text == "OK")).PerformClick();
+			};
+			timer.Start();
 		}
 		static void SaveAs(ToolBarButton button, int item, string file) {
 			WhenShown("Save As", file);

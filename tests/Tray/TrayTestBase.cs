@@ -44,7 +44,8 @@ namespace Tests.Tray {
 			foreach (Process process in NewPlayers().Concat(Started))
 				if (!process.HasExited) {
 					process.Kill();
-					process.WaitForExit();
+					// An orphaned player is reaped by init, not by this process: a zombie is not waited for.
+					process.WaitForExit(5000);
 				}
 			WaitFor(() => NewPlayers().Length == 0, 10000);
 			foreach (KeyValuePair<string, string> setting in saved)
@@ -114,8 +115,11 @@ namespace Tests.Tray {
 				}
 			});
 			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
 			thread.Start();
-			thread.Join();
+			// A window left waiting for input fails its test instead of holding the whole run.
+			if (!thread.Join(TimeSpan.FromMinutes(2)))
+				throw new TimeoutException("still running after 2 minutes");
 			if (failure != null)
 				throw new TargetInvocationException(failure);
 		}

@@ -22,6 +22,7 @@
 #include <X11/extensions/XRes.h>
 #include <fcntl.h>
 #include <pthread.h>
+#include <semaphore.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -57,6 +58,7 @@ typedef struct {
 	Display *control, *data;
 	XRecordContext context;
 	pthread_t thread;
+	sem_t enabled;	/* posted once the context records, or failed to */
 	unsigned char vk[256];	/* virtual-key code of each X keycode */
 } Hook;
 
@@ -103,6 +105,8 @@ static void *call_hook(void *arg)
 static void record_key(XPointer closure, XRecordInterceptData *recorded)
 {
 	Hook *hook = (Hook *)closure;
+	if (recorded->category == XRecordStartOfData)
+		sem_post(&hook->enabled);
 	if (recorded->category == XRecordFromServer && recorded->data_len > 0) {
 		int type = recorded->data[0] & 0x7f;
 		int vk = hook->vk[recorded->data[1]];
@@ -123,7 +127,8 @@ static void record_key(XPointer closure, XRecordInterceptData *recorded)
 static void *record_thread(void *arg)
 {
 	Hook *hook = (Hook *)arg;
-	XRecordEnableContext(hook->data, hook->context, record_key, (XPointer)hook);
+	if (!XRecordEnableContext(hook->data, hook->context, record_key, (XPointer)hook))
+		sem_post(&hook->enabled);
 	return NULL;
 }
 
@@ -150,8 +155,11 @@ void *SetWindowsHookEx(int idHook, HOOKPROC lpfn, void *hMod, int dwThreadId)
 	hook->context = XRecordCreateContext(hook->control, 0, &clients, 1, &range, 1);
 	XFree(range);
 	XSync(hook->control, False);
+	sem_init(&hook->enabled, 0, 0);
 	if (hook->context == 0 || pthread_create(&hook->thread, NULL, record_thread, hook) != 0)
 		goto failed;
+	/* A context disabled before it is enabled stays enabled, and its thread would never end. */
+	sem_wait(&hook->enabled);
 	return hook;
 failed:
 	if (hook->control) XCloseDisplay(hook->control);
@@ -177,6 +185,7 @@ int UnhookWindowsHookEx(void *hhk)
 	XRecordFreeContext(hook->control, hook->context);
 	XCloseDisplay(hook->data);
 	XCloseDisplay(hook->control);
+	sem_destroy(&hook->enabled);
 	free(hook);
 	return 1;
 }

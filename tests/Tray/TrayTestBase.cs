@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
@@ -81,14 +80,7 @@ namespace Tests.Tray {
 
 		/// <summary>Waits up to the time given for a condition, running the calling thread's messages meanwhile.</summary>
 		protected static bool WaitFor(Func<bool> condition, int milliseconds) {
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!condition()) {
-				if (watch.ElapsedMilliseconds > milliseconds)
-					return false;
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-			return true;
+			return Editors.Sta.Pump(condition, milliseconds);
 		}
 
 		/// <summary>
@@ -106,22 +98,7 @@ namespace Tests.Tray {
 
 		/// <summary>Runs the test body on a thread of its own in a single-threaded apartment, as Windows Forms needs.</summary>
 		protected static void OnSta(Action body) {
-			Exception failure = null;
-			Thread thread = new Thread(() => {
-				try {
-					body();
-				} catch (Exception e) {
-					failure = e;
-				}
-			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.IsBackground = true;
-			thread.Start();
-			// A window left waiting for input fails its test instead of holding the whole run.
-			if (!thread.Join(TimeSpan.FromMinutes(2)))
-				throw new TimeoutException("still running after 2 minutes");
-			if (failure != null)
-				throw new TargetInvocationException(failure);
+			Editors.Sta.Run(body);
 		}
 
 		/// <summary>

@@ -25,6 +25,7 @@ namespace Tests.Editors3 {
 					f.Controls.Add(n);
 					n.DataSource = people;
 					Assert.Equal("Record 1 of 5", n.Buttons.ViewInfo.TextInfo.Text);
+					Assert.True(Enabled(n, NavigatorButtonType.Edit) && !Enabled(n, NavigatorButtonType.EndEdit) && !Enabled(n, NavigatorButtonType.CancelEdit));
 					Assert.False(Enabled(n, NavigatorButtonType.First));
 					Assert.False(Enabled(n, NavigatorButtonType.Previous));
 					Click(n, NavigatorButtonType.Next);

@@ -25,6 +25,7 @@ namespace Tests.Editors3 {
 				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 				DateEdit edit = new DateEdit();
 				using(Form form = Window.Show(edit)) {
+					Assert.Equal(DateTime.Today.ToString("MM/dd/yyyy"), edit.Text);
 					edit.DateTime = new DateTime(2026, 3, 10);
 					edit.Properties.ShowWeekNumbers = true;
 					List<DateTime> drawn = new List<DateTime>();

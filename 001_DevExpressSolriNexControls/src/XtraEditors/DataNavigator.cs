@@ -32,15 +32,15 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		public override int CurrentRecordIndex { get { return manager == null ? 0 : manager.Position + 1; } }
 		public override int RecordCount { get { return manager == null ? 0 : manager.Count; } }
 		/// <summary>
-		/// True while the current row is edited or newly added, or after Edit on another kind of item
-		/// until the edit ends.
+		/// True after Edit or Append until the edit ends, and while the current row is newly added. A
+		/// row's own edit state is not taken: the currency manager begins an edit on binding.
 		/// </summary>
 		[Browsable(false)]
 		public bool IsEditing {
 			get {
 				if(manager == null || manager.Count == 0) return false;
 				DataRowView row = manager.Current as DataRowView;
-				return row == null ? editing : row.IsEdit || row.IsNew;
+				return editing || row != null && row.IsNew;
 			}
 		}
 		void SetManager() {

@@ -16,6 +16,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		public DateEdit() {
 			// A new editor starts with today's date as both the current and the previous value.
 			fOldEditValue = fEditValue = DateTime.Today;
+			OnEditValueChanged();
 		}
 		[Description("Gets the class name of the current editor.")]
 		public override string EditorTypeName { get { return "DateEdit"; } }

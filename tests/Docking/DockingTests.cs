@@ -253,5 +253,90 @@ namespace Tests.Docking {
 				Assert.Same(BarAndDockingController.Default.PaintStyle, manager.DockingProperties.PaintStyle);
 			});
 		}
+
+		[Fact]
+		public void ThreeTabsShareANarrowContainerAndTheLastOneClicks() {
+			Run((form, manager, site) => {
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools"), output = new DockPanel(manager, "Output");
+				tools.AddTab(new DockPanel(manager, "Properties"));
+				tools.AddTab(output);
+				Sta.Pump(() => false, 200);
+				TabContainerDockSite tabs = tools.TabContainer;
+				Rectangle third = tabs.GetTabBounds()[2];
+				Assert.True(third.Right <= tabs.ClientRect.Right);
+				Xdo("mousemove " + At(tabs, third.X + third.Width / 2, third.Y + 8) + " click 1");
+				Assert.True(Sta.Pump(() => output.Visible, 1000));
+			});
+		}
+
+		[Fact]
+		public void ShowAfterCloseBringsASplitPanelBackAtItsSize() {
+			Run((form, manager, site) => {
+				DockPanel log = new DockPanel(manager, DockStyle.Right, "Log"), watch = new DockPanel(manager, "Watch");
+				log.AddVertItem(watch);
+				Sta.Pump(() => false, 200);
+				BaseDockControl a = ((IDockControl)log).DockControl;
+				int height = a.Height;
+				log.Close();
+				log.Show();
+				Sta.Pump(() => false, 200);
+				Assert.Equal(height, a.Height);
+			});
+		}
+
+		[Fact]
+		public void FillPanelBesideTheSiteFillPanelFloats() {
+			Run((form, manager, site) => {
+				DockPanel filled = new DockPanel(manager, DockStyle.Fill, "Filled");
+				Sta.Pump(() => false, 200);
+				Assert.NotNull(filled.FloatForm);
+				Assert.True(filled.FloatForm.Visible);
+			});
+		}
+
+		[Fact]
+		public void CaptionDroppedOnAnEmptyAutoSizeSiteDocksThere() {
+			Run((form, manager, site) => {
+				SDIDockSite side = new SDIDockSite(manager, DockStyle.Right);
+				side.AutoSize = true;
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools");
+				BaseDockControl t = ((IDockControl)tools).DockControl;
+				Sta.Pump(() => false, 200);
+				Xdo("mousemove " + At(t, 20, 10) + " mousedown 1 mousemove " + At(site, 400, 300) + " mousemove " + At(site, site.Width - 10, 300));
+				Xdo("mouseup 1");
+				Assert.True(Sta.Pump(() => t.ParentDockControl == side, 1000));
+				Assert.Equal(t.OriginalWidth, side.Width);
+			});
+		}
+
+		[Fact]
+		public void RestoredLayoutKeepsTheSizesOfAFloatingSplit() {
+			Run((form, manager, site) => {
+				DockPanel log = new DockPanel(manager, DockStyle.Right, "Log"), watch = new DockPanel(manager, "Watch");
+				log.AddVertItem(watch);
+				log.SideContainer.MakeFloating(new Point(300, 200));
+				Sta.Pump(() => false, 200);
+				BaseDockControl a = ((IDockControl)log).DockControl, b = ((IDockControl)watch).DockControl;
+				string sizes = a.Height + " " + b.Height;
+				MemoryStream saved = new MemoryStream();
+				manager.SaveLayoutToStream(saved);
+				manager.RestoreLayoutFromStream(new MemoryStream(saved.ToArray()));
+				Sta.Pump(() => false, 200);
+				Assert.Equal(sizes, a.Height + " " + b.Height);
+			});
+		}
+
+		[Fact]
+		public void CaptionDragFloatsAPanelThatIsNotDockable() {
+			Run((form, manager, site) => {
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools");
+				BaseDockControl t = ((IDockControl)tools).DockControl;
+				t.Dockable = false;
+				Sta.Pump(() => false, 200);
+				Xdo("mousemove " + At(t, 20, 10) + " mousedown 1 mousemove " + At(site, 400, 300) + " mousemove " + At(site, site.Width + 100, 300));
+				Xdo("mouseup 1");
+				Assert.True(Sta.Pump(() => tools.FloatForm != null && tools.FloatForm.Visible, 1000));
+			});
+		}
 	}
 }

@@ -296,12 +296,11 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 			BaseDockControl control = docking.DockingControl;
 			docked = control is FloatDockSite ? (control.ValidChildCount == 1 ? control.GetFirstValidChild() : null) : control;
 			BaseDockControl target = GetDockControlAtPos(pt, control.TopMostDockControl is FloatDockSite ? control.TopMostDockControl : control);
-			BaseDockZone zone = null;
-			if(target != null && docked != null && docked.Dockable) {
+			BaseDockZone zone = docked != null && docked.Dockable ? GetEmptyAutoSizeSiteZone(docked, pt) : null;
+			if(zone == null && target != null && docked != null && docked.Dockable) {
 				target.DoUpdateDockZones();
 				zone = target.GetDockZoneAtPos(docked, pt);
 			}
-			if(zone == null && docked != null && docked.Dockable) zone = GetEmptyAutoSizeSiteZone(docked, pt);
 			docking.DockingTargetZone = zone;
 			docking.IsControl = zone != null;
 			if(zone != null) {

@@ -24,7 +24,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		/// <summary>
 		/// The DockPanelBase is created after Text is set, so the base starts out with the right
 		/// caption. The panel docks itself only when the manager can find a dock site in the form;
-		/// otherwise it stays undocked until DockTo is called.
+		/// otherwise it stays undocked until DockTo is called. A style the site refuses (Fill beside
+		/// the site's fill panel) floats it.
 		/// </summary>
 		public DockPanel(DockManager manager, DockStyle style, string text) {
 			TabStop = false;
@@ -35,6 +36,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 			DockSite site = manager == null ? null : manager.FindFirstDockSiteInForm();
 			if(site != null)
 				DockTo(site, style);
+			if(site != null && Base.ParentDockControl == null) MakeFloating();
 		}
 		/// <summary>
 		/// The base is disposed only when its own disposal has not started. That stops the two

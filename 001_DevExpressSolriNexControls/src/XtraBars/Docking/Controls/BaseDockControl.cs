@@ -201,11 +201,13 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			}
 		}
 		/// <summary>
-		/// The four edges and fill, as far as both sides allow, never into itself or its own subtree.
+		/// The four edges and fill, as far as both sides allow, never into itself or its own subtree;
+		/// a dock site takes Fill only while it is empty, a float site also what is not dockable.
 		/// </summary>
 		public virtual bool CanDockHost(IDockControl control, DockStyle style) {
 			BaseDockControl c = control == null ? null : control.DockControl;
-			if(c == null || !c.Dockable && c.Manager != null && c.Manager.IsDocking) return false;
+			if(c == null || !c.Dockable && c.Manager != null && c.Manager.IsDocking && DockTypeID != DockType.FloatSite) return false;
+			if(style == DockStyle.Fill && ChildCount > 0 && DockControlTypeID.IsDockSite(DockTypeID)) return false;
 			for(BaseDockControl p = this; p != null; p = p.dockParent)
 				if(p == c) return false;
 			return DockUtils.IsAllowed(style, AllowDockClients) && DockUtils.IsAllowed(style, c.AllowDock);
@@ -332,7 +334,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			site.FloatFormLocation = scrLocation;
 			site.FloatFormClientSize = FloatingSize;
 			DockTo(site, DockStyle.Fill, 0);
-			site.ShowFloatForm();
+			if(dockParent == site) site.ShowFloatForm();
+			else site.Dispose();
 			Manager.FireChanged();
 		}
 		void StoreDockPosition() {

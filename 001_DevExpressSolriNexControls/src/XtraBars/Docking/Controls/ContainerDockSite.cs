@@ -163,7 +163,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			}
 		}
 		/// <summary>
-		/// The tabs of the valid children along the bottom (or top), as wide as their texts.
+		/// The tabs of the valid children along the bottom (or top), as wide as their texts, narrowed
+		/// to share the client.
 		/// </summary>
 		protected internal Rectangle[] GetTabBounds() {
 			Rectangle[] tabs = new Rectangle[ChildCount];
@@ -176,6 +177,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 					BaseDockControl c = GetValidChild(i);
 					if(c == null) continue;
 					int width = (int)g.MeasureString(c.GetTabText(), Font).Width + 12;
+					width = Math.Min(width, client.Width / ValidChildCount);
 					tabs[i] = new Rectangle(x, y, width, TabHeight);
 					x += width;
 				}

@@ -87,6 +87,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization {
 			for(int i = 0; i < info.Elements.Count; i ++) {
 				DockElementInfo elInfo = info.Elements[i];
 				BaseDockControl c = elInfo.DeserializeControl();
+				c.Manager = manager;
 				// The control is built and its children are attached before it is itself docked at
 				// index i, keeping the saved child order.
 				if(hostSites != null) hostSites.Add(c);

@@ -170,5 +170,21 @@ namespace Tests.Bars {
 				Assert.Equal(floatForm.ClientSize.Height, content.Bottom + 2 + 3);
 			});
 		}
+
+		[Fact]
+		public void PlaceKeepsItsSizedWidthWhicheverTabIsShown() {
+			Run((form, manager) => {
+				BarDockWindow a = Window(manager, "A", BarDockStyle.Left), b = Window(manager, "B", BarDockStyle.Left);
+				DockedDockWindowControl control = (DockedDockWindowControl)a.Parent;
+				Point p = new Point(control.ViewInfo.SizingRectV.X + 1, 100);
+				Mouse(control, "OnMouseDown", p);
+				p.X += 60;
+				Mouse(control, "OnMouseMove", p);
+				Mouse(control, "OnMouseUp", p);
+				Click(control, Center(control.TabBar.ViewInfo.TabRects[1]));
+				form.ClientSize = new Size(700, 500);
+				Assert.Equal(260, manager.DockControls[BarDockStyle.Left].Width);
+			});
+		}
 	}
 }

@@ -408,6 +408,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
                     DockWindow.DockedSize = new Size(saveSize.Width, saveSize.Height + delta);
                     saveSize = DockWindow.DockedSize;
                 }
+                // The place's other tabs, which are not in the row, take the new size.
+                foreach(BarDockWindow window in DockWindow.GetPlaceWindows()) window.DockedSize = saveSize;
                 // Windows that share a row are given the new width or height too, so the row keeps
                 // a single thickness.
                 Helpers.Docking.DockRow row = GetDockRow();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
 using DevExpress.SolriNex.Controls.XtraPrinting;
 using Tests.Editors;
 using Xunit;
@@ -38,6 +39,10 @@ namespace Tests.Printing {
 					}
 					Assert.Equal(41 + 4, Pages.Texts(ps.Document.Pages[0]).Count);
 					Assert.Equal(36 + 3, Pages.Texts(ps.Document.Pages[2]).Count);
+					// Margins of 5.45 inches leave 0.37 inch, room for the detail header but not for the
+					// report header (0.42 inch), which is never split: they are set back to one inch.
+					ps.PageSettings.Margins = new Margins(100, 100, 545, 545);
+					Assert.Equal(3, ps.Document.PageCount);
 				}
 			});
 		}

@@ -76,11 +76,15 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 			}
 		}
 		/// <summary>
-		/// Margins that leave less room than the document's smallest page are set back to one inch.
+		/// Margins that leave less room than the document's smallest page, with its tallest report
+		/// header or footer brick (those are never split), are set back to one inch.
 		/// </summary>
 		public void ResetMargins() {
 			RectangleF r = UsefulPageRect;
-			if(r.Width < ps.Document.MinPageWidth || r.Height < ps.Document.MinPageHeight)
+			float height = 0;
+			foreach(Brick brick in ps.Document.Bricks)
+				if(!Brick.IsDetailHFBrick(brick)) height = Math.Max(height, brick.Height);
+			if(r.Width < ps.Document.MinPageWidth || r.Height < ps.Document.MinPageHeight + height)
 				margins = (Margins)defaultMargins.Clone();
 		}
 	}

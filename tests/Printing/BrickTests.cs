@@ -33,6 +33,13 @@ namespace Tests.Printing {
 					if(page.GetPixel(i, j).GetBrightness() < 0.3f) n++;
 			return n;
 		}
+		static int Blue(Bitmap page, Rectangle area) {
+			int n = 0;
+			for(int x = area.Left; x < area.Right; x++)
+				for(int y = area.Top; y < area.Bottom; y++)
+					if(page.GetPixel(x, y).B > 150 && page.GetPixel(x, y).R < 100) n++;
+			return n;
+		}
 		static void Near(Color expected, Color actual) {
 			Assert.True(Math.Abs(expected.R - actual.R) < 40 && Math.Abs(expected.G - actual.G) < 40 && Math.Abs(expected.B - actual.B) < 40,
 				string.Format("expected {0}, found {1}", expected, actual));
@@ -78,11 +85,11 @@ namespace Tests.Printing {
 						Near(Color.Yellow, page.GetPixel(left + 290, top + 5));
 						Near(Color.Black, page.GetPixel(left, top + 20));
 						Assert.True(Dark(page, left + 2, top + 2, 30) == 0);
-						int blue = 0;
-						for(int x = left; x < left + 300; x++)
-							for(int y = top + 2; y < top + 38; y++)
-								if(page.GetPixel(x, y).B > 150 && page.GetPixel(x, y).R < 100) blue++;
+						int blue = Blue(page, new Rectangle(left, top + 2, 300, 36));
 						Assert.True(blue > 200, "blue text pixels: " + blue);
+						// Printed at 200 dpi, the text is as large on the paper: about (200 / 96)² as many pixels.
+						using(Bitmap print = Pages.Draw(ps, ps.Document.Pages[0], 200))
+							Assert.True(Blue(print, new Rectangle(200, 283, 625, 75)) > 3 * blue);
 						Near(Color.Lime, page.GetPixel(left + 20, top + 70));
 						Assert.True(Dark(page, left + 55, top + 55, 10) > 5);
 						Assert.Equal(0, Dark(page, left + 85, top + 55, 10));

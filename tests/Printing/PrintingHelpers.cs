@@ -46,14 +46,15 @@ namespace Tests.Printing {
 			return res;
 		}
 		/// <summary>
-		/// The page drawn at 96 dpi as the preview draws it (Page.DrawInternal is the library's own
-		/// page drawing; it is internal, so it is reached by reflection).
+		/// The page drawn at 96 dpi as the preview draws it, or at 200 dpi as it is printed
+		/// (Page.DrawInternal is the library's own page drawing; it is internal, so it is reached by
+		/// reflection).
 		/// </summary>
-		public static Bitmap Draw(PrintingSystem ps, Page page) {
+		public static Bitmap Draw(PrintingSystem ps, Page page, float dpi = 96) {
 			RectangleF rect = ps.PageSettings.PageRect;
-			Size size = Size.Ceiling(GraphicsUnitConverter.Convert(rect.Size, GraphicsUnit.Document, GraphicsUnit.Pixel));
+			Size size = Size.Ceiling(GraphicsUnitConverter.Convert(rect.Size, GraphicsDpi.Document, dpi));
 			Bitmap bmp = new Bitmap(size.Width, size.Height);
-			bmp.SetResolution(96, 96);
+			bmp.SetResolution(dpi, dpi);
 			using(Graphics g = Graphics.FromImage(bmp)) {
 				PrintingSystem.PrepareGraphics(g);
 				MethodInfo draw = typeof(BrickBase).GetMethod("DrawInternal", BindingFlags.NonPublic | BindingFlags.Instance);

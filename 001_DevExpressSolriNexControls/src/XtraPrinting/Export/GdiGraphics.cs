@@ -62,8 +62,9 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export {
 		/// <summary>
 		/// libgdiplus draws no text, or draws it out of place, in page units other than the pixel, so
 		/// the string is drawn in pixels, scaled back to the page unit, with the font scaled the other
-		/// way. Its clip is kept in world coordinates, as libgdiplus does not carry it over the change
-		/// of unit.
+		/// way and by the resolution's ratio to 96 dpi, at which libgdiplus draws point sizes whatever
+		/// the resolution. Its clip is kept in world coordinates, as libgdiplus does not carry it over
+		/// the change of unit.
 		/// </summary>
 		public void DrawString(string s, Font font, Brush brush, RectangleF rect, StringFormat format) {
 			if(graphics.PageUnit == GraphicsUnit.Pixel) {
@@ -77,7 +78,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export {
 				graphics.PageUnit = GraphicsUnit.Pixel;
 				graphics.ScaleTransform(k, k, MatrixOrder.Append);
 				graphics.Clip = clip;
-				using(Font scaled = new Font(font.FontFamily, font.SizeInPoints / k, font.Style, GraphicsUnit.Point))
+				using(Font scaled = new Font(font.FontFamily, font.SizeInPoints * graphics.DpiX / GraphicsDpi.Pixel / k, font.Style, GraphicsUnit.Point))
 					graphics.DrawString(s, scaled, brush, rect, format);
 			} finally {
 				graphics.Restore(state);

@@ -97,6 +97,19 @@ namespace Tests.Preview {
 				Assert.Equal("Zoom Factor: 100%", Status(form, 2));
 				form.Bounds = new Rectangle(40, 30, 700, 500);
 				form.PrintControl.Zoom = 0.5f;
+				// Shown modally, as a program shows it, the preview has closed when its link hears of the click.
+				form.Close();
+				using(PrintPreviewForm modal = new PrintPreviewForm { PrintingSystem = ps }) {
+					Timer timer = new Timer { Interval = 100 };
+					Exception error = null;
+					timer.Tick += delegate {
+						timer.Dispose();
+						try { Click(modal.PrintPreviewBar.ButtonClosePreview); } catch(Exception e) { error = e; }
+					};
+					timer.Start();
+					modal.ShowDialog();
+					Assert.Null(error);
+				}
 			});
 			Show(printable, (form, ps, link) => {
 				Assert.Equal(new Size(700, 500), form.Size);

@@ -104,7 +104,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 
 		#region OnToolbarButtonClick
 		protected internal override void OnToolbarButtonClick(ToolBarButton button) {
-			if(button.Equals(PreviewBar.ButtonCustomize) && printable != null) {
+			if(PreviewForm != null && button.Equals(PreviewBar.ButtonCustomize) && printable != null) {
 				// The editor control is reused across clicks until a rebuild or Cancel clears it.
 				if(propertyEditor == null) propertyEditor = printable.PropertyEditorControl;
 				if(propertyEditor != null) {

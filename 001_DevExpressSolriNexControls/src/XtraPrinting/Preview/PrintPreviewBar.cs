@@ -534,7 +534,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		protected override void OnButtonClick(ToolBarButtonClickEventArgs e){
 			base.OnButtonClick (e);
 			HandleButtonClick(e.Button as PrintPreviewBarButton);
-			if(this.PrintingSystem != null)
+			if(this.PrintingSystem != null && this.PrintingSystem.ActiveLink != null)
 				this.PrintingSystem.ActiveLink.OnToolbarButtonClick(e.Button);
 		}
 		/// <summary>

@@ -142,9 +142,19 @@ namespace Tests.Preview {
 				bar.ButtonZoom.DropDownMenu.MenuItems.Cast<MenuItem>().First(i => i.Text == "500%").PerformClick();
 				Assert.Equal("Zoom Factor: 500%", Status(form, 2));
 
-				// The multiple-pages popup, grown by its keys to 2 columns and 3 rows.
+				// The multiple-pages popup, opened by a mouse click, follows the pointer: a click on the
+				// third cell of the first row (30-pixel cells 35 apart) picks 1 x 3 and closes it.
+				MultiplePagesDialog dialog = (MultiplePagesDialog)typeof(PrintPreviewBar).GetField("pageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bar);
+				Point button = bar.PointToScreen(bar.ButtonMultiplePageDialog.Rectangle.Location);
+				Xdotool("mousemove " + (button.X + 5) + " " + (button.Y + 5) + " click 1").WaitForExit();
+				Assert.True(Sta.Pump(() => dialog.Visible, 3000));
+				Point cell = dialog.Controls.OfType<Panel>().Single().PointToScreen(new Point(85, 15));
+				Xdotool("mousemove " + cell.X + " " + cell.Y + " click 1").WaitForExit();
+				Assert.True(Sta.Pump(() => !dialog.Visible, 3000));
+				Assert.Equal(new Size(3, 1), new Size(dialog.SelectedColumns, dialog.SelectedRows));
+
+				// Grown by its keys to 2 columns and 3 rows.
 				Click(bar.ButtonMultiplePageDialog);
-				object dialog = typeof(PrintPreviewBar).GetField("pageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bar);
 				MethodInfo key = dialog.GetType().GetMethod("HandleKey", BindingFlags.Instance | BindingFlags.NonPublic);
 				foreach(Keys k in new Keys[] { Keys.Right, Keys.Right, Keys.Down, Keys.Down, Keys.Enter })
 					key.Invoke(dialog, new object[] { k });

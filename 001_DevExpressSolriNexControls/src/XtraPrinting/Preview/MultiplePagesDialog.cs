@@ -274,8 +274,9 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			Show();
 			Focus();
 			this.LostFocus += new EventHandler(OnLostFocus);
-			// Capture routes mouse events outside the form here, so an outside click can close it.
-			Capture = true;
+			// Capture routes mouse events outside the form here, so an outside click can close it. It
+			// is taken once the toolbar's click is done, as the toolbar then releases the pointer.
+			BeginInvoke(new MethodInvoker(delegate { Capture = true; }));
 		}
 		/// <summary>
 		/// Losing focus counts as cancelling.

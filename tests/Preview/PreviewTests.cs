@@ -195,6 +195,9 @@ namespace Tests.Preview {
 				// Save As through the toolbar and its dialog; the other formats as its menu hands them on.
 				string pdf = Temp("doc.pdf"), txt = Temp("doc.txt"), csv = Temp("doc.csv"), mht = Temp("doc.mht"), xls = Temp("doc.xls"), rtf = Temp("doc.rtf"), bmp = Temp("doc.bmp");
 				SaveAs(form.PrintPreviewBar.ButtonSaveFileDialog, 2, txt);
+				string htm = Temp("doc.html");
+				SaveAs(form.PrintPreviewBar.ButtonSaveFileDialog, 1, htm);
+				Assert.Contains(">Row 60<", File.ReadAllText(htm));
 				ps.ExportToPdf(pdf);
 				ps.ExportToText(csv, System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator, true);
 				ps.ExportToMht(mht, "Auto");

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
+using System.IO;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraPrinting.Export;
 using DevExpress.SolriNex.Controls.XtraPrinting.Export.Imaging;
@@ -34,6 +35,14 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 		/// </summary>
 		public void ExportToText(string fileName, string separator, bool quoteStringsWithSeparators) {
 			new TextGrid(Document).WriteText(fileName, separator, quoteStringsWithSeparators);
+		}
+		/// <summary>
+		/// The HTML export, its images beside the file.
+		/// </summary>
+		public void ExportToHtml(string fileName) {
+			HtmlHelper.ImageRepository = new PSImageRepository(Path.GetDirectoryName(Path.GetFullPath(fileName)), ".");
+			using(StreamWriter file = new StreamWriter(fileName))
+				new PSWebControl(Document).WriteTo(new CompressedHtmlTextWriter(file));
 		}
 		public void ExportToMht(string fileName, string codePage) {
 			MhtExport.Write(Document, fileName, codePage);

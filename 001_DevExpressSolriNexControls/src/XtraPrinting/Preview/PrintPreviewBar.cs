@@ -50,6 +50,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		private const int idxMht = 4; 
 		private const int idxXls = 5;
 		private const int idxRtf = 6;
+		private const int idxHtml = 7;
 		#endregion
 		#region BaseExportMenu images index
 		private const int idxBmp = 1;
@@ -851,13 +852,14 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 				return;
 			}
 			// These indexes are 1-based to match SaveFileDialog.FilterIndex, and must follow the
-			// pair order of the filter string in SaveToDocument (PDF=1 ... RTF=6).
+			// pair order of the filter string in SaveToDocument (PDF=1 ... RTF=6, HTML=7).
 			int filterIndex = menu.ItemPDF.Checked ? idxPdf :
 							  menu.ItemTXT.Checked ? idxTxt :
 							  menu.ItemCSV.Checked ? idxCsv :
 							  menu.ItemMHT.Checked ? idxMht :
 							  menu.ItemXLS.Checked ? idxXls :
-							  menu.ItemRTF.Checked ? idxRtf : 0;
+							  menu.ItemRTF.Checked ? idxRtf :
+							  menu.ItemHTML.Checked ? idxHtml : 0;
 			SaveToDocument(filterIndex);
 		}
 		private void SaveToDocument(int filterIndex) {
@@ -866,7 +868,8 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 				"CSV Document|*.csv|" +
 				"MHT Document|*.mht|" +
 				"Excel Document|*.xls|" +
-				"Rich Text Document|*.rtf";
+				"Rich Text Document|*.rtf|" +
+				"HTML Document|*.html";
 			if(ShowSaveDialog(filter, filterIndex)) {
 				string codePageName = CharSet.Auto.ToString();
 				// The switch reads the index the user finally chose in the dialog, not the one
@@ -904,6 +907,11 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 						// Rtf
 					case idxRtf: {	
 							this.PrintingSystem.ExportToRtf(saveDialog.FileName);
+							break;
+						}
+						// Html
+					case idxHtml: {
+							this.PrintingSystem.ExportToHtml(saveDialog.FileName);
 							break;
 						}
 				}

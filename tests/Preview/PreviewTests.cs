@@ -223,6 +223,10 @@ namespace Tests.Preview {
 				Assert.Contains(@"Row 1\tab 1\par", File.ReadAllText(rtf));
 				using(Image image = Image.FromFile(bmp))
 					Assert.True(image.Height > image.Width);
+				// A PNG written over the larger BMP keeps nothing of it.
+				long bmpLength = new FileInfo(bmp).Length;
+				ps.ExportToImage(bmp, System.Drawing.Imaging.ImageFormat.Png);
+				Assert.True(new FileInfo(bmp).Length < bmpLength);
 
 				string log = Temp("mapi.log"), sent = Temp("sent.txt");
 				Environment.SetEnvironmentVariable("MAPI_LOG", log);

@@ -17,7 +17,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export.Imaging {
 			this.ps = ps;
 		}
 		public void CreateDocument(string filePath, ImageFormat format) {
-			using(FileStream stream = new FileStream(filePath, FileMode.OpenOrCreate)) {
+			using(FileStream stream = new FileStream(filePath, FileMode.Create)) {
 				CreateDocument(stream, format);
 				stream.Flush();
 				stream.Close();

@@ -173,6 +173,20 @@ namespace Tests.Preview {
 				WhenShown("Color", null);
 				Click(bar.ButtonBackground);
 				Assert.NotEqual(Color.White, ps.Graph.PageBackColor);
+
+				// Page Setup selects the paper in use (Letter) as the printer names it.
+				string paper = null;
+				Timer timer = new Timer { Interval = 200 };
+				timer.Tick += delegate {
+					Form setup = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Page Setup");
+					if(setup == null) return;
+					timer.Dispose();
+					paper = string.Concat(setup.Controls.OfType<GroupBox>().SelectMany(g => g.Controls.OfType<ComboBox>()).Select(c => c.Text));
+					setup.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+				};
+				timer.Start();
+				Click(bar.ButtonPageSetup);
+				Assert.Equal("US Letter", paper);
 			});
 		}
 

@@ -91,6 +91,10 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 			using(PageSetupDialog dialog = new PageSetupDialog()) {
 				PageSettings settings = new PageSettings();
 				settings.PaperSize = PageSettings.PaperSize;
+				// The dialog selects the printer's paper of the same name: the paper in use is given as the
+				// printer names it.
+				foreach(PaperSize size in settings.PrinterSettings.PaperSizes)
+					if(size.Width == PageSettings.PaperSize.Width && size.Height == PageSettings.PaperSize.Height) settings.PaperSize = size;
 				settings.Landscape = PageSettings.Landscape;
 				settings.Margins = (Margins)PageSettings.Margins.Clone();
 				dialog.PageSettings = settings;

@@ -80,7 +80,7 @@ namespace Tests.Siblings {
 					// The text export: a row a node, indented by level, its check box as "[+]" or "[-]".
 					string textFile = Path.Combine(Path.GetTempPath(), "tree.txt");
 					ps.ExportToText(textFile);
-					Assert.Equal(new[] { "[-]Alpha", "\t\t[+]Beta", "\t\t\t\t[-]Gamma", "[-]Delta" }, File.ReadAllLines(textFile));
+					Assert.Equal(new[] { "[-]Alpha", "\t[+]Beta", "\t\t[-]Gamma", "[-]Delta" }, File.ReadAllLines(textFile));
 					tv.CheckBoxes = false;
 					Assert.Equal(new[] { "", "Beta" }, bricks[1].GetTextView()[0]);
 				}

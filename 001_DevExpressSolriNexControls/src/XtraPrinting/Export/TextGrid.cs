@@ -63,6 +63,8 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export {
 						if(r >= item.View.RowCount) continue;
 						string[] cells = item.View[r];
 						int column = IndexOf(lefts, item.Left, tolerance);
+						// A view's leading empty cells (a tree node's level) indent it from the columns to its left.
+						for(int c = 0; c < cells.Length - 1 && cells[c] == string.Empty && column > 0; c++) column--;
 						for(int c = 0; c < cells.Length; c++)
 							line[column + c] = line[column + c] == null ? cells[c] : line[column + c] + " " + cells[c];
 					}

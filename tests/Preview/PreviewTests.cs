@@ -97,6 +97,19 @@ namespace Tests.Preview {
 				Assert.Equal("Zoom Factor: 100%", Status(form, 2));
 				form.Bounds = new Rectangle(40, 30, 700, 500);
 				form.PrintControl.Zoom = 0.5f;
+				// Shown modally, as a program shows it, the preview has closed when its link hears of the click.
+				form.Close();
+				using(PrintPreviewForm modal = new PrintPreviewForm { PrintingSystem = ps }) {
+					Timer timer = new Timer { Interval = 100 };
+					Exception error = null;
+					timer.Tick += delegate {
+						timer.Dispose();
+						try { Click(modal.PrintPreviewBar.ButtonClosePreview); } catch(Exception e) { error = e; }
+					};
+					timer.Start();
+					modal.ShowDialog();
+					Assert.Null(error);
+				}
 			});
 			Show(printable, (form, ps, link) => {
 				Assert.Equal(new Size(700, 500), form.Size);
@@ -129,9 +142,19 @@ namespace Tests.Preview {
 				bar.ButtonZoom.DropDownMenu.MenuItems.Cast<MenuItem>().First(i => i.Text == "500%").PerformClick();
 				Assert.Equal("Zoom Factor: 500%", Status(form, 2));
 
-				// The multiple-pages popup, grown by its keys to 2 columns and 3 rows.
+				// The multiple-pages popup, opened by a mouse click, follows the pointer: a click on the
+				// third cell of the first row (30-pixel cells 35 apart) picks 1 x 3 and closes it.
+				MultiplePagesDialog dialog = (MultiplePagesDialog)typeof(PrintPreviewBar).GetField("pageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bar);
+				Point button = bar.PointToScreen(bar.ButtonMultiplePageDialog.Rectangle.Location);
+				Xdotool("mousemove " + (button.X + 5) + " " + (button.Y + 5) + " click 1").WaitForExit();
+				Assert.True(Sta.Pump(() => dialog.Visible, 3000));
+				Point cell = dialog.Controls.OfType<Panel>().Single().PointToScreen(new Point(85, 15));
+				Xdotool("mousemove " + cell.X + " " + cell.Y + " click 1").WaitForExit();
+				Assert.True(Sta.Pump(() => !dialog.Visible, 3000));
+				Assert.Equal(new Size(3, 1), new Size(dialog.SelectedColumns, dialog.SelectedRows));
+
+				// Grown by its keys to 2 columns and 3 rows.
 				Click(bar.ButtonMultiplePageDialog);
-				object dialog = typeof(PrintPreviewBar).GetField("pageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bar);
 				MethodInfo key = dialog.GetType().GetMethod("HandleKey", BindingFlags.Instance | BindingFlags.NonPublic);
 				foreach(Keys k in new Keys[] { Keys.Right, Keys.Right, Keys.Down, Keys.Down, Keys.Enter })
 					key.Invoke(dialog, new object[] { k });
@@ -150,6 +173,20 @@ namespace Tests.Preview {
 				WhenShown("Color", null);
 				Click(bar.ButtonBackground);
 				Assert.NotEqual(Color.White, ps.Graph.PageBackColor);
+
+				// Page Setup selects the paper in use (Letter) as the printer names it.
+				string paper = null;
+				Timer timer = new Timer { Interval = 200 };
+				timer.Tick += delegate {
+					Form setup = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Page Setup");
+					if(setup == null) return;
+					timer.Dispose();
+					paper = string.Concat(setup.Controls.OfType<GroupBox>().SelectMany(g => g.Controls.OfType<ComboBox>()).Select(c => c.Text));
+					setup.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+				};
+				timer.Start();
+				Click(bar.ButtonPageSetup);
+				Assert.Equal("US Letter", paper);
 			});
 		}
 
@@ -172,6 +209,9 @@ namespace Tests.Preview {
 				// Save As through the toolbar and its dialog; the other formats as its menu hands them on.
 				string pdf = Temp("doc.pdf"), txt = Temp("doc.txt"), csv = Temp("doc.csv"), mht = Temp("doc.mht"), xls = Temp("doc.xls"), rtf = Temp("doc.rtf"), bmp = Temp("doc.bmp");
 				SaveAs(form.PrintPreviewBar.ButtonSaveFileDialog, 2, txt);
+				string htm = Temp("doc.html");
+				SaveAs(form.PrintPreviewBar.ButtonSaveFileDialog, 1, htm);
+				Assert.Contains(">Row 60<", File.ReadAllText(htm));
 				ps.ExportToPdf(pdf);
 				ps.ExportToText(csv, System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator, true);
 				ps.ExportToMht(mht, "Auto");
@@ -197,6 +237,10 @@ namespace Tests.Preview {
 				Assert.Contains(@"Row 1\tab 1\par", File.ReadAllText(rtf));
 				using(Image image = Image.FromFile(bmp))
 					Assert.True(image.Height > image.Width);
+				// A PNG written over the larger BMP keeps nothing of it.
+				long bmpLength = new FileInfo(bmp).Length;
+				ps.ExportToImage(bmp, System.Drawing.Imaging.ImageFormat.Png);
+				Assert.True(new FileInfo(bmp).Length < bmpLength);
 
 				string log = Temp("mapi.log"), sent = Temp("sent.txt");
 				Environment.SetEnvironmentVariable("MAPI_LOG", log);

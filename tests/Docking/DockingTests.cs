@@ -73,8 +73,9 @@ namespace Tests.Docking {
 		[Fact]
 		public void ClickOnATabShowsItsPanel() {
 			Run((form, manager, site) => {
-				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools"), props = new DockPanel(manager, "Properties");
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools"), props = new DockPanel(manager, "Properties"), output = new DockPanel(manager, "Output");
 				tools.AddTab(props);
+				tools.AddTab(output);
 				Sta.Pump(() => false, 200);
 				TabContainerDockSite tabs = tools.TabContainer;
 				Assert.Same(tabs, props.TabContainer);
@@ -83,6 +84,11 @@ namespace Tests.Docking {
 				Xdo("mousemove " + At(tabs, tabs.ClientRect.X + 10, tabs.ClientRect.Bottom + 8) + " click 1");
 				Assert.True(Sta.Pump(() => tools.Visible && !props.Visible, 1000));
 				Assert.Same(((IDockControl)tools).DockControl, manager.ActiveDockControl);
+				// Three tabs share the narrow container: the last one is whole and clicks.
+				Rectangle third = tabs.GetTabBounds()[2];
+				Assert.True(third.Right <= tabs.ClientRect.Right);
+				Xdo("mousemove " + At(tabs, third.X + third.Width / 2, third.Y + 8) + " click 1");
+				Assert.True(Sta.Pump(() => output.Visible, 1000));
 			});
 		}
 
@@ -251,21 +257,6 @@ namespace Tests.Docking {
 				Assert.Equal(1, changed);
 				Assert.Equal(0, first.Top);
 				Assert.Same(BarAndDockingController.Default.PaintStyle, manager.DockingProperties.PaintStyle);
-			});
-		}
-
-		[Fact]
-		public void ThreeTabsShareANarrowContainerAndTheLastOneClicks() {
-			Run((form, manager, site) => {
-				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools"), output = new DockPanel(manager, "Output");
-				tools.AddTab(new DockPanel(manager, "Properties"));
-				tools.AddTab(output);
-				Sta.Pump(() => false, 200);
-				TabContainerDockSite tabs = tools.TabContainer;
-				Rectangle third = tabs.GetTabBounds()[2];
-				Assert.True(third.Right <= tabs.ClientRect.Right);
-				Xdo("mousemove " + At(tabs, third.X + third.Width / 2, third.Y + 8) + " click 1");
-				Assert.True(Sta.Pump(() => output.Visible, 1000));
 			});
 		}
 

@@ -293,10 +293,15 @@ namespace Tests.Docking {
 				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools");
 				BaseDockControl t = ((IDockControl)tools).DockControl;
 				Sta.Pump(() => false, 200);
-				Xdo("mousemove " + At(t, 20, 10) + " mousedown 1 mousemove " + At(site, 400, 300) + " mousemove " + At(site, site.Width - 10, 300));
-				Xdo("mouseup 1");
-				Assert.True(Sta.Pump(() => t.ParentDockControl == side, 1000));
-				Assert.Equal(t.OriginalWidth, side.Width);
+				for(int i = 0; i < 2; i++) {   // the second time on the emptied site, which Mono keeps at its former screen place
+					Xdo("mousemove " + At(t, 20, 10) + " mousedown 1 mousemove " + At(site, 400, 300) + " mousemove " + At(site, site.Width - 12, 300));
+					Xdo("mouseup 1");
+					Assert.True(Sta.Pump(() => t.ParentDockControl == side, 1000));
+					Assert.Equal(t.OriginalWidth, side.Width);
+					tools.DockTo(site, DockStyle.Bottom);
+					site.AllowDockClients &= ~AllowDock.Right;
+					Assert.True(Sta.Pump(() => side.Width == 0, 1000));
+				}
 			});
 		}
 

@@ -53,7 +53,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 		/// other style, the whole site rectangle comes back unchanged.
 		/// </summary>
 		public static Rectangle GetAutoSizeBounds(DockSite dockSite) {
-			Rectangle bounds = dockSite.RectangleToScreen(dockSite.ClientRectangle);
+			// From the parent: Mono keeps a control set to 0 wide at its former place in its own RectangleToScreen.
+			Rectangle bounds = dockSite.Parent.RectangleToScreen(dockSite.Bounds);
 			int width = GetDockSize(dockSite);
 			if (width < dockSite.ZonesWidth) {
 				width = dockSite.ZonesWidth;

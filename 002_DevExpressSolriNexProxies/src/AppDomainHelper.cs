@@ -39,9 +39,10 @@ namespace DevExpress.SolriNex.Proxies {
 			// loader class must sit in a namespace equal to that assembly name or creation fails.
 			return (AssemblyLoader)appDomain.CreateInstanceFromAndUnwrap(ProxiesAssembly.Location, RemoteProxyName);
 		}
-		private void UnloadAppDomainWorker() {
-			AppDomain.Unload(_AppDomain);
-			_AppDomain = null;
+		private void UnloadAppDomainWorker(object appDomain) {
+			AppDomain.Unload((AppDomain)appDomain);
+			// A domain created by Intialize in the meantime stays.
+			Interlocked.CompareExchange(ref _AppDomain, null, (AppDomain)appDomain);
 		}
 		#endregion
 		#region Public interface
@@ -86,9 +87,9 @@ namespace DevExpress.SolriNex.Proxies {
 			_RemoteProxy = null;
 			// Unload runs on a worker thread so the caller is not blocked while the domain shuts
 			// down; the proxy is already cleared, so IsAppDomainValid turns false at once.
-			ThreadStart ts = new ThreadStart(UnloadAppDomainWorker);
+			ParameterizedThreadStart ts = new ParameterizedThreadStart(UnloadAppDomainWorker);
 			Thread thread = new Thread(ts);
-			thread.Start();
+			thread.Start(_AppDomain);
 		}
 		#endregion
 		#endregion

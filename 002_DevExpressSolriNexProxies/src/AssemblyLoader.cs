@@ -345,9 +345,8 @@ namespace DevExpress.SolriNex.Proxies {
 			if (assemblyFile == null) {
 				throw new ArgumentNullException("assemblyFile");
 			}
-			// Looks up by full name despite the parameter name, so a file path finds nothing and
-			// gives an empty array.
-			AssemblyEntry entry = GetAssemblyByFullName(assemblyFile);
+			AssemblyInfo info = GetLoadedAssemblyFile(assemblyFile);
+			AssemblyEntry entry = info == null ? null : GetAssemblyByInfo(info);
 			if (entry == null) {
 				return new MetaTypeInfo[0];
 			}

@@ -42,6 +42,7 @@ namespace Tests.Proxies {
 		[Fact]
 		public void ReadsExportedTypesWithTheirMembers() {
 			MetaTypeInfo outer = helper.RemoteProxy.GetExportedTypes(info).Single(t => t != null && t.FullName == typeof(Outer).FullName);
+			Assert.Contains(helper.RemoteProxy.GetExportedTypes(typeof(Outer).Assembly.Location), t => t != null && t.FullName == outer.FullName);
 			string[] members = outer.Members.Where(m => m != null).Select(m => m.Name).ToArray();
 			Assert.Contains("Count", members);
 			Assert.Contains("Title", members);

@@ -19,7 +19,7 @@ namespace nDVDControl
             XmlDocument objDoc ;
             try
             {
-                ResourceName = ResourceName.Replace("/", ".").Replace("\\\\", ".");
+                ResourceName = ResourceName.Replace("/", ".").Replace("\\", ".");
                 // Names not already starting with this class's namespace get it prefixed, so
                 // "Images/logo.png" is looked up as "nDVDControl.Images.logo.png".
                 if (ResourceName.IndexOf(ClassType.Namespace) != 0)
@@ -39,15 +39,15 @@ namespace nDVDControl
                         case "htm":
                         case "html":
                             //Text File
-                            objTxtReader = new StreamReader(objStream);
-                            functionReturnValue = objTxtReader.ReadToEnd();
+                            using (objTxtReader = new StreamReader(objStream))
+                                functionReturnValue = objTxtReader.ReadToEnd();
                             break;
                         case "xml":
                         case "config":
                             //XML File
-                            objMlReader = new StreamReader(objStream);
                             objDoc = new XmlDocument();
-                            objDoc.LoadXml(objMlReader.ReadToEnd());
+                            using (objMlReader = new StreamReader(objStream))
+                                objDoc.LoadXml(objMlReader.ReadToEnd());
                             functionReturnValue = objDoc;
                             break;
                         case "ico":

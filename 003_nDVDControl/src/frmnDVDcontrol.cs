@@ -1312,6 +1312,7 @@ namespace nDVDControl
                 // Only a failed start clears the flag, so the user can try again. After a
                 // successful start it stays set until the form closes.
                 nDVDStarting = false;
+                MessageBox.Show(ex.Message, "nDVD Control", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ProjectData.ClearProjectError();
             }
         }

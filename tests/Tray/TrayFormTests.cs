@@ -146,6 +146,7 @@ namespace Tests.Tray {
 		public void GetEmbeddedResourceFindsTheProgramsResourcesByNameWithOrWithoutItsNamespace() {
 			Assert.IsAssignableFrom<Stream>(EmbeddedResource.GetEmbeddedResource("frmnDVDcontrol.resources"));
 			Assert.IsAssignableFrom<Stream>(EmbeddedResource.GetEmbeddedResource("nDVDControl.frmnDVDcontrol.resources"));
+			Assert.IsAssignableFrom<Stream>(EmbeddedResource.GetEmbeddedResource("nDVDControl\\frmnDVDcontrol.resources"));
 			Assert.Null(EmbeddedResource.GetEmbeddedResource("no-such.txt"));
 		}
 	}

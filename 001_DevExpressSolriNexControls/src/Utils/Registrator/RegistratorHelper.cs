@@ -38,9 +38,8 @@ namespace DevExpress.SolriNex.Controls.Utils.Registrator {
 
 		#region RegisterUserItems
 		/// <summary>
-		/// Any exception from reflection aborts the whole scan silently; types already passed to
-		/// the handler stay registered, the rest are skipped. A single assembly whose GetTypes
-		/// throws stops every later assembly too.
+		/// An assembly whose GetTypes throws is skipped silently; any other exception aborts the
+		/// whole scan silently, types already passed to the handler stay registered.
 		/// </summary>
 		protected virtual void RegisterUserItems(CheckTypeHandler handler, Type baseType, IDesignerHost designerHost) {
 			try {
@@ -59,13 +58,16 @@ namespace DevExpress.SolriNex.Controls.Utils.Registrator {
 				foreach (Assembly ass in loadedAssemblies) {
 					// Matching is exact against the lowercased simple name, so "system.core" or
 					// "devexpress.xtrabars" are not skipped.
-					if (Array.IndexOf(systemNames, ass.GetName().Name.ToLower(CultureInfo.InvariantCulture)) == -1) 
-						foreach (Type type in ass.GetTypes()) {
+					if (Array.IndexOf(systemNames, ass.GetName().Name.ToLower(CultureInfo.InvariantCulture)) == -1) {
+						Type[] types;
+						try { types = ass.GetTypes(); } catch(ReflectionTypeLoadException) { continue; }
+						foreach (Type type in types) {
 							// A null baseType passes every type; IsSubclassOf excludes baseType
 							// itself.
 							if ((baseType == null) || type.IsSubclassOf(baseType))
 								handler(type);
 						}
+					}
 				}
 			}
 			catch {;}

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using DevExpress.SolriNex.Controls.XtraBars;
 using DevExpress.SolriNex.Controls.XtraBars.Docking;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls;
@@ -223,6 +224,27 @@ namespace Tests.Docking {
 			});
 		}
 	
+		[Fact]
+		public void RestoredLayoutSkipsAnUnknownElementAndTakesAnUnwrittenZIndexAsDefault() {
+			Run((form, manager, site) => {
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools");
+				new DockPanel(manager, DockStyle.Right, "Log");
+				Sta.Pump(() => false, 200);
+				MemoryStream saved = new MemoryStream();
+				manager.SaveLayoutToStream(saved);
+				XmlDocument xml = new XmlDocument();
+				xml.Load(new MemoryStream(saved.ToArray()));
+				XmlNode z = xml.SelectSingleNode("//property[@name='ZIndex']");   // a site at z-index -1 has none
+				z.ParentNode.RemoveChild(z);
+				xml.SelectSingleNode("//property[property='Log']/property[@name='ElementType']").InnerText = "Unknown";
+				saved = new MemoryStream();
+				xml.Save(saved);
+				tools.DockTo(site, DockStyle.Top);
+				manager.RestoreLayoutFromStream(new MemoryStream(saved.ToArray()));
+				Assert.Equal(DockStyle.Left, ((IDockControl)tools).DockControl.DockStyle);
+			});
+		}
+
 		[Fact]
 		public void AutoSizeSiteTakesTheSizeOfItsClientOrOfItsHideBar() {
 			Run((form, manager, site) => {

@@ -298,8 +298,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization {
 				manager.AddToContainer(DockSite, dockSiteName);
 				if(manager.Form != null) manager.Form.Controls.Add(DockSite);
 			}
-			// The saved z-index is recorded with the layout info for this site.
-			manager.LayoutInfo.AddDockSiteZOrderInfo(DockSite, Convert.ToInt32(e.Item.ChildProperties["ZIndex"].Value));
+			// The saved z-index is recorded with the layout info for this site; an unwritten one is the default -1.
+			manager.LayoutInfo.AddDockSiteZOrderInfo(DockSite, e.Item.ChildProperties["ZIndex"] == null ? -1 : Convert.ToInt32(e.Item.ChildProperties["ZIndex"].Value));
 		}
 
 		protected internal override bool IsLayoutControl(DockManager manager) {

@@ -28,8 +28,10 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization {
 
 		protected virtual object XtraCreateElementsItem(XtraItemEventArgs e) {
 			// ElementType holds the full type name written by DockElementInfo.ElementType, and the
-			// parameterless constructor may be non-public.
-			Type type = Type.GetType(GetStringValue(e.Item.ChildProperties, "ElementType"));
+			// parameterless constructor may be non-public. Only the element types of this library are
+			// created; an item of any other or unknown type is skipped.
+			Type type = typeof(DockElementInfo).Assembly.GetType(GetStringValue(e.Item.ChildProperties, "ElementType"));
+			if(type == null || type.IsAbstract || !type.IsSubclassOf(typeof(DockElementInfo))) return null;
 			ConstructorInfo cInfo = type.GetConstructor(BindingFlags.CreateInstance | 
 				BindingFlags.NonPublic | BindingFlags.Public | 
 				BindingFlags.Instance, null, new Type[]{}, null);

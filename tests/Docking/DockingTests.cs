@@ -264,6 +264,25 @@ namespace Tests.Docking {
 		}
 
 		[Fact]
+		public void MdiSiteMovesWithItsHideBarToAnotherSide() {
+			Sta.Run(() => {
+				using(Form form = new Form { IsMdiContainer = true }) {
+					DockManager manager = new DockManager();
+					manager.Form = form;
+					MDIDockSite side = new MDIDockSite(manager);
+					DockPanel panel = new DockPanel(manager, "P");
+					panel.DockTo(side, DockStyle.Fill);
+					panel.AutoHide = true;
+					side.Dock = DockStyle.Right;
+					Assert.Equal(DockStyle.Right, side.Dock);
+					Assert.Same(manager.HideBars[DockStyle.Right], side.HideBarControl);
+					Assert.Equal(1, side.HideBarControl.HideBar.DockControlCount);
+					Assert.True(panel.AutoHide);
+				}
+			});
+		}
+
+		[Fact]
 		public void ControllerOptionsReachTheDockedContainers() {
 			Run((form, manager, site) => {
 				BarAndDockingController controller = new BarAndDockingController();

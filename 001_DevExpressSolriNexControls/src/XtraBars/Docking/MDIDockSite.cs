@@ -127,14 +127,19 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		public override int DockTypeID { get { return 1; }}
 		public override DockStyle Dock {
 			get { return base.Dock; }
-			// Once the site is docked to a side, later changes are silently ignored. A non-side
-			// value throws only after the manager has been initialized.
+			// Once the site is docked to a side, a later non-side value is silently ignored. A
+			// non-side value throws only after the manager has been initialized.
 			set {
-				if(DockUtils.IsSideDock(Dock)) return;
+				if(DockUtils.IsSideDock(Dock) && !DockUtils.IsSideDock(value)) return;
 				if(!DockUtils.IsSideDock(value) && Manager != null && Manager.IsInitialized) {
 					throw new System.ComponentModel.WarningException(string.Format(DockStrings.MDIDockSiteDockException, value));
 				}
+				// Auto-hidden panels are docked back first and hidden again on the new side's hide bar.
+				System.Collections.ArrayList hidden = new System.Collections.ArrayList();
+				for(int i = 0; HideBarControl != null && i < HideBar.DockControlCount; i++) hidden.Add(HideBar.GetDockControl(i));
+				foreach(BaseDockControl control in hidden) control.AutoHide = false;
 				base.Dock = value;
+				foreach(BaseDockControl control in hidden) control.AutoHide = true;
 			}
 		}
 	}

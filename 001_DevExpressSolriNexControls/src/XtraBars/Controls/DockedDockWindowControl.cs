@@ -410,10 +410,10 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
                 }
                 // The place's other tabs, which are not in the row, take the new size.
                 foreach(BarDockWindow window in DockWindow.GetPlaceWindows()) window.DockedSize = saveSize;
-                // Windows that share a row are given the new width or height too, so the row keeps
-                // a single thickness.
+                // Windows that share a row are given the new width or height too when it is the
+                // row's thickness (the width of a left or right row), so the row keeps a single thickness.
                 Helpers.Docking.DockRow row = GetDockRow();
-                if(row != null && row.ObjectCount > 1) {
+                if(row != null && row.ObjectCount > 1 && (SizingMode == SizingModeEnum.Vertical) == IsVertical) {
                     for(int i = 0; i < row.ObjectCount; i++) {
                         BarDockWindow window = row[i] as BarDockWindow;
                         if(window != null) {

@@ -81,13 +81,16 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
             Manager.FireChanged();
         }
         /// <summary>
-        /// The tick handlers are removed before the base disposal, so no timer tick can reach a
-        /// half-disposed site.
+        /// The tick handlers are removed and the timers stopped and released before the base
+        /// disposal, so no timer tick can reach a half-disposed site.
         /// </summary>
         protected override void DisposingCore() {
             this.showTimer.Tick -= new EventHandler(ShowTimer_Tick);
             this.hideTimer.Tick -= new EventHandler(HideTimer_Tick);
             this.moveTimer.Tick -= new EventHandler(MoveTimer_Tick);
+            this.showTimer.Dispose();
+            this.hideTimer.Dispose();
+            this.moveTimer.Dispose();
             DockPanel panel = GetClientDockPanel();
             if (panel != null && Manager != null)
                 Manager.DockPanelRemoving(panel);

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using DevExpress.SolriNex.Controls.XtraBars;
 using DevExpress.SolriNex.Controls.XtraBars.Docking;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls;
@@ -224,6 +225,27 @@ namespace Tests.Docking {
 		}
 	
 		[Fact]
+		public void RestoredLayoutSkipsAnUnknownElementAndTakesAnUnwrittenZIndexAsDefault() {
+			Run((form, manager, site) => {
+				DockPanel tools = new DockPanel(manager, DockStyle.Left, "Tools");
+				new DockPanel(manager, DockStyle.Right, "Log");
+				Sta.Pump(() => false, 200);
+				MemoryStream saved = new MemoryStream();
+				manager.SaveLayoutToStream(saved);
+				XmlDocument xml = new XmlDocument();
+				xml.Load(new MemoryStream(saved.ToArray()));
+				XmlNode z = xml.SelectSingleNode("//property[@name='ZIndex']");   // a site at z-index -1 has none
+				z.ParentNode.RemoveChild(z);
+				xml.SelectSingleNode("//property[property='Log']/property[@name='ElementType']").InnerText = "Unknown";
+				saved = new MemoryStream();
+				xml.Save(saved);
+				tools.DockTo(site, DockStyle.Top);
+				manager.RestoreLayoutFromStream(new MemoryStream(saved.ToArray()));
+				Assert.Equal(DockStyle.Left, ((IDockControl)tools).DockControl.DockStyle);
+			});
+		}
+
+		[Fact]
 		public void AutoSizeSiteTakesTheSizeOfItsClientOrOfItsHideBar() {
 			Run((form, manager, site) => {
 				SDIDockSite side = new SDIDockSite(manager, DockStyle.Left);
@@ -238,6 +260,25 @@ namespace Tests.Docking {
 				Sta.Pump(() => false, 200);
 				Assert.Equal(DockConsts.DefaultAutoHideWidth, side.Width);
 				Assert.Equal(side.Right, site.Left);
+			});
+		}
+
+		[Fact]
+		public void MdiSiteMovesWithItsHideBarToAnotherSide() {
+			Sta.Run(() => {
+				using(Form form = new Form { IsMdiContainer = true }) {
+					DockManager manager = new DockManager();
+					manager.Form = form;
+					MDIDockSite side = new MDIDockSite(manager);
+					DockPanel panel = new DockPanel(manager, "P");
+					panel.DockTo(side, DockStyle.Fill);
+					panel.AutoHide = true;
+					side.Dock = DockStyle.Right;
+					Assert.Equal(DockStyle.Right, side.Dock);
+					Assert.Same(manager.HideBars[DockStyle.Right], side.HideBarControl);
+					Assert.Equal(1, side.HideBarControl.HideBar.DockControlCount);
+					Assert.True(panel.AutoHide);
+				}
 			});
 		}
 

@@ -3,14 +3,16 @@ using Xunit;
 
 namespace Tests.EditorUtilities {
 	public class KeyPressHelperTests {
-		// A typed char replaces the selection; Backspace removes the selection and the char
-		// before it (an auto-completed tail "le" after the typed "App").
+		// A typed char replaces the selection, the next one goes after it; Backspace removes the
+		// selection and the char before it, if any (an auto-completed tail "le" after the typed "App").
 		[Theory]
-		[InlineData("abcd", 1, 2, 'X', "aXd", 2)]
-		[InlineData("Apple", 3, 2, '\b', "Ap", 2)]
-		public void ProcessCharEditsAroundTheSelection(string text, int start, int length, char key, string expected, int caret) {
+		[InlineData("abcd", 1, 2, "XY", "aXYd", 3)]
+		[InlineData("Apple", 3, 2, "\bx", "Apx", 3)]
+		[InlineData("abcd", 0, 2, "\b", "cd", 0)]
+		[InlineData("abc", 0, 0, "\b", "abc", 0)]
+		public void ProcessCharEditsAroundTheSelection(string text, int start, int length, string keys, string expected, int caret) {
 			KeyPressHelper helper = new KeyPressHelper(text, start, length, 0);
-			helper.ProcessChar(key);
+			foreach(char key in keys) helper.ProcessChar(key);
 			Assert.Equal(expected, helper.Text);
 			Assert.Equal(caret, helper.SelectionStart);
 		}

@@ -92,6 +92,13 @@ namespace Tests.Editors2 {
 					combo.Type("th");
 					Assert.Equal("Three", combo.EditValue);
 					Assert.Equal("ree", ((TextBox)combo.Controls[0]).SelectedText);
+					combo.SelectionStart = 0;
+					combo.SelectionLength = 0;
+					combo.Type("\b");
+					Assert.Equal("Three", combo.Text);
+					combo.SelectionLength = 2;
+					combo.Type("\b");
+					Assert.Equal("ree", combo.Text);
 					combo.Properties.ImmediatePopup = true;
 					combo.SelectAll();
 					combo.Type("t");

@@ -280,16 +280,17 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 						}
 						else {
 							// Backspace with a selection removes the selection plus the character
-							// before it. For "abcd" with start 2 and length 2, Remove(1, 3) leaves
-							// "a" with the caret at 1.
-							s = s.Remove(Math.Max(0, SelectionStart - 1), SelectionLength + 1); 
-							selectionStart = SelectionStart - 1;
+							// before it, if any. For "abcd" with start 2 and length 2, Remove(1, 3)
+							// leaves "a" with the caret at 1.
+							s = s.Remove(Math.Max(0, SelectionStart - 1), SelectionLength + Math.Min(1, SelectionStart)); 
+							selectionStart = Math.Max(0, SelectionStart - 1);
 						}
 					}
 					else if(s.Length > 0 && SelectionStart > 0) {
 						s = s.Remove(SelectionStart - 1, 1);
 						selectionStart = SelectionStart - 1;
 					}
+					else selectionStart = 0;
 				}
 				else {
 					// A MaxLength of zero or less means no limit. At the limit the character is

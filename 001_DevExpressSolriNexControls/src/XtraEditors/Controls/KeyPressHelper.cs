@@ -21,17 +21,20 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 		/// </summary>
 		public void ProcessChar(char charCode) {
 			if (charCode == backSpaceChar) {
-				// At position 0 nothing lies before the caret, so the start is clamped to 0.
+				// At position 0 nothing lies before the caret, so only the selection is removed.
+				if(selectionStart > 0) selectionLength ++;
 				selectionStart = Math.Max(0, selectionStart - 1);
-				text = text.Remove(selectionStart, Math.Min(text.Length, selectionLength + 1));
+				text = text.Remove(selectionStart, Math.Min(text.Length, selectionLength));
+				selectionLength = 0;
 				return;
 			}
 			// A maxLength of zero or less means there is no limit. When the text is full, the key
 			// is dropped.
 			if (maxLength <= 0 || text.Length < maxLength) { 
 				text = text.Substring(0, selectionStart) + charCode.ToString() + text.Substring(selectionStart + selectionLength, text.Length-(selectionStart+selectionLength));
-				// The caret moves past the inserted character. selectionLength is left unchanged.
+				// The caret moves past the inserted character, which replaced the selection.
 				selectionStart ++;
+				selectionLength = 0;
 			}
 		}		
 		/// <summary>

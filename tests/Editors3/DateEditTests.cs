@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Popup;
+using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 using Tests.Editors;
 using Tests.Editors2;
 using Xunit;
@@ -56,6 +57,17 @@ namespace Tests.Editors3 {
 					edit.ClosePopup(PopupCloseMode.Cancel);
 				}
 			});
+		}
+
+		[Fact]
+		public void AssignTakesTheSourceHandlersOnce() {
+			RepositoryItemDateEdit source = new RepositoryItemDateEdit(), item = new RepositoryItemDateEdit();
+			int drawn = 0;
+			source.CustomDrawDayNumberCell += (s, e) => drawn ++;
+			item.Assign(source);
+			item.Assign(source);
+			item.RaiseCustomDrawDayNumberCell(null);
+			Assert.Equal(1, drawn);
 		}
 
 		[Fact]

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
+using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 using Tests.Editors;
 using Xunit;
 
@@ -44,6 +45,17 @@ namespace Tests.Editors3 {
 					Assert.Equal('S', g.EditValue);
 				}
 			});
+		}
+
+		[Fact]
+		public void AssignTakesTheSourceHandlersOnce() {
+			RepositoryItemRadioGroup source = new RepositoryItemRadioGroup(), item = new RepositoryItemRadioGroup();
+			int changed = 0;
+			source.SelectedIndexChanged += (s, e) => changed ++;
+			item.Assign(source);
+			item.Assign(source);
+			item.RaiseSelectedIndexChanged();
+			Assert.Equal(1, changed);
 		}
 	}
 }

@@ -113,7 +113,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Repository {
 			finally {
 				EndUpdate();
 			}
-			// Runs after EndUpdate: the source's custom-draw handlers come with its settings.
+			// Runs after EndUpdate: the source's custom-draw handlers come with its settings, once.
+			if(source != null) Events.RemoveHandler(customDrawDayNumberCell, source.Events[customDrawDayNumberCell]);
 			if(source != null) Events.AddHandler(customDrawDayNumberCell, source.Events[customDrawDayNumberCell]);
 		}
 		protected internal override bool CancelPopupInputOnButtonClose { get { return true; } }

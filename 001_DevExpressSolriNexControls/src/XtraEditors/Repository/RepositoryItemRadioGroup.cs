@@ -44,7 +44,8 @@ public class RepositoryItemRadioGroup : RepositoryItem {
 			EndUpdate();
 		}
 		// Handlers are copied after the update block, so this item also notifies the source's
-		// subscribers. Each repeated Assign adds them again.
+		// subscribers. Those of an earlier Assign are taken off first, so each runs once.
+		this.Events.RemoveHandler(RepositoryItemRadioGroup.selectedIndexChanged, source.Events[RepositoryItemRadioGroup.selectedIndexChanged]);
 		this.Events.AddHandler(RepositoryItemRadioGroup.selectedIndexChanged, source.Events[RepositoryItemRadioGroup.selectedIndexChanged]);
 	}
 	protected virtual RadioGroupItemCollection CreateItemCollection() {

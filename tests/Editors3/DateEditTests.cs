@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
+using DevExpress.SolriNex.Controls.XtraEditors.Calendar;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Popup;
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
@@ -35,6 +36,8 @@ namespace Tests.Editors3 {
 					PopupDateEditForm popup = Window.Popup<PopupDateEditForm>();
 					Assert.Equal(3, popup.Calendar.InfoArgs.EditDate.Month);
 					Assert.True(popup.Calendar.InfoArgs.MonthNumbersRect.X > popup.Calendar.InfoArgs.Content.X + popup.Calendar.InfoArgs.CellSize.Width);
+					Rectangle year = popup.Calendar.InfoArgs.EditYear;
+					Assert.Equal(DateEditHitInfoType.EditYear, popup.Calendar.InfoArgs.GetHitInfo(new Point(year.X + 1, year.Y + 1)).InfoType);
 					Click(popup.Calendar, popup.Calendar.InfoArgs.IncMonth);
 					Assert.Equal(new DateTime(2026, 4, 10), popup.Calendar.InfoArgs.EditDate);
 					Assert.True(Sta.Pump(() => drawn.Contains(new DateTime(2026, 4, 30)), 2000));

@@ -7,7 +7,7 @@ using DevExpress.SolriNex.Controls.Utils;
 using DevExpress.SolriNex.Controls.Utils.Drawing;
 
 namespace DevExpress.SolriNex.Controls.XtraEditors.Calendar {
-	public enum DateEditHitInfoType { Unknown, DecMonth, IncMonth, DecYear, IncYear, EditMonth, MonthNumber }
+	public enum DateEditHitInfoType { Unknown, DecMonth, IncMonth, DecYear, IncYear, EditMonth, EditYear, MonthNumber }
 	/// <summary>
 	/// One day cell about to be drawn; a handler that draws it sets Handled.
 	/// </summary>

@@ -34,6 +34,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
 			if(EditMonth.Contains(pt)) return DateEditHitInfoType.EditMonth;
 			if(IncMonth.Contains(pt)) return DateEditHitInfoType.IncMonth;
 			if(DecYear.Contains(pt)) return DateEditHitInfoType.DecYear;
+			if(EditYear.Contains(pt)) return DateEditHitInfoType.EditYear;
 			if(IncYear.Contains(pt)) return DateEditHitInfoType.IncYear;
 			bool isEmpty = false;
 			GetDateByPoint(pt, ref isEmpty);

@@ -119,16 +119,17 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 		}
 		protected override void OnSetComplete(int index, object oldValue, object newValue) {
 			if(oldValue != null) Indexes.Remove(oldValue);
-			if(newValue != null) Indexes[newValue] = index;
+			// The new value may stand earlier too, so its position is looked up anew.
+			if(newValue != null) Indexes.Remove(newValue);
 			RaiseCollectionChanged(new CollectionChangeEventArgs(CollectionChangeAction.Refresh, newValue));
 		}
 		protected override void OnInsertComplete(int index, object item) {
-			// An insert at the end only adds a cache entry. An insert elsewhere shifts later
-			// positions, so the whole cache is dropped.
+			// An insert at the end shifts nothing; the item may stand earlier too, so only its entry
+			// is dropped. An insert elsewhere shifts later positions, so the whole cache is dropped.
 			if(index != Count - 1)
 				Indexes.Clear();
 			else
-				if(item != null) Indexes[item] = Count - 1;
+				if(item != null) Indexes.Remove(item);
 			 RaiseCollectionChanged(new CollectionChangeEventArgs(CollectionChangeAction.Add, item));
 		}
 		protected override void OnRemoveComplete(int index, object item) {

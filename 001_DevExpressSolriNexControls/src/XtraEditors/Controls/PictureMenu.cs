@@ -100,7 +100,10 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
                     try {
                         // Any failure here, in loading or in storing the image, shows the
                         // localized error box instead of propagating.
-                        PasteImage(Image.FromFile(openFile.FileName));
+                        Image image = Image.FromFile(openFile.FileName);
+                        PasteImage(image);
+                        // Stored as bytes, the picture no longer holds its file open.
+                        if(MenuControl == null || MenuControl.EditValue != image) image.Dispose();
                     } catch {
                         MessageBox.Show(Localizer.Active.GetLocalizedString(StringId.PictureEditOpenFileError),
                              Localizer.Active.GetLocalizedString(StringId.PictureEditOpenFileErrorCaption), MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -20,7 +20,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Drawing {
 			// edge. It is then restored so later painting is not clipped.
 			Region oldClip = info.Graphics.Clip;
 			BaseListBoxViewInfo viewInfo = info.ViewInfo as BaseListBoxViewInfo;
-			info.Graphics.Clip = new Region(info.ViewInfo.ContentRect);
+			info.Graphics.SetClip(info.ViewInfo.ContentRect);
 			// An empty list in design mode shows the control's site name as a placeholder instead
 			// of items.
 			if (viewInfo.IsDesignMode && viewInfo.VisibleItems.Count == 0) {
@@ -34,6 +34,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Drawing {
 				}
 			}
 			info.Graphics.Clip = oldClip;
+			oldClip.Dispose();
 		}
 		/// <summary>
 		/// The host's DrawItem handler runs first. Setting Handled skips all default drawing for

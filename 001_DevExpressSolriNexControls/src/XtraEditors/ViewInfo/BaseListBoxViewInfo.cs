@@ -128,7 +128,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
 			if (OwnerControl.IsDesignMode)
 				fStrFormat.LineAlignment = StringAlignment.Near;
 			// A disabled control draws text with a gray brush instead of the style's fore brush.
-			fForeBrush = Enabled ? Style.ForeBrush : new SolidBrush(SystemColors.GrayText);
+			fForeBrush = Enabled ? Style.ForeBrush : SystemBrushes.GrayText;
 		}
 		/// <summary>
 		/// Returns true only when the state differs from the previous one. Design mode always ends

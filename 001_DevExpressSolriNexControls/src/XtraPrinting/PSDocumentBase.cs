@@ -146,7 +146,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 				while(totalBounds.IntersectsWith(brickBounds)) {
 					while(totalBounds.IntersectsWith(brickBounds)) {
 						float brickBoundsBottom = brickBounds.X;
-						PSPage page = new PSPage(this.PrintingSystem, pageHeads, pageFoots, doc.PageHeadBricks, doc.PageFootBricks, brickBounds);
+						PSPage page = doc.CreatePage(pageHeads, pageFoots, doc.PageHeadBricks, doc.PageFootBricks, brickBounds);
 						FillPage(page, ref next);
 						Pages.Add(page);
 						// If filling the page did not move the block right, the block is reset to

@@ -107,6 +107,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Native {
 				area.Clear();
 			}
 			base.Clear ();
+			current = null;
 			maxHeadHeight = -1;
 			maxFootHeight = -1;
 		}
@@ -121,8 +122,8 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Native {
 			current = area;
 		}
 		public void CloseCurrentSubrep() {
-			// The outermost area is never closed, so once an area exists current never becomes
-			// null again.
+			// The outermost area is never closed, so once an area exists current becomes null
+			// again only on Clear.
 			if(current != null && current.Parent != null)
 				current = current.Parent;
 		}

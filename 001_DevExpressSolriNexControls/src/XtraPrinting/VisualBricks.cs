@@ -141,6 +141,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 			PointF newPoint1 = NativeMethods.TranslatePointF(point1, rect.Left, rect.Top);
 			PointF newPoint2 = NativeMethods.TranslatePointF(point2, rect.Left, rect.Top);
 			gr.DrawLine(pen, newPoint1, newPoint2);
+			pen.Dispose();
 		}
 		protected override void FillHtmlCellContent(HtmlTableCell cell) {
 			Rectangle rect = DocToPixelConverter.Convert(Rect);

@@ -35,7 +35,8 @@ namespace DevExpress.SolriNex.Controls.XtraPrintingLinks {
 					gr.DrawImage(img, GetRect(DrawInfo.ImageRect, pos));
 			}
 			if(DrawInfo.Node.Text.Length > 0)
-				gr.DrawString(DrawInfo.Node.Text, TreeView.Font, new SolidBrush(TreeView.ForeColor), GetRect(DrawInfo.TextRect, pos), sf);
+				using(Brush brush = new SolidBrush(TreeView.ForeColor))
+					gr.DrawString(DrawInfo.Node.Text, TreeView.Font, brush, GetRect(DrawInfo.TextRect, pos), sf);
 		}
 		protected RectangleF GetRect(RectangleF r, PointF pos) { return ToDoc(r, pos); }
 		/// <summary>

@@ -59,7 +59,7 @@ namespace DevExpress.SolriNex.Controls.XtraVerticalGrid.ViewInfo {
 			}
 			if(RC.vlw != 0) {
 				if(withCaptions)
-					LinesInfo.AddLine(new LineInfo(r.Left, r.Top - RC.hlw, RC.vlw, r.Height, RC.BandBorderBrush));
+					LinesInfo.AddLine(new LineInfo(r.Left, r.Top, RC.vlw, r.Height, RC.BandBorderBrush));
 				else
 					LinesInfo.AddLine(new LineInfo(r.Left, r.Top + RC.hlw, RC.vlw, r.Height - 2 * RC.hlw, RC.VertLineBrush));
 			}

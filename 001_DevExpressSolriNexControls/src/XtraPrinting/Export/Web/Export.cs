@@ -321,7 +321,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export.Web
 			// The URL is relative and uses "/", while SaveImage writes under rootPath. For
 			// example, rootPath "C:\out", imagePath "img" and "a.png" give the URL "img/a.png" and
 			// the file C:\out\img\a.png.
-			return imagePath + "/" + imageFileName;
+			return imagePath.Length == 0 ? imageFileName : imagePath + "/" + imageFileName;
 		}
 
 		protected override void SaveImage( Image image, string fileName )

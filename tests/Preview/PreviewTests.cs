@@ -58,16 +58,16 @@ namespace Tests.Preview {
 		}
 		/// <summary>
 		/// Once the common dialog titled so is shown (by the click that follows), puts the text, if any,
-		/// into its focused box and presses its accepting button, as Return does.
+		/// into its focused box and presses its accepting button, as Return does, or its Cancel button.
 		/// </summary>
-		static void WhenShown(string title, string text) {
+		static void WhenShown(string title, string text, bool cancel = false) {
 			Timer timer = new Timer { Interval = 200 };
 			timer.Tick += delegate {
 				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
 				if(dialog == null) return;
 				timer.Dispose();
 				if(text != null) dialog.ActiveControl.Text = text;
-				(dialog.AcceptButton ?? dialog.Controls.OfType<Button>().First(b => b.Text == "OK")).PerformClick();
+				(cancel ? dialog.CancelButton : dialog.AcceptButton ?? dialog.Controls.OfType<Button>().First(b => b.Text == "OK")).PerformClick();
 			};
 			timer.Start();
 		}
@@ -245,7 +245,12 @@ namespace Tests.Preview {
 				string log = Temp("mapi.log"), sent = Temp("sent.txt");
 				Environment.SetEnvironmentVariable("MAPI_LOG", log);
 				SaveAs(form.PrintPreviewBar.ButtonSendFileDialog, 2, sent);
-				Assert.Contains("attachment: " + sent + " (sent.txt,", File.ReadAllText(log));
+				string mail = File.ReadAllText(log);
+				Assert.Contains("attachment: " + sent + " (sent.txt,", mail);
+				// Cancelled, the save dialog leaves no file to send.
+				WhenShown("Save As", null, true);
+				form.PrintPreviewBar.ButtonSendFileDialog.DropDownMenu.MenuItems[2].PerformClick();
+				Assert.Equal(mail, File.ReadAllText(log));
 			});
 		}
 

@@ -688,8 +688,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		}
 		/// <summary>
 		/// ExecExport first lets the user save the document; mail is only sent when the save dialog
-		/// left a non-empty file name. saveDialog persists from earlier saves, so a cancelled
-		/// dialog still holds its last file name.
+		/// left a non-empty file name; a cancelled dialog leaves none.
 		/// </summary>
 		private void SendEmail() {
 			ExecExport(sendMenu);
@@ -953,7 +952,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		}
 		/// <summary>
 		/// A new dialog is created on each call and kept in saveDialog, which SendEmail later reads
-		/// for the saved file path.
+		/// for the saved file path; a cancelled dialog is left no file name.
 		/// </summary>
 		private bool ShowSaveDialog(string filter, int filterIndex) {
 			saveDialog = new SaveFileDialog();
@@ -962,6 +961,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			saveDialog.Filter = filter;
 			saveDialog.FilterIndex = filterIndex;
 			DialogResult result = DialogRunner.ShowDialog(saveDialog);
+			if(result != DialogResult.OK) saveDialog.FileName = string.Empty;
 			// Success needs both OK and a non-empty file name; callers skip exporting otherwise.
 			return (result == DialogResult.OK && saveDialog.FileName.Length > 0);
 		}

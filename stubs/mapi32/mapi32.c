@@ -38,6 +38,10 @@ uint32_t MAPILogon(uintptr_t ui, const char *profile, const char *password, uint
 	return SUCCESS_SUCCESS;
 }
 
+uint32_t MAPILogoff(uintptr_t session, uintptr_t ui, uint32_t flags, uint32_t reserved) {
+	return SUCCESS_SUCCESS;
+}
+
 uint32_t MAPISendMail(uintptr_t session, uintptr_t ui, MapiMessage *msg, uint32_t flags, uint32_t reserved) {
 	const char *name = getenv("MAPI_LOG");
 	FILE *log = fopen(name && *name ? name : "/tmp/mapi.log", "a");

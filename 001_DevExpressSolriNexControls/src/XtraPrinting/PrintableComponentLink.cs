@@ -111,6 +111,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 					ComponentEditorForm editorForm = new ComponentEditorForm(printable, propertyEditor);
 					editorForm.ButtonClicked += new System.EventHandler(editorForm_ButtonClicked);
 					editorForm.ShowDialog(PreviewForm);
+					editorForm.Dispose();
 					button.Pushed = false;
 				}
 			}

@@ -37,8 +37,9 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 				imageRect.Inflate(-innerMargin, -innerMargin);
 				Region fillRegion = new Region(rect);
 				fillRegion.Exclude(imageRect);
-				gr.FillRegion(new SolidBrush(backColor), fillRegion);
-				gr.DrawRectangle(new Pen(SystemColors.InactiveCaption), rect);
+				gr.FillRegion(SystemBrushes.FromSystemColor(backColor), fillRegion);
+				fillRegion.Dispose();
+				gr.DrawRectangle(SystemPens.InactiveCaption, rect);
 				gr.DrawImage(image, imageRect);
 			}
 		}

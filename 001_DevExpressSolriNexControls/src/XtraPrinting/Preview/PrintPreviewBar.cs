@@ -218,6 +218,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 				if(components != null) {
 				   components.Dispose();
 				}
+				if(saveDialog != null) saveDialog.Dispose();
 				if(printControl != null) {
 					printControl.DocumentChanged -= new EventHandler(pc_DocumentChanged);
 					printControl.SelectedPageChanged -= new PageEventHandler(pc_SelectedPageChanged);
@@ -434,10 +435,6 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			btnSendFileDialog.Enabled = false;
 			btnSendFileDialog.ImageIndex = 17;
 			btnSendFileDialog.Style = ToolBarButtonStyle.DropDownButton;
-			// Drop-down menus are attached before the buttons are added; UpdateButtons reattaches
-			// them on every document change because before FillButtons the lookups return the
-			// dummy button.
-			AddContextMenu();
 			this.Buttons.AddRange(new ToolBarButton[] {
 														  btnHandTool,
 														  btnSeparator0,
@@ -465,6 +462,9 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 														  btnSeparator5,
 														  btnClosePreview
 													  });
+			// Menus and states are set once the buttons are added, as the lookups return the dummy
+			// button before; UpdateButtons sets them again on every document change.
+			UpdateButtons();
 
 			btnHandTool.ToolTipText = PreviewLocalizer.GetString(PreviewStringId.TB_HandToolBtn_ToolTip);
 			btnSaveFileDialog.ToolTipText = PreviewLocalizer.GetString(PreviewStringId.TB_SaveAsBtn_ToolTip);
@@ -530,6 +530,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			if(DialogRunner.ShowDialog(colorDlg) == DialogResult.OK){
 				PrintingSystem.Graph.PageBackColor = colorDlg.Color;
 			}
+			colorDlg.Dispose();
 		}
  		#region ButtonClickHandler
 		protected override void OnButtonClick(ToolBarButtonClickEventArgs e){
@@ -705,18 +706,21 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		#region classMAPI
 		/// <summary>
 		/// Sends the saved file as a single attachment through Simple MAPI; all the work (logon,
-		/// send, freeing the attachment) runs inside the constructor, so creating an instance is
-		/// the whole operation.
+		/// send, freeing the attachment, logoff) runs inside the constructor, so creating an
+		/// instance is the whole operation.
 		/// </summary>
 		private class MAPI {
 			#region MAPI const
 			private const int MapiLogonUI			= 0x00000001;
 			private const int MAPI_DIALOG			= 0x00000008;
+			private const int MAPI_USER_ABORT		= 0x00000001;
 			#endregion
 			[DllImport("MAPI32.DLL", EntryPoint = "MAPISendMail", CharSet = CharSet.Ansi)]
 			private static extern int MAPISendMail(IntPtr Session, IntPtr UIParam, MapiMessage Message, int Flags, int Reserved);
 			[DllImport("MAPI32.DLL", EntryPoint = "MAPILogon", CharSet = CharSet.Ansi)]
 			private static extern int MAPILogon(IntPtr hwnd, string ProfileName, string Password, int Flags, int Reserved, ref IntPtr Session);			
+			[DllImport("MAPI32.DLL", EntryPoint = "MAPILogoff", CharSet = CharSet.Ansi)]
+			private static extern int MAPILogoff(IntPtr Session, IntPtr UIParam, int Flags, int Reserved);
 			private string filePath = string.Empty;
 			private string subject = string.Empty;
 			private string body = string.Empty;
@@ -750,6 +754,8 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 				// MAPI_DIALOG makes the mail client show its compose window, so the user picks
 				// recipients there; RecipCount stays 0 and Recips stays IntPtr.Zero.
 				int result = MAPISendMail(session, handle, msg, MAPI_DIALOG, 0);
+				// MAPI_USER_ABORT is the user closing the compose window unsent.
+				if(result != 0 && result != MAPI_USER_ABORT) MessageBox.Show("The mail was not sent (Simple MAPI error " + result + ").");
 			}
 			private IntPtr AttachmentFile() {
 				if(filePath.Equals(string.Empty)) {
@@ -788,6 +794,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 					Marshal.FreeHGlobal(this.msg.Files);
 					this.msg= null;
 				}
+				if(session != IntPtr.Zero) MAPILogoff(session, handle, 0, 0);
 			}
 			#endregion
 		}
@@ -955,6 +962,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		/// for the saved file path; a cancelled dialog is left no file name.
 		/// </summary>
 		private bool ShowSaveDialog(string filter, int filterIndex) {
+			if(saveDialog != null) saveDialog.Dispose();
 			saveDialog = new SaveFileDialog();
 			saveDialog.Title = "Save As";
 			saveDialog.FileName = PrintingSystem.Document.Name;

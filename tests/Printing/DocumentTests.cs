@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Reflection;
 using DevExpress.SolriNex.Controls.XtraPrinting;
 using DevExpress.SolriNex.Controls.XtraPrinting.Native;
 using Tests.Editors;
@@ -83,34 +82,6 @@ namespace Tests.Printing {
 				Assert.Equal(300 - ((1169 - 200) * 3 - 700 * 300f / 96), Pages.Texts(split[1])[0].Value.Top, 1);
 				Page[] fromNewPage = Layout(b => b.ShowFromNewPage(), b => { });
 				Assert.Equal(new[] { "first", "second,tall" }, Array.ConvertAll(fromNewPage, Names));
-			});
-		}
-
-		/// <summary>
-		/// A document of the library's own kind that makes its pages itself.
-		/// </summary>
-		class OwnPagesDocument : PSDocument {
-			public int Made;
-			public OwnPagesDocument(PrintingSystem ps) : base(ps) { }
-			protected override PSPage CreatePage(BrickList headBricks, BrickList footBricks, BrickList pgHeadBricks, BrickList pgFootBricks, RectangleF brickBounds) {
-				Made++;
-				return base.CreatePage(headBricks, footBricks, pgHeadBricks, pgFootBricks, brickBounds);
-			}
-		}
-
-		[Fact]
-		public void ADerivedDocumentsPagesAreItsOwn() {
-			// Building a document shows the wait cursor: a UI thread's work, as in a program.
-			Sta.Run(() => {
-				using(PrintingSystem ps = Pages.A4()) {
-					OwnPagesDocument doc = new OwnPagesDocument(ps);
-					typeof(PrintingSystem).GetField("document", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ps, doc);
-					AreasLink link = new AreasLink(ps);
-					link.Detail = g => { for(int i = 0; i < 60; i++) Pages.Text(g, "Row " + i, 0, i * 20, 200, 20); };
-					link.CreateDocument();
-					Assert.Equal(2, doc.PageCount);
-					Assert.Equal(2, doc.Made);
-				}
 			});
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using DevExpress.SolriNex.Common;
 
 namespace DevExpress.SolriNex.Proxies {
   /// <summary>

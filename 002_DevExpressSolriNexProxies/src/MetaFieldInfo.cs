@@ -18,8 +18,8 @@ namespace DevExpress.SolriNex.Proxies {
     private bool _IsNotSerialized;
     private bool _IsPinvokeImpl;
     /// <summary>
-    /// These four flags are never assigned and have no public properties, so they always stay
-    /// false.
+    /// _IsFinal, _IsHideBySig and _IsVirtual are never assigned and have no public properties, so
+    /// they always stay false.
     /// </summary>
     private bool _IsFinal;
     private bool _IsHideBySig;

@@ -1087,34 +1087,34 @@ namespace nDVDControl
                 // new one misses a key.
                 if (_llkb != null)
                 {
-                    _llkb.CtrlShiftF1 -= llkb_CtrlShift1;
-                    _llkb.CtrlShiftF2 -= llkb_CtrlShift2;
-                    _llkb.CtrlShiftF3 -= llkb_CtrlShift3;
-                    _llkb.CtrlShiftF4 -= llkb_CtrlShift4;
-                    _llkb.CtrlShiftF5 -= llkb_CtrlShift5;
-                    _llkb.CtrlShiftF6 -= llkb_CtrlShift6;
-                    _llkb.CtrlShiftF7 -= llkb_CtrlShift7;
-                    _llkb.CtrlShiftF8 -= llkb_CtrlShift8;
-                    _llkb.CtrlShiftF9 -= llkb_CtrlShift9;
-                    _llkb.CtrlShiftF10 -= llkb_CtrlShift10;
-                    _llkb.CtrlShiftF11 -= llkb_CtrlShift11;
+                    _llkb.CtrlShiftF1 -= llkb_CtrlShiftF1;
+                    _llkb.CtrlShiftF2 -= llkb_CtrlShiftF2;
+                    _llkb.CtrlShiftF3 -= llkb_CtrlShiftF3;
+                    _llkb.CtrlShiftF4 -= llkb_CtrlShiftF4;
+                    _llkb.CtrlShiftF5 -= llkb_CtrlShiftF5;
+                    _llkb.CtrlShiftF6 -= llkb_CtrlShiftF6;
+                    _llkb.CtrlShiftF7 -= llkb_CtrlShiftF7;
+                    _llkb.CtrlShiftF8 -= llkb_CtrlShiftF8;
+                    _llkb.CtrlShiftF9 -= llkb_CtrlShiftF9;
+                    _llkb.CtrlShiftF10 -= llkb_CtrlShiftF10;
+                    _llkb.CtrlShiftF11 -= llkb_CtrlShiftF11;
                     _llkb.CtrlShiftF12 -= llkb_CtrlShiftF12;
 
                 }
                 _llkb = value;
                 if (_llkb != null)
                 {
-                    _llkb.CtrlShiftF1 += llkb_CtrlShift1;
-                    _llkb.CtrlShiftF2 += llkb_CtrlShift2;
-                    _llkb.CtrlShiftF3 += llkb_CtrlShift3;
-                    _llkb.CtrlShiftF4 += llkb_CtrlShift4;
-                    _llkb.CtrlShiftF5 += llkb_CtrlShift5;
-                    _llkb.CtrlShiftF6 += llkb_CtrlShift6;
-                    _llkb.CtrlShiftF7 += llkb_CtrlShift7;
-                    _llkb.CtrlShiftF8 += llkb_CtrlShift8;
-                    _llkb.CtrlShiftF9 += llkb_CtrlShift9;
-                    _llkb.CtrlShiftF10 += llkb_CtrlShift10;
-                    _llkb.CtrlShiftF11 += llkb_CtrlShift11;
+                    _llkb.CtrlShiftF1 += llkb_CtrlShiftF1;
+                    _llkb.CtrlShiftF2 += llkb_CtrlShiftF2;
+                    _llkb.CtrlShiftF3 += llkb_CtrlShiftF3;
+                    _llkb.CtrlShiftF4 += llkb_CtrlShiftF4;
+                    _llkb.CtrlShiftF5 += llkb_CtrlShiftF5;
+                    _llkb.CtrlShiftF6 += llkb_CtrlShiftF6;
+                    _llkb.CtrlShiftF7 += llkb_CtrlShiftF7;
+                    _llkb.CtrlShiftF8 += llkb_CtrlShiftF8;
+                    _llkb.CtrlShiftF9 += llkb_CtrlShiftF9;
+                    _llkb.CtrlShiftF10 += llkb_CtrlShiftF10;
+                    _llkb.CtrlShiftF11 += llkb_CtrlShiftF11;
                     _llkb.CtrlShiftF12 += llkb_CtrlShiftF12;
 
                 }

@@ -1256,18 +1256,14 @@ namespace nDVDControl
             // Timer1 is enabled from the start with a 1000 ms interval, so this scan runs about
             // once a second for as long as the form lives. If the player is already running at
             // start-up, this form closes within a second.
-            object thisProcess = Process.GetProcesses().GetEnumerator();
-            Process[] AllProcesses;
             try
             {
-                AllProcesses = Process.GetProcesses();
-                foreach (Process thisProcess1 in Process.GetProcesses())
+                foreach (Process thisProcess in Process.GetProcesses())
                 {
-                    thisProcess = thisProcess1;
                     // ProcessName carries no ".exe" extension, and this comparison is
                     // case-sensitive, so only a process named exactly "nDVD" matches. Once the
                     // player runs, this utility's job is done and it shuts itself down.
-                    if (string.Compare(thisProcess1.ProcessName, "nDVD", false) == 0)
+                    if (string.Compare(thisProcess.ProcessName, "nDVD", false) == 0)
                     {
                         // The icon is hidden and the components are disposed before EndApp, so the
                         // tray entry is gone and both timers are stopped before the process exits.
@@ -1282,7 +1278,6 @@ namespace nDVDControl
                 // Any exception while reading the process list is swallowed. The check simply runs
                 // again on the next tick, a second later.
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 ProjectData.ClearProjectError();
             }
 
@@ -1308,7 +1303,6 @@ namespace nDVDControl
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 // Only a failed start clears the flag, so the user can try again. After a
                 // successful start it stays set until the form closes.
                 nDVDStarting = false;

@@ -89,13 +89,7 @@ namespace nDVDControl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_Label19 != null)
-				{
-				}
 				_Label19 = value;
-				if (_Label19 != null)
-				{
-				}
 			}
 		}
 
@@ -108,13 +102,7 @@ namespace nDVDControl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_CheckEdit12 != null)
-				{
-				}
 				_CheckEdit12 = value;
-				if (_CheckEdit12 != null)
-				{
-				}
 			}
 		}
 
@@ -127,13 +115,7 @@ namespace nDVDControl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_PanelControl18 != null)
-				{
-				}
 				_PanelControl18 = value;
-				if (_PanelControl18 != null)
-				{
-				}
 			}
 		}
 
@@ -146,13 +128,7 @@ namespace nDVDControl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_Label1 != null)
-				{
-				}
 				_Label1 = value;
-				if (_Label1 != null)
-				{
-				}
 			}
 		}
 
@@ -165,13 +141,7 @@ namespace nDVDControl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_PictureEdit1 != null)
-				{
-				}
 				_PictureEdit1 = value;
-				if (_PictureEdit1 != null)
-				{
-				}
 			}
 		}
 
@@ -184,13 +154,7 @@ namespace nDVDControl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				if (_ToolTipController1 != null)
-				{
-				}
 				_ToolTipController1 = value;
-				if (_ToolTipController1 != null)
-				{
-				}
 			}
 		}
 		private DevExpress.XtraEditors.CheckEdit _CheckEdit12;

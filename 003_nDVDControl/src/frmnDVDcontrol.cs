@@ -127,13 +127,7 @@ namespace nDVDControl
             {
                 // No handler is wired for this item. It only hosts the "On DVD Insertion..."
                 // submenu, whose three choices have their own handlers.
-                if (_MenuItem3 != null)
-                {
-                }
                 _MenuItem3 = value;
-                if (_MenuItem3 != null)
-                {
-                }
             }
         }
         internal virtual MenuItem MenuItem4
@@ -226,13 +220,7 @@ namespace nDVDControl
             set
             {
                 // No handler is wired. This item is a separator.
-                if (_MenuItem13 != null)
-                {
-                }
                 _MenuItem13 = value;
-                if (_MenuItem13 != null)
-                {
-                }
             }
         }
         internal virtual MenuItem MenuItem12
@@ -265,13 +253,7 @@ namespace nDVDControl
             set
             {
                 // No handler is wired. This item is a separator.
-                if (_MenuItem7 != null)
-                {
-                }
                 _MenuItem7 = value;
-                if (_MenuItem7 != null)
-                {
-                }
             }
         }
         internal virtual MenuItem MenuItem10
@@ -303,13 +285,7 @@ namespace nDVDControl
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                if (_MenuItem11 != null)
-                {
-                }
                 _MenuItem11 = value;
-                if (_MenuItem11 != null)
-                {
-                }
             }
         }
         internal virtual MenuItem MenuItem8
@@ -418,13 +394,7 @@ namespace nDVDControl
             set
             {
                 // No handler is wired. This item only hosts the reaction-delay submenu.
-                if (_MenuItem9 != null)
-                {
-                }
                 _MenuItem9 = value;
-                if (_MenuItem9 != null)
-                {
-                }
             }
         }
         internal virtual MenuItem MenuItem15
@@ -581,13 +551,7 @@ namespace nDVDControl
             set
             {
                 // No handler is wired. This item only hosts the function-key submenu.
-                if (_MenuItem22 != null)
-                {
-                }
                 _MenuItem22 = value;
-                if (_MenuItem22 != null)
-                {
-                }
             }
         }
         internal virtual MenuItem MenuItem23
@@ -860,13 +824,7 @@ namespace nDVDControl
             set
             {
                 // No handler is wired. This item is the separator above "Turn Off this Option".
-                if (_MenuItem36 != null)
-                {
-                }
                 _MenuItem36 = value;
-                if (_MenuItem36 != null)
-                {
-                }
             }
         }
         [AccessedThroughProperty("Timer1")]

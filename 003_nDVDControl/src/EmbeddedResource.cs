@@ -15,7 +15,7 @@ namespace nDVDControl
             Stream objStream ;
             string strExt ;
             StreamReader objTxtReader;
-            StreamReader objMlReader ;
+            StreamReader objXmlReader ;
             XmlDocument objDoc ;
             try
             {
@@ -46,8 +46,8 @@ namespace nDVDControl
                         case "config":
                             //XML File
                             objDoc = new XmlDocument();
-                            using (objMlReader = new StreamReader(objStream))
-                                objDoc.LoadXml(objMlReader.ReadToEnd());
+                            using (objXmlReader = new StreamReader(objStream))
+                                objDoc.LoadXml(objXmlReader.ReadToEnd());
                             functionReturnValue = objDoc;
                             break;
                         case "ico":

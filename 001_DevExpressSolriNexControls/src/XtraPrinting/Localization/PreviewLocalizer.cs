@@ -49,7 +49,6 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Localization {
 		/// Ids not listed here return an empty string, never null.
 		/// </summary>
 		public virtual string GetLocalizedString(PreviewStringId id) {
-			string res = "";
 			switch(id) {
 				case PreviewStringId.Button_Cancel: return "Cancel";
 				case PreviewStringId.Button_Ok: return "OK";
@@ -109,7 +108,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Localization {
 				case PreviewStringId.Margin_RightMargin: return "Right Margin";
 				case PreviewStringId.Page_Scroll: return "Page";
 			}
-			return res;
+			return "";
 		}
 	}
 	/// <summary>

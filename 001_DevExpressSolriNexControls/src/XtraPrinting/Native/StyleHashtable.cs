@@ -18,8 +18,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Native {
 		/// </summary>
 		public void ReleaseStyle(InnerBrickStyle style) {
 			if (style != null && style.Release() <= 0) {
-				object key = GetStyleKey(style); 
-				Remove(key);
+				Remove(GetStyleKey(style));
 			}
 		}
 		public InnerBrickStyle ChangeStyle(InnerBrickStyle style, BrickStyle newStyle) {

@@ -700,7 +700,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 					// then stays empty rather than aborting the send.
 					text = "From " + SystemInformation.UserName;
 				} catch {}
-				MAPI mapi = new MAPI(this.Handle, saveDialog.FileName, text, " ");
+				new MAPI(this.Handle, saveDialog.FileName, text, " ");
 			}
 		}
 		#region classMAPI

@@ -51,8 +51,8 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export.Pdf {
 			XFont xfont = new XFont(font.FontFamily.Name, font.SizeInPoints * GraphicsDpi.Document / 72f, style);
 			XStringFormat xformat = new XStringFormat();
 			if(format != null) {
-				xformat.Alignment = (XStringAlignment)(int)format.Alignment;
-				xformat.LineAlignment = (XLineAlignment)(int)format.LineAlignment;
+				xformat.Alignment = (XStringAlignment)format.Alignment;
+				xformat.LineAlignment = (XLineAlignment)format.LineAlignment;
 			} else xformat.LineAlignment = XLineAlignment.Near;
 			XGraphicsState state = graphics.Save();
 			graphics.IntersectClip(ToXRect(rect));

@@ -390,7 +390,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			if(pages == null || pageBitmap == null) return;
 			for(int i = 0; i < pages.GetLength(0); i++) 
 				for(int j = 0; j < pages.GetLength(1); j++)
-					pages[i, j].Draw(e.Graphics, 5, pageBitmap);
+					pages[i, j].Draw(e.Graphics, innerMargin, pageBitmap);
 		}
 	}
 }

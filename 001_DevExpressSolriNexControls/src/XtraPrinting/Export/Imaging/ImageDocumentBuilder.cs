@@ -40,7 +40,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export.Imaging {
 		void CreateMetafile(IList bricks, Stream stream) {
 			// Window handle zero gives the screen's device context, which serves as the reference
 			// device for the EMF. It and its Graphics are released as soon as the metafile exists.
-			Graphics refGraphics = Graphics.FromHwnd(new IntPtr(0)); // null
+			Graphics refGraphics = Graphics.FromHwnd(IntPtr.Zero); // null
 			IntPtr hdc = refGraphics.GetHdc();
 			Image metafile = new Metafile(stream, hdc, EmfType.EmfOnly);
 			refGraphics.ReleaseHdc(hdc);

@@ -48,7 +48,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export.Pdf {
 		public override void DrawString(string s, Font font, Brush brush, RectangleF rect, StringFormat format) {
 			if(s == null || s.Length == 0) return;
 			XFontStyleEx style = (font.Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular) | (font.Italic ? XFontStyleEx.Italic : XFontStyleEx.Regular);
-			XFont xfont = new XFont(font.FontFamily.Name, font.SizeInPoints * GraphicsDpi.Document / 72f, style);
+			XFont xfont = new XFont(font.FontFamily.Name, font.SizeInPoints * GraphicsDpi.Document / GraphicsDpi.Point, style);
 			XStringFormat xformat = new XStringFormat();
 			if(format != null) {
 				xformat.Alignment = (XStringAlignment)format.Alignment;

@@ -145,13 +145,13 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 				// that row.
 				while(totalBounds.IntersectsWith(brickBounds)) {
 					while(totalBounds.IntersectsWith(brickBounds)) {
-						float brickBoundsBottom = brickBounds.X;
+						float brickBoundsLeft = brickBounds.X;
 						PSPage page = doc.CreatePage(pageHeads, pageFoots, doc.PageHeadBricks, doc.PageFootBricks, brickBounds);
 						FillPage(page, ref next);
 						Pages.Add(page);
 						// If filling the page did not move the block right, the block is reset to
 						// the largest brick size so the row still ends and the loop terminates.
-						if(brickBoundsBottom == brickBounds.X) brickBounds.Size = doc.MaxBrickSize;
+						if(brickBoundsLeft == brickBounds.X) brickBounds.Size = doc.MaxBrickSize;
 					}
 					next.X = 0;
 					baseRect.Location = next;
@@ -356,18 +356,18 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 				XtraPageSettings ps = this.ps.PageSettings;
 				CompositeBrick pageBricks = CreateBrick(bricks, -brickBounds.X, -brickBounds.Y);
 				bool hasDetail = (pageBricks == null ? false : pageBricks.ContainsBrickOf(BrickModifier.Detail));
-				CompositeBrick headBrick = CreateBrick(PageHeadBricks, 0, 0);
-				AddToInnerBricks(headBrick, ps.PageHeaderRect);
+				CompositeBrick areaBrick = CreateBrick(PageHeadBricks, 0, 0);
+				AddToInnerBricks(areaBrick, ps.PageHeaderRect);
 				PointF location = ps.UsefulPageRect.Location;
 				float width = brickBounds.Right - brickBounds.Left;
 				// Content height stops at the last brick, so a short final page does not push the
 				// detail footer down.
 				float height = Math.Min(brickBounds.Bottom, bricks.Bottom) - brickBounds.Top;
 				if(hasDetail) {
-					headBrick = CreateDetailHFBrick(headBricks);
-					if(headBrick != null) {
+					areaBrick = CreateDetailHFBrick(headBricks);
+					if(areaBrick != null) {
 						SizeF size = new SizeF(width, headBricks.Height);
-						AddToInnerBricks(headBrick, location, size);
+						AddToInnerBricks(areaBrick, location, size);
 						location.Y += size.Height;
 					}
 				}
@@ -377,14 +377,14 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting {
 					location.Y += size.Height;
 				}
 				if(hasDetail) {
-					headBrick = CreateDetailHFBrick(footBricks);
-					if(headBrick != null) {
+					areaBrick = CreateDetailHFBrick(footBricks);
+					if(areaBrick != null) {
 						RectangleF rect = new RectangleF(location, new SizeF(width, footBricks.Height));
-						AddToInnerBricks(headBrick, AdjustFootBrickBounds(rect));
+						AddToInnerBricks(areaBrick, AdjustFootBrickBounds(rect));
 					}
 				}
-				headBrick = CreateBrick(PageFootBricks, 0, 0);
-				AddToInnerBricks(headBrick, ps.PageFooterRect);
+				areaBrick = CreateBrick(PageFootBricks, 0, 0);
+				AddToInnerBricks(areaBrick, ps.PageFooterRect);
 			}
 			protected virtual RectangleF AdjustFootBrickBounds(RectangleF rect) {
 				RectangleF fr = this.ps.PageSettings.PageFooterRect;

@@ -41,7 +41,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		private const string btnID_saveFileDialog = "SaveFileDialog";
 		private const string btnID_SendFileDialog = "SendFileDialog";
 		private const string btnID_ClosePreview = "ClosePreview";
-		private static System.Collections.Hashtable mt;
+		private static System.Collections.Hashtable buttonCommands;
 
 		#region ExportMenu images
 		private const int idxPdf = 1;
@@ -544,7 +544,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		/// static field. Clicks on separators or buttons whose ID is not in the table are ignored.
 		/// </summary>
 		private void HandleButtonClick(PrintPreviewBarButton btn) {
-			if(mt == null){
+			if(buttonCommands == null){
 				// Capacity 32 with load factor 0.5 leaves room for the 16 command IDs.
 				System.Collections.Hashtable commands = new System.Collections.Hashtable(32, 0.5f);
 				commands.Add(PrintPreviewBar.btnID_Print, 0);
@@ -563,11 +563,11 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 				commands.Add(PrintPreviewBar.btnID_HandTool, 13);
 				commands.Add(PrintPreviewBar.btnID_saveFileDialog, 14);
 				commands.Add(PrintPreviewBar.btnID_SendFileDialog, 15);
-				mt = commands;
+				buttonCommands = commands;
 			}
-			if(btn == null || btn.ID == null || mt[btn.ID] == null)
+			if(btn == null || btn.ID == null || buttonCommands[btn.ID] == null)
 				return;                
-			switch((int)mt[btn.ID]) {
+			switch((int)buttonCommands[btn.ID]) {
 				case 0: {//btnID_Print
 					PrintingSystem.PrintDlg();
 					// Toggle-style buttons that open a dialog are released again so they do not
@@ -764,7 +764,7 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 				else {
 					Type structType = typeof(MapiFileDesc);
 					int size = Marshal.SizeOf(structType);
-					IntPtr intPtr = Marshal.AllocHGlobal(size);
+					IntPtr filePtr = Marshal.AllocHGlobal(size);
 					MapiFileDesc file = new MapiFileDesc();
 					// A Position of -1 tells MAPI not to place the attachment inside the note
 					// text.
@@ -773,8 +773,8 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 					file.PathName = filePath;
 					// fDeleteOld is false because the block was just allocated and holds no
 					// earlier structure to release.
-					Marshal.StructureToPtr(file, intPtr, false);
-					return intPtr;
+					Marshal.StructureToPtr(file, filePtr, false);
+					return filePtr;
 				}
 			}
 			private void Logon(IntPtr hwnd) {
@@ -1005,11 +1005,11 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 			public MenuItem ItemXLS { get { return miXLS; } }
 			public MenuItem ItemRTF { get { return miRTF; } }
 			public MenuItem ItemImage {	get { return miImage; } }
-			public void UncheckItems(MenuItem exeptItem) {
+			public void UncheckItems(MenuItem exceptItem) {
 				foreach(MenuItem mi in MenuItems) {
 					mi.Checked = false;
 				}
-				exeptItem.Checked = true;
+				exceptItem.Checked = true;
 			}
 		}
 		#endregion

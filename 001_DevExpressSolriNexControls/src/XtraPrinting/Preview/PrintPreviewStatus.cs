@@ -137,9 +137,9 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Preview {
 		/// </summary>
 		private void SetPanelText(StatusBarPanel panel, string text) {
 			if(panel != null) {
-				string[] splited = panel.Text.Split(':');
-				if(splited.Length > 0)
-					panel.Text = splited[0] + ": " + text;
+				string[] parts = panel.Text.Split(':');
+				if(parts.Length > 0)
+					panel.Text = parts[0] + ": " + text;
 			}
 		}
 		private void ShowScaleFactor(float scale) {

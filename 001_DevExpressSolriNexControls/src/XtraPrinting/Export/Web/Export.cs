@@ -133,8 +133,8 @@ namespace DevExpress.SolriNex.Controls.XtraPrinting.Export.Web
 
 			// The header comes from the first page only and the footer from the last page only,
 			// while the body takes all bricks.
-			ArrayList headerlLayoutControls = CreateLayoutControls( source.FirstPage.PageHeadBricks );
-			HtmlTable headerTable = HTMLExport.BuildLayoutControlTable( headerlLayoutControls );
+			ArrayList headerLayoutControls = CreateLayoutControls( source.FirstPage.PageHeadBricks );
+			HtmlTable headerTable = HTMLExport.BuildLayoutControlTable( headerLayoutControls );
 
 			ArrayList contentLayoutControls	= CreateLayoutControls( source.Bricks );				
 			HtmlTable contentTable = HTMLExport.BuildLayoutControlTable( contentLayoutControls );	

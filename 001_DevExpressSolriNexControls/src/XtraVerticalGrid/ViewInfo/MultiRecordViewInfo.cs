@@ -118,8 +118,7 @@ namespace DevExpress.SolriNex.Controls.XtraVerticalGrid.ViewInfo {
 			// Uses the same per-record step as CalcBandWidth, so value cells line up with the band
 			// lines.
 			int l = ri.RowRect.Left + FullRowHeaderWidth + valueIndex * (RecordValueWidth + (RecordsInterval == 0 ? RC.vlw : RecordsInterval + 2 * RC.vlw));
-			Rectangle r = new Rectangle(l, ri.RowRect.Top, RecordValueWidth, ri.RowRect.Height);
-			return r;
+			return new Rectangle(l, ri.RowRect.Top, RecordValueWidth, ri.RowRect.Height);
 		}
 		protected override int GetHeader_ValuesSeparatorPosition(Rectangle bandRect) {
 			if(!Grid.IsSetOption(ViewOptionsFlags.ShowRows)) return invalid_position;

@@ -51,8 +51,7 @@ namespace DevExpress.SolriNex.Controls.XtraTreeList.Printing {
 			if(s == null) return 0;
 			// "Wg" has both a tall letter and a descender, so the measured height spans a full
 			// text line.
-			int res = Convert.ToInt32(s.CalcTextSize(g, "Wg", 0).Height);
-			return res;
+			return Convert.ToInt32(s.CalcTextSize(g, "Wg", 0).Height);
 		}
 	}
 }

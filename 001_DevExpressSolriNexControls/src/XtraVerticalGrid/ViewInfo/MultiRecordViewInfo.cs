@@ -65,9 +65,9 @@ namespace DevExpress.SolriNex.Controls.XtraVerticalGrid.ViewInfo {
 			}
 		}
 		protected override void AddEmptyRects() {
-			Rectangle brand = (Rectangle)ViewRects.BandRects[0];
+			Rectangle band = (Rectangle)ViewRects.BandRects[0];
 			if(RecordsInterval > 0) {
-				int l = brand.Left + 2 * RC.vlw + FullRowHeaderWidth + RecordValueWidth;
+				int l = band.Left + 2 * RC.vlw + FullRowHeaderWidth + RecordValueWidth;
 				for(int i = 0; i < Grid.RecordCount - 1; i++) {
 					Rectangle rectNext = new Rectangle(l, ViewRects.Client.Top, RecordsInterval, ViewRects.Client.Height);
 					if(rectNext.Right > ViewRects.Client.Right) {
@@ -80,8 +80,8 @@ namespace DevExpress.SolriNex.Controls.XtraVerticalGrid.ViewInfo {
 					l += RecordValueWidth + RecordsInterval + 2 * RC.vlw;
 				}
 			}
-			if(brand.Right < ViewRects.Client.Right) {
-				ViewRects.EmptyRects.Add(new Rectangle(brand.Right, brand.Top, ViewRects.Client.Right - brand.Right, ViewRects.Client.Height));
+			if(band.Right < ViewRects.Client.Right) {
+				ViewRects.EmptyRects.Add(new Rectangle(band.Right, band.Top, ViewRects.Client.Right - band.Right, ViewRects.Client.Height));
 			}
 		}
 		protected override void Reset() {

@@ -27,23 +27,23 @@ namespace DevExpress.SolriNex.Controls.XtraTreeList.Printing {
 		}
 		internal void InitFrom(ViewStyleHashtable vs) {
 			Graphics g = treeList.CreateGraphics();
-			ViewStyle r = vs["HeaderPanel"];
-			ColumnPanelHeight = GetMinHeight(g, r) + 6;
-			r = vs["Row"];
-			RowHeight = GetMinHeight(g, r) + 4 + CellInfo.CellTextIndent;
+			ViewStyle style = vs["HeaderPanel"];
+			ColumnPanelHeight = GetMinHeight(g, style) + 6;
+			style = vs["Row"];
+			RowHeight = GetMinHeight(g, style) + 4 + CellInfo.CellTextIndent;
 			// Without automatic row heights the measured sizes are raised to the on-screen ones,
 			// never lowered below them.
 			if(!treeList.IsSetOption(PrintOptionsFlags.AutoRowHeight)) {
 				RowHeight = Math.Max(RowHeight, treeList.ViewInfo.RowHeight);
 				ColumnPanelHeight = Math.Max(ColumnPanelHeight, treeList.ViewInfo.ColumnPanelHeight);
 			}
-			r = vs["Preview"];
+			style = vs["Preview"];
 			// Three preview lines of 13-pixel text give 3 * 13 + 4 = 43.
-			PreviewHeight = treeList.PreviewLineCount * GetMinHeight(g, r) + 4;
-			r = vs["GroupFooter"];
-			RowFooterHeight = GetMinHeight(g, r) + 6;
-			r = vs["FooterPanel"];
-			FooterHeight = GetMinHeight(g, r) + 8;
+			PreviewHeight = treeList.PreviewLineCount * GetMinHeight(g, style) + 4;
+			style = vs["GroupFooter"];
+			RowFooterHeight = GetMinHeight(g, style) + 6;
+			style = vs["FooterPanel"];
+			FooterHeight = GetMinHeight(g, style) + 8;
 			g.Dispose();
 		}
 		private int GetMinHeight(Graphics g, ViewStyle s) {

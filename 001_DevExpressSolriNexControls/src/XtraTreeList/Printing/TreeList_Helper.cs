@@ -148,8 +148,8 @@ namespace DevExpress.SolriNex.Controls.XtraTreeList.Printing {
 	/// This cell always draws both horizontal and vertical grid lines.
 	/// </summary>
 	internal class BorderTextBrick : TL_TextBrick {
-		internal BorderTextBrick(ViewStyle style, string text, Pen lp) : 
+		internal BorderTextBrick(ViewStyle style, string text, Pen linePen) : 
 			base(style, PrintOptionsFlags.PrintHorzLines | PrintOptionsFlags.PrintVertLines, 
-			text, lp) {}
+			text, linePen) {}
 	}
 }

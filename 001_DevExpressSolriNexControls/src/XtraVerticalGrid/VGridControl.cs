@@ -45,8 +45,3 @@ namespace DevExpress.SolriNex.Controls.XtraVerticalGrid {
 		public int RowHeaderWidth { get { return rowHeaderWidth; } set { rowHeaderWidth = value; } }
 	}
 }
-// BaseRowHeaderInfo and MultiRecordViewInfo import these namespaces and call nothing from them; declaring them is enough.
-namespace DevExpress.SolriNex.Controls.XtraVerticalGrid.Editors {
-}
-namespace DevExpress.SolriNex.Controls.XtraVerticalGrid.Slots {
-}

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Collections;
 using System.Drawing.Drawing2D;
 using DevExpress.SolriNex.Controls.XtraVerticalGrid.Rows;
-using DevExpress.SolriNex.Controls.XtraVerticalGrid.Editors;
 using DevExpress.SolriNex.Controls.Utils;
 
 namespace DevExpress.SolriNex.Controls.XtraVerticalGrid.ViewInfo {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 
 using DevExpress.SolriNex.Controls.XtraVerticalGrid.Rows;
-using DevExpress.SolriNex.Controls.XtraVerticalGrid.Slots;
 using DevExpress.SolriNex.Controls.Utils;
 
 namespace DevExpress.SolriNex.Controls.XtraVerticalGrid.ViewInfo {

@@ -405,7 +405,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			// index 2 and delta +1, cycle gives 0 and clamping keeps 2. From no selection (-1),
 			// delta -1 gives 0, or 2 with cycle.
 			if(Properties.Items.Count == 0) return;
-			int newIndex = (int)SelectedIndex + delta;
+			int newIndex = SelectedIndex + delta;
 			if(newIndex >= Properties.Items.Count)
 				newIndex = cycle ? 0 : Properties.Items.Count - 1;
 			if(newIndex < 0)

@@ -53,7 +53,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 		private Hashtable itemSizes;
 		[DescriptionAttribute("Gets or sets an item at the specified position within the collection.")]
 		public object this[int index]  {
-			get {return (object)(List[index]); }
+			get {return List[index]; }
 			// ListBoxItem wrappers are unwrapped to their Value, so the list holds the plain
 			// values.
 			set {List[index] = ExtractItem(value); }

@@ -8,7 +8,7 @@ using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
 	public class CalculatorButtonViewInfo : SimpleButtonViewInfo {
 		public CalculatorButtonViewInfo(CalculatorButton owner) : base(owner) {}
-		public new CalculatorButton OwnerControl { get { return (object)base.OwnerControl as CalculatorButton; } }
+		public new CalculatorButton OwnerControl { get { return base.OwnerControl as CalculatorButton; } }
 		protected override void UpdateButtonState(DevExpress.SolriNex.Controls.XtraEditors.Drawing.EditorButtonObjectInfoArgs buttonInfo) {
 			base.UpdateButtonState(buttonInfo);
 			// While toggled on, the state is replaced by Pressed alone, which drops Hot and the

@@ -89,8 +89,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
 		public virtual int CalcItemWidth(GraphicsInfo gInfo, object item) {
 			string root = Properties.Items.GetItemDescription(item);
 			// 4 px lead plus text width plus 1 px; a 50 px text gives 55.
-			int width = 4 + Style.CalcTextSize(gInfo.Graphics, Style.StrFormat, root, 0).ToSize().Width + 1; 
-			return width;
+			return 4 + Style.CalcTextSize(gInfo.Graphics, Style.StrFormat, root, 0).ToSize().Width + 1;
 		}
 		/// <summary>
 		/// Custom-draw handlers run first. Setting Handled skips the default drawing.

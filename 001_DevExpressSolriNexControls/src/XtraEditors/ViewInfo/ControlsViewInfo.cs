@@ -73,7 +73,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
 		protected virtual HorzAlignment GlyphAlignment { get { return HorzAlignment.Near; } }
 		protected virtual string Caption { get { return OwnerControl.Text; } }
 		public virtual EditorButtonPainter ButtonPainter { get { return buttonPainter; } }
-		protected new BaseButton OwnerControl { get { return (object)base.OwnerControl as BaseButton; } }
+		protected new BaseButton OwnerControl { get { return base.OwnerControl as BaseButton; } }
 		public virtual EditorButtonObjectInfoArgs ButtonInfo { get { return buttonInfo; } }
 		protected override void UpdateEnabledState() {
 			State = ObjectState.Normal;
@@ -123,7 +123,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
 	public class SimpleButtonViewInfo : BaseButtonViewInfo {
 		public SimpleButtonViewInfo(SimpleButton owner) : base(owner) {}
 		protected override HorzAlignment GlyphAlignment { get { return OwnerControl.GlyphAlignment; } }
-		protected new SimpleButton OwnerControl { get { return (object)base.OwnerControl as SimpleButton; } }
+		protected new SimpleButton OwnerControl { get { return base.OwnerControl as SimpleButton; } }
 		protected override void UpdateButton(EditorButtonObjectInfoArgs buttonInfo) {
 			base.UpdateButton(buttonInfo);
 			buttonInfo.ShowHotKeyPrefix = OwnerControl.ShowKeyboardCuesCore;

@@ -84,8 +84,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
         /// Free space left after scaling w by c, split into m parts, e.g. PictureRect width 100, w
         /// 40, c 2, m 2 gives 10.
         /// </summary>
-        private float dX(float w, float c, int m) { return (float)(PictureRect.Width - w * c) / m; }
-        private float dY(float h, float c, int m) { return (float)(PictureRect.Height - h * c) / m; }
+        private float dX(float w, float c, int m) { return (PictureRect.Width - w * c) / m; }
+        private float dY(float h, float c, int m) { return (PictureRect.Height - h * c) / m; }
         public override bool DefaultAllowDrawFocusRect { get { return true; } }
         public override bool DrawFocusRect { get { return OwnerEdit != null && (Item.AllowFocused && OwnerEdit.EditorContainsFocus); } }
         /// <summary>

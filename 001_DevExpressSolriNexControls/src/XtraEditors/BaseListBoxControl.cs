@@ -294,8 +294,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		/// <summary>
 		/// A row is at least as high as a line of text.
 		/// </summary>
-		protected virtual int CheckMinItemSize(int arg) {
-			return Math.Max(arg, Font.Height + 2);
+		protected virtual int CheckMinItemSize(int height) {
+			return Math.Max(height, Font.Height + 2);
 		}
 		/// <summary>
 		/// A bound list follows the selection with its current position.

@@ -50,15 +50,15 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		public override object EditValue {
 			get { return base.EditValue; }
 			set {
-				bool OldChecked = Checked;
-				CheckState OldState = CheckState;
+				bool oldChecked = Checked;
+				CheckState oldState = CheckState;
 				// Old values are read before the assignment, since the change events compare
 				// against the state derived from the previous value.
 				base.EditValue = value;
 				// While loading, the value is stored but no sibling radio is cleared and no event
 				// is raised.
 				if(IsLoading) return;
-				if(OldChecked != Checked) {
+				if(oldChecked != Checked) {
 					// Siblings are cleared before this editor raises CheckedChanged, so their
 					// events fire first.
 					if(Checked && Properties.IsRadioButton) {
@@ -66,7 +66,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 					}
 					Properties.RaiseCheckedChanged(EventArgs.Empty);
 				}
-				if(OldState != CheckState) {
+				if(oldState != CheckState) {
 					Properties.RaiseCheckStateChanged(EventArgs.Empty);
 				}
 			}
@@ -83,18 +83,18 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		protected virtual void ClearRadioCheck() {
 			if(Parent == null) return;
 			if(!Properties.IsRadioButton) return;
-			CheckEdit EditControl;
+			CheckEdit editControl;
 			foreach(Control c in Parent.Controls) {
-				EditControl = c as CheckEdit;
-				if(EditControl != null) {
-					if(EditControl.Properties.RadioGroupIndex == Properties.RadioGroupIndex) {
+				editControl = c as CheckEdit;
+				if(editControl != null) {
+					if(editControl.Properties.RadioGroupIndex == Properties.RadioGroupIndex) {
 						// Only the checked radio stays a tab stop, so tabbing into the group lands
 						// on it.
-						EditControl.TabStop = EditControl == this;
+						editControl.TabStop = editControl == this;
 						// Unchecking a sibling goes through its EditValue setter, which does not
 						// clear radios because it leaves that sibling unchecked.
-						if(EditControl != this)
-							EditControl.Checked = false;
+						if(editControl != this)
+							editControl.Checked = false;
 					}
 				}
 			}
@@ -178,9 +178,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 				EditHitInfo hi = ViewInfo.CalcHitInfo(new System.Drawing.Point(e.X, e.Y));
 				// A toggle needs both the press and the release inside the edit area, so dragging
 				// out cancels the click. PressedInfo is cleared either way.
-				bool Pressed = ViewInfo.PressedInfo.IsInEdit;
+				bool pressed = ViewInfo.PressedInfo.IsInEdit;
 				ViewInfo.PressedInfo = EditHitInfo.Empty;
-				if(Pressed && hi.IsInEdit && !Properties.ReadOnly) {
+				if(pressed && hi.IsInEdit && !Properties.ReadOnly) {
 					Toggle();		
 				}
 			}

@@ -208,14 +208,14 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		/// or empty text. In partial mode the description must start with text: "ab" matches "Abc"
 		/// when case is ignored, but not "a".
 		/// </summary>
-		protected int FindItem(string text, bool partitalSearch, bool caseSensitiveSearch, int startIndex) {
+		protected int FindItem(string text, bool partialSearch, bool caseSensitiveSearch, int startIndex) {
 			if(text == null || text.Length == 0) return -1;
 			if(!caseSensitiveSearch) text = text.ToLower();
 			if(startIndex < 0) startIndex = 0;
 			for(int i = startIndex; i < Properties.Items.Count; i++) {
 				string value = GetItemDescription(Properties.Items[i]);
 				if(!caseSensitiveSearch) value = value.ToLower();
-				if(partitalSearch) {
+				if(partialSearch) {
 					if(text == value.Substring(0, Math.Min(value.Length, text.Length))) return i;
 				}
 				else {

@@ -80,11 +80,11 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		Bindable(false), Browsable(false)]
 		public override string Text { get { return Properties.GetDisplayText(EditValue); } }
 		protected override void OnMouseDown(MouseEventArgs e) {
-			DXMouseEventArgs ex = DXMouseEventArgs.GetMouseArgs(e);
-			base.OnMouseDown(ex);
-			if(ex.Handled) return;
+			DXMouseEventArgs ea = DXMouseEventArgs.GetMouseArgs(e);
+			base.OnMouseDown(ea);
+			if(ea.Handled) return;
 			// Right-click takes focus on mouse down, before mouse up opens the menu.
-			if(ex.Button == MouseButtons.Right) Focus();
+			if(ea.Button == MouseButtons.Right) Focus();
 		}
 		protected override void OnEditorKeyDown(KeyEventArgs e) {
 			base.OnEditorKeyDown(e);
@@ -107,15 +107,15 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		/// </summary>
 		protected override System.Drawing.Size DefaultSize { get { return new Size(100, (int)(20 * 4.8)); } }
 		protected override void OnMouseUp(MouseEventArgs e) {
-			DXMouseEventArgs ex = DXMouseEventArgs.GetMouseArgs(e);
-			base.OnMouseUp(ex);
-			if(ex.Handled) return;
+			DXMouseEventArgs ea = DXMouseEventArgs.GetMouseArgs(e);
+			base.OnMouseUp(ea);
+			if(ea.Handled) return;
 			// The built-in menu appears only with no ContextMenu assigned, ShowMenu on, not
 			// ReadOnly, and a right click inside the edit area.
 			if(ContextMenu == null && e.Button == MouseButtons.Right && Properties.ShowMenu && !Properties.ReadOnly) {
 				Point p = new Point(e.X, e.Y);
-				EditHitInfo ni = ViewInfo.CalcHitInfo(p);
-				if(ni.IsInEdit) {
+				EditHitInfo hitInfo = ViewInfo.CalcHitInfo(p);
+				if(hitInfo.IsInEdit) {
 					// At design time, or with no MenuManager, the standard helper shows the menu
 					// instead.
 					if(!IsDesignMode && MenuManager != null) MenuManager.ShowPopupMenu(Menu, this, p);

@@ -13,19 +13,19 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 		RepositoryItemImageComboBox properties;
 		protected internal event EventHandler Changed { add { changedHandler += value; } remove { changedHandler -= value; } }
 		public ImageComboBoxItem() : this("", null) { }
-		public ImageComboBoxItem([Localizable(true)]string _description, object fValue, int fImageIndex) : base(fValue) {
+		public ImageComboBoxItem([Localizable(true)]string description, object value, int imageIndex) : base(value) {
 			// A null caption becomes an empty string here, so ToString falls back to the base
 			// text.
-			this._description = (_description == null) ? "" : _description;
-			this.fImageIndex = fImageIndex;
+			this._description = (description == null) ? "" : description;
+			this.fImageIndex = imageIndex;
 			properties = null;
 		}
-		public ImageComboBoxItem([Localizable(true)]string _description, object fValue) : this(_description, fValue, -1) { }
-		public ImageComboBoxItem(object fValue, int fImageIndex) : this(null, fValue, fImageIndex) { }
-		public ImageComboBoxItem([Localizable(true)]string _description, int fImageIndex) : this(_description, null, fImageIndex) { }
-		public ImageComboBoxItem(int fImageIndex) : this(null, null, fImageIndex) { }
-		public ImageComboBoxItem(object fValue) : this(null, fValue, -1) { }
-		public ImageComboBoxItem([Localizable(true)]string _description) : this(_description, null, -1) { }
+		public ImageComboBoxItem([Localizable(true)]string description, object value) : this(description, value, -1) { }
+		public ImageComboBoxItem(object value, int imageIndex) : this(null, value, imageIndex) { }
+		public ImageComboBoxItem([Localizable(true)]string description, int imageIndex) : this(description, null, imageIndex) { }
+		public ImageComboBoxItem(int imageIndex) : this(null, null, imageIndex) { }
+		public ImageComboBoxItem(object value) : this(null, value, -1) { }
+		public ImageComboBoxItem([Localizable(true)]string description) : this(description, null, -1) { }
 		#region ICaptionSupport Members
 		string ICaptionSupport.Caption { get { return Description; } }
 		#endregion
@@ -88,12 +88,12 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 	[Obsolete("You should use the 'ImageComboBoxItem' control instead of 'ImageComboBoxItem'")]
 	public class PickImageItem : ImageComboBoxItem {
 		public PickImageItem() : this("", null) { }
-		public PickImageItem(string _description, object fValue, int fImageIndex) : base(_description, fValue, fImageIndex) { }
-		public PickImageItem(string _description, object fValue) : this(_description, fValue, -1) { }
-		public PickImageItem(object fValue, int fImageIndex) : this(null, fValue, fImageIndex) { }
-		public PickImageItem(string _description, int fImageIndex) : this(_description, null, fImageIndex) { }
-		public PickImageItem(int fImageIndex) : this(null, null, fImageIndex) { }
-		public PickImageItem(object fValue) : this(null, fValue, -1) { }
-		public PickImageItem(string _description) : this(_description, null, -1) { }
+		public PickImageItem(string description, object value, int imageIndex) : base(description, value, imageIndex) { }
+		public PickImageItem(string description, object value) : this(description, value, -1) { }
+		public PickImageItem(object value, int imageIndex) : this(null, value, imageIndex) { }
+		public PickImageItem(string description, int imageIndex) : this(description, null, imageIndex) { }
+		public PickImageItem(int imageIndex) : this(null, null, imageIndex) { }
+		public PickImageItem(object value) : this(null, value, -1) { }
+		public PickImageItem(string description) : this(description, null, -1) { }
 	}
 }

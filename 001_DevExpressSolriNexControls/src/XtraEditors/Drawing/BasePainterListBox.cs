@@ -29,8 +29,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Drawing {
 					viewInfo.ItemForeBrush, viewInfo.ItemStrFormat);
 			}
 			else {
-				for(int count = 0; count < viewInfo.VisibleItems.Count; count ++) {
-					DrawItem(info, (BaseListBoxViewInfo.ItemInfo)viewInfo.VisibleItems[count]);
+				for(int i = 0; i < viewInfo.VisibleItems.Count; i ++) {
+					DrawItem(info, (BaseListBoxViewInfo.ItemInfo)viewInfo.VisibleItems[i]);
 				}
 			}
 			info.Graphics.Clip = oldClip;

@@ -29,7 +29,7 @@ public class ProgressBarPainter : BaseEditPainter {
 	}
 	protected override void DrawBorder(ControlGraphicsInfoArgs info) {
 		ProgressBarViewInfo vi = info.ViewInfo as ProgressBarViewInfo;
-		Rectangle bi = vi.ProgressInfo.Bounds;
+		Rectangle progressBounds = vi.ProgressInfo.Bounds;
 		// The XP border is drawn over the full control bounds. The finally block restores the
 		// progress bounds and detaches the cache, even if drawing throws.
 		if(vi.BorderPainter is WindowsXPProgressBarBorderPainter) {
@@ -39,7 +39,7 @@ public class ProgressBarPainter : BaseEditPainter {
 				vi.BorderPainter.DrawObject(vi.ProgressInfo);
 			} finally {
 				vi.ProgressInfo.Cache = null;
-				vi.ProgressInfo.Bounds = bi;
+				vi.ProgressInfo.Bounds = progressBounds;
 			}
 		} else base.DrawBorder(info);
 	}

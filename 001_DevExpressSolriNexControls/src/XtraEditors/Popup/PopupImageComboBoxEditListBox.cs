@@ -32,8 +32,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
 		/// Rows grow to the image height plus 2 so a glyph fits with a one-pixel margin. With
 		/// 16-pixel images and a base height of 13 the result is 18.
 		/// </summary>
-		protected override int CheckMinItemSize(int arg) {
-			int result = base.CheckMinItemSize(arg);
+		protected override int CheckMinItemSize(int height) {
+			int result = base.CheckMinItemSize(height);
 			if(Images != null)
 				result = System.Math.Max(Images.ImageSize.Height + 2, result);
 			return result;

@@ -72,7 +72,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
 		/// Height is the text height of "Wg" plus 3 px, at least 10; a 13 px text gives 16. A
 		/// nonzero DropDownItemHeight replaces the computed value entirely.
 		/// </summary>
-		protected override int CheckMinItemSize(int arg) {
+		protected override int CheckMinItemSize(int height) {
 			int size = 10;
 			GraphicsInfo gInfo = new GraphicsInfo();
 			gInfo.AddGraphics(null);
@@ -87,9 +87,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
 			return size;
 		}
 		public virtual int CalcItemWidth(GraphicsInfo gInfo, object item) {
-			string root = Properties.Items.GetItemDescription(item);
+			string text = Properties.Items.GetItemDescription(item);
 			// 4 px lead plus text width plus 1 px; a 50 px text gives 55.
-			return 4 + Style.CalcTextSize(gInfo.Graphics, Style.StrFormat, root, 0).ToSize().Width + 1;
+			return 4 + Style.CalcTextSize(gInfo.Graphics, Style.StrFormat, text, 0).ToSize().Width + 1;
 		}
 		/// <summary>
 		/// Custom-draw handlers run first. Setting Handled skips the default drawing.

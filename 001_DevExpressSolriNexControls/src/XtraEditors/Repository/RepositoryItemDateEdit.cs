@@ -146,11 +146,11 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Repository {
 		protected override StyleDefaults[] GetStyleDefaults() {
 			// Two defaults are appended after the base list, at base length and base length plus
 			// one, which OnStyleCreate matches by index.
-			StyleDefaults[] styleBaseds = base.GetStyleDefaults(), list = new StyleDefaults[styleBaseds.Length + 2];
-			Array.Copy(styleBaseds, list, styleBaseds.Length);
-			list[styleBaseds.Length] = new StyleDefaults("PopupHeaderStyle", SystemColors.ControlText, SystemColors.Control,
+			StyleDefaults[] baseDefaults = base.GetStyleDefaults(), list = new StyleDefaults[baseDefaults.Length + 2];
+			Array.Copy(baseDefaults, list, baseDefaults.Length);
+			list[baseDefaults.Length] = new StyleDefaults("PopupHeaderStyle", SystemColors.ControlText, SystemColors.Control,
 				HorzAlignment.Center, VertAlignment.Center, ViewStyle.DefaultStyleOptions, false, false, true, string.Empty);
-			list[styleBaseds.Length + 1] = new StyleDefaults("PopupCalendarStyle", SystemColors.WindowText, SystemColors.Window,
+			list[baseDefaults.Length + 1] = new StyleDefaults("PopupCalendarStyle", SystemColors.WindowText, SystemColors.Window,
 				HorzAlignment.Center, VertAlignment.Center, ViewStyle.DefaultStyleOptions, false, false, true, string.Empty);
 			return list;
 		}

@@ -62,21 +62,21 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
 
 		/// <summary>
 		/// Rebuilds VisibleItems starting at TopIndex. Each rectangle is computed from the previous
-		/// one, so R starts empty. The loop stops at the first empty rectangle, which means no
+		/// one, so rect starts empty. The loop stops at the first empty rectangle, which means no
 		/// further item fits in the view.
 		/// </summary>
 		protected virtual void CalcVisibleItems() {
 			VisibleItems.Clear();
 			fSelectedItem = null;
-			Rectangle R = Rectangle.Empty;
-			for (int count = Model.TopIndex; count < OwnerControl.ItemCount; count++) {
-				R = Model.GetItemRect(this, R, count);
-				if (R.IsEmpty) return;
-				ItemInfo info = CalcItemInfo(R,  OwnerControl.GetItemValue(count),OwnerControl.GetItemText(count), count);
+			Rectangle rect = Rectangle.Empty;
+			for (int index = Model.TopIndex; index < OwnerControl.ItemCount; index++) {
+				rect = Model.GetItemRect(this, rect, index);
+				if (rect.IsEmpty) return;
+				ItemInfo info = CalcItemInfo(rect,  OwnerControl.GetItemValue(index),OwnerControl.GetItemText(index), index);
 				VisibleItems.Add(info); 
 				// SelectedItem is only assigned outside design mode, so a designer view never
 				// shows a focused item.
-				if (count == Model.SelectedIndex && !OwnerControl.IsDesignMode) fSelectedItem =(ItemInfo) VisibleItems[VisibleItems.Count - 1];
+				if (index == Model.SelectedIndex && !OwnerControl.IsDesignMode) fSelectedItem =(ItemInfo) VisibleItems[VisibleItems.Count - 1];
 				CalcItemState(info);
 			}
 		}

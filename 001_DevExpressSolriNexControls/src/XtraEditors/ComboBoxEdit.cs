@@ -8,7 +8,6 @@ using System.Security.Permissions;
 using DevExpress.SolriNex.Controls.Utils;
 using DevExpress.SolriNex.Controls.XtraEditors.ViewInfo;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
-using DevExpress.SolriNex.Controls.XtraEditors.Caption;
 
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 using DevExpress.SolriNex.Controls.Utils.Drawing;

@@ -6,7 +6,6 @@ using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 using DevExpress.SolriNex.Controls.XtraEditors.ViewInfo;
 using DevExpress.SolriNex.Controls.XtraEditors.Popup;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
-using DevExpress.SolriNex.Controls.XtraEditors.Design;
 
 namespace DevExpress.SolriNex.Controls.XtraEditors {
 	[ToolboxItem(true)]

@@ -33,31 +33,31 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ListControls {
 		public virtual void Dispose() {
 			DataSource = null;
 		}
-		public int FindValueIndex(string propName, object obj) { return FindValueIndex(propName, obj, 0); }
+		public int FindValueIndex(string propName, object value) { return FindValueIndex(propName, value, 0); }
 		/// <summary>
 		/// Search order: a matching property on the items, then unbound data, then the items
 		/// themselves. A negative start is clamped to 0; returns -1 when nothing matches or the
 		/// list is empty.
 		/// </summary>
-		public virtual int FindValueIndex(string propName, object obj, int indexFrom) {
+		public virtual int FindValueIndex(string propName, object value, int indexFrom) {
 			if(ItemCount == 0) return -1;
 			if(indexFrom < 0) indexFrom = 0;
 			PropertyDescriptor descr = GetPropertyDescriptor(propName);
 			if(descr != null) {
 				for(int i = indexFrom; i < ItemCount; i++) {
 					object current = List[i];
-					if(ObjectsEqual(obj, descr.GetValue(current))) return i;
+					if(ObjectsEqual(value, descr.GetValue(current))) return i;
 				}
 			} else
 				if(UnboundDataExists) {
 					for(int i = indexFrom; i < ItemCount; i++) {
 						object current = GetUnboundData(propName,i);
-						if(ObjectsEqual(obj, current)) return i;
+						if(ObjectsEqual(value, current)) return i;
 					}
 				} else {
 					for(int i = indexFrom; i < ItemCount; i++) {
 						object current = List[i];
-						if(ObjectsEqual(obj, current)) return i;
+						if(ObjectsEqual(value, current)) return i;
 					}
 				}
 			return -1;
@@ -66,13 +66,13 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ListControls {
 			// Out-of-range reads return Null, which is DBNull.Value for a DataView so callers see
 			// the same empty marker as a database field.
 			if(index < 0 || index > ItemCount - 1) return Null;
-			object obj = List[index];
+			object row = List[index];
 			PropertyDescriptor descr = GetPropertyDescriptor(fieldName);
-			if(descr != null) return descr.GetValue(obj);
+			if(descr != null) return descr.GetValue(row);
 			else {
 				if(UnboundDataExists)
 					return GetUnboundData(fieldName, index);
-				else return obj;
+				else return row;
 			}
 		}
 		public virtual void SetValueAtIndex(string fieldName, int index, object value) {
@@ -81,18 +81,18 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ListControls {
 			// The write is wrapped in BeginEdit/EndEdit so editable rows commit it; a failing set
 			// is swallowed, but EndEdit still runs through the finally.
 			if(descr != null) {
-				object val = List[index];
-				IEditableObject ed = val as IEditableObject;
-				if(ed != null) ed.BeginEdit();
+				object row = List[index];
+				IEditableObject editable = row as IEditableObject;
+				if(editable != null) editable.BeginEdit();
 				try {
 					try {
 						// DataRowView items are written through their indexer by field name rather
 						// than through the descriptor.
-						if(val is DataRowView) ((DataRowView)val)[fieldName] = value;
-						else descr.SetValue(val, value);
+						if(row is DataRowView) ((DataRowView)row)[fieldName] = value;
+						else descr.SetValue(row, value);
 					} catch { }
 				} finally {
-					if(ed != null) ed.EndEdit();
+					if(editable != null) editable.EndEdit();
 				}
 			} else {
 				if(UnboundDataExists) {

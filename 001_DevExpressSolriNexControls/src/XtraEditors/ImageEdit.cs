@@ -28,11 +28,11 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			// An Image value is returned as is. Any other non-null value is turned into bytes and
 			// then back into an Image.
 			get {
-				object obj = EditValue;
-				if(obj == null) return null;
-				Image res = obj as Image;
+				object editValue = EditValue;
+				if(editValue == null) return null;
+				Image res = editValue as Image;
 				if(res != null) return res;
-				return ByteImageConverter.FromByteArray(ByteImageConverter.ToByteArray(obj));
+				return ByteImageConverter.FromByteArray(ByteImageConverter.ToByteArray(editValue));
 			}
 			// Stores the Image itself, so EditValue then holds an Image rather than bytes.
 			set {

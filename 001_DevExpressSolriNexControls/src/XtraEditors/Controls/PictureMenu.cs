@@ -36,10 +36,10 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
             return CreateMenuItem(caption, clickHandler, image, tag, false);
         }
         protected virtual DXMenuItem CreateMenuItem(string caption, EventHandler clickHandler, Image image, object tag, bool beginGroup) {
-            DXMenuItem rs = new DXMenuItem(caption, clickHandler, image);
-            rs.BeginGroup = beginGroup;
-            rs.Tag = tag;
-            return rs;
+            DXMenuItem item = new DXMenuItem(caption, clickHandler, image);
+            item.BeginGroup = beginGroup;
+            item.Tag = tag;
+            return item;
         }
         protected virtual void LocalizatorChanged(object sender, EventArgs e) {
             LoadImages();
@@ -234,9 +234,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
                 }
                 catch { return null; }
             }
-            byte[] rs = stream.ToArray();
+            byte[] bytes = stream.ToArray();
             stream.Close();
-            return rs;
+            return bytes;
         }
         public static byte[] ToByteArray(object obj) {
             // Only byte arrays pass through. Any other type, null included, gives null.

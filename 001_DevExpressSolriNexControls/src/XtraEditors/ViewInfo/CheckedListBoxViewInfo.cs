@@ -17,9 +17,9 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
 		protected BaseCheckedListBoxControl OwnerControl { get { return base.OwnerControl as BaseCheckedListBoxControl; } }
 		public Size CheckMarkSize {
 			get {
-				CheckObjectInfoArgs obj = new CheckObjectInfoArgs(null);
-				obj.GlyphAlignment = HorzAlignment.Center;
-				return CheckMarkPainter.CalcObjectMinBounds(obj).Size;
+				CheckObjectInfoArgs args = new CheckObjectInfoArgs(null);
+				args.GlyphAlignment = HorzAlignment.Center;
+				return CheckMarkPainter.CalcObjectMinBounds(args).Size;
 			}
 		}
 		protected static int CheckMarkIndent { get { return 2; } }

@@ -106,13 +106,13 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
         int IHeightAdaptable.CalcHeight(GraphicsCache cache, int width) {
             int res = 0;
             // use the item's custom height during the content size calculation, then restore it
-            int val = _customHeight;
+            int savedHeight = _customHeight;
             _customHeight = Item.CustomHeight;
             try {
                 res = CalcBestFit(cache.Graphics).Height;
             }
             finally {
-                _customHeight = val;
+                _customHeight = savedHeight;
             }
             return res;
         }

@@ -8,7 +8,6 @@ using System.Security.Permissions;
 using DevExpress.SolriNex.Controls.Utils;
 using DevExpress.SolriNex.Controls.XtraEditors.ViewInfo;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
-using DevExpress.SolriNex.Controls.XtraEditors.Caption;
 
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 using DevExpress.SolriNex.Controls.Utils.Drawing;
@@ -208,14 +207,14 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 		/// or empty text. In partial mode the description must start with text: "ab" matches "Abc"
 		/// when case is ignored, but not "a".
 		/// </summary>
-		protected int FindItem(string text, bool partitalSearch, bool caseSensitiveSearch, int startIndex) {
+		protected int FindItem(string text, bool partialSearch, bool caseSensitiveSearch, int startIndex) {
 			if(text == null || text.Length == 0) return -1;
 			if(!caseSensitiveSearch) text = text.ToLower();
 			if(startIndex < 0) startIndex = 0;
 			for(int i = startIndex; i < Properties.Items.Count; i++) {
 				string value = GetItemDescription(Properties.Items[i]);
 				if(!caseSensitiveSearch) value = value.ToLower();
-				if(partitalSearch) {
+				if(partialSearch) {
 					if(text == value.Substring(0, Math.Min(value.Length, text.Length))) return i;
 				}
 				else {
@@ -405,7 +404,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors {
 			// index 2 and delta +1, cycle gives 0 and clamping keeps 2. From no selection (-1),
 			// delta -1 gives 0, or 2 with cycle.
 			if(Properties.Items.Count == 0) return;
-			int newIndex = (int)SelectedIndex + delta;
+			int newIndex = SelectedIndex + delta;
 			if(newIndex >= Properties.Items.Count)
 				newIndex = cycle ? 0 : Properties.Items.Count - 1;
 			if(newIndex < 0)

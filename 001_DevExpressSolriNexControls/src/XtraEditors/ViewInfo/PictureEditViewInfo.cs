@@ -84,8 +84,8 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
         /// Free space left after scaling w by c, split into m parts, e.g. PictureRect width 100, w
         /// 40, c 2, m 2 gives 10.
         /// </summary>
-        private float dX(float w, float c, int m) { return (float)(PictureRect.Width - w * c) / m; }
-        private float dY(float h, float c, int m) { return (float)(PictureRect.Height - h * c) / m; }
+        private float dX(float w, float c, int m) { return (PictureRect.Width - w * c) / m; }
+        private float dY(float h, float c, int m) { return (PictureRect.Height - h * c) / m; }
         public override bool DefaultAllowDrawFocusRect { get { return true; } }
         public override bool DrawFocusRect { get { return OwnerEdit != null && (Item.AllowFocused && OwnerEdit.EditorContainsFocus); } }
         /// <summary>
@@ -106,13 +106,13 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {
         int IHeightAdaptable.CalcHeight(GraphicsCache cache, int width) {
             int res = 0;
             // use the item's custom height during the content size calculation, then restore it
-            int val = _customHeight;
+            int savedHeight = _customHeight;
             _customHeight = Item.CustomHeight;
             try {
                 res = CalcBestFit(cache.Graphics).Height;
             }
             finally {
-                _customHeight = val;
+                _customHeight = savedHeight;
             }
             return res;
         }

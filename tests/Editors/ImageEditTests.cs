@@ -3,10 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
 using DevExpress.SolriNex.Controls.XtraEditors.Popup;
-using Tests.Editors;
 using Xunit;
 
-namespace Tests.Editors2 {
+namespace Tests.Editors {
 	public class ImageEditTests {
 		class GripForm : ImagePopupForm {
 			public GripForm(ImageEdit edit) : base(edit) { }

@@ -8,10 +8,9 @@ using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Popup;
-using Tests.Editors;
 using Xunit;
 
-namespace Tests.Editors2 {
+namespace Tests.Editors {
 	public class CalcEditTests {
 		class KeyCalcEdit : CalcEdit {
 			public void Key(Keys k) { OnEditorKeyDown(new KeyEventArgs(k)); }

@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Popup;
-using Tests.Editors;
-using Tests.Editors2;
 using Xunit;
 
-namespace Tests.Editors3 {
+namespace Tests.Editors {
 	public class LookUpEditTests {
 		class Look : LookUpEdit {
 			public void Type(string s) { foreach(char c in s) OnEditorKeyPress(new KeyPressEventArgs(c)); }

@@ -2,10 +2,9 @@ using System;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
-using Tests.Editors;
 using Xunit;
 
-namespace Tests.Editors3 {
+namespace Tests.Editors {
 	public class TimeEditTests {
 		class Time : TimeEdit {
 			public void Press(Keys key) { OnEditorKeyDown(new KeyEventArgs(key)); }

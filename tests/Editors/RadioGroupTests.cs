@@ -4,10 +4,9 @@ using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
-using Tests.Editors;
 using Xunit;
 
-namespace Tests.Editors3 {
+namespace Tests.Editors {
 	public class RadioGroupTests {
 		class Group : RadioGroup {
 			public void Press(Keys key) { OnKeyDown(new KeyEventArgs(key)); }

@@ -2,10 +2,9 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
-using Tests.Editors;
 using Xunit;
 
-namespace Tests.Editors3 {
+namespace Tests.Editors {
 	public class DataNavigatorTests {
 		static DataTable People() {
 			DataTable t = new DataTable();

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace Tests.Editors2 {
+namespace Tests.Editors {
 	/// <summary>
 	/// Shows a control in a real form and finds the popup window an editor opened.
 	/// </summary>

@@ -10,11 +10,9 @@ using DevExpress.SolriNex.Controls.XtraEditors.Calendar;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Popup;
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
-using Tests.Editors;
-using Tests.Editors2;
 using Xunit;
 
-namespace Tests.Editors3 {
+namespace Tests.Editors {
 	public class DateEditTests {
 		static void Click(Control c, Rectangle r) {
 			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.XtraEditors;
-using Tests.Editors;
 using Xunit;
 
-namespace Tests.Editors2 {
+namespace Tests.Editors {
 	public class ListBoxTests {
 		class List : ListBoxControl {
 			public void Click(int row) { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 20, 2 + row * ItemHeight + ItemHeight / 2, 0)); }

@@ -124,7 +124,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		}
 		protected internal override bool HasAutoHideControls { get { return HideBar.DockControlCount > 0; } }
 		protected internal override bool CanAdjustFormClientRectangle { get { return false; }}
-		public override int DockTypeID { get { return 1; }}
+		public override int DockTypeID { get { return DockType.MDIDockSite; }}
 		public override DockStyle Dock {
 			get { return base.Dock; }
 			// Once the site is docked to a side, a later non-side value is silently ignored. A

@@ -192,7 +192,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		protected int HideBarCount {
 			get { return hideBars != null ? hideBars.Count : 0; }
 		}
-		public override int DockTypeID { get { return 0; } }
+		public override int DockTypeID { get { return DockType.SDIDockSite; } }
 		/// <summary>
 		/// True when any of the four bars holds at least one panel.
 		/// </summary>

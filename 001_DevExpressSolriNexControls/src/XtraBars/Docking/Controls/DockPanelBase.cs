@@ -64,7 +64,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			get { return true; }
 		}
 		public override int DockTypeID {
-			get { return 2; }
+			get { return DockType.Panel; }
 		}
 		#endregion Public Properties
 		#region Internal (Designer-Related) Properties
@@ -108,7 +108,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			bool retValue = false;
 			if(DockContainer != null) {
 				retValue = DockContainer.CanContainerDockHost(style);
-				if(DockContainer.DockTypeID == 5 && DockingOptions.TabContainerAcceptsSideContainer)
+				if(DockContainer.DockTypeID == DockType.Container && DockingOptions.TabContainerAcceptsSideContainer)
 					retValue = retValue || (style == DockStyle.Left || style == DockStyle.Right || style == DockStyle.Top || style == DockStyle.Bottom);
 				if(DockControlTypeID.IsSideContainerDockSite(DockContainer.DockTypeID)) {
 					if(DockingOptions.SideContainerAcceptsTabContainer)

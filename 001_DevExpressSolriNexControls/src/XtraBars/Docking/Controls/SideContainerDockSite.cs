@@ -532,7 +532,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 			BaseDockControl childControl = GetChild(index);
 			childControl.SetOriginalWidth(value);
 			// Children of a type 5 control get the same width so its inner layout matches.
-			if(childControl.DockTypeID == 5)
+			if(childControl.DockTypeID == DockType.Container)
 			{
 				for(int i = 0; i < childControl.ChildCount; i++)
 					childControl.GetChild(i).SetOriginalWidth(value);
@@ -563,7 +563,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 		}
 		public override int DockTypeID
 		{
-			get { return 7; }  
+			get { return DockType.HorzContainer; }  
 		}
 		protected internal override DockElementInfo CreateElementInfo(DockSerializationInfo info)
 		{
@@ -612,7 +612,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 			BaseDockControl childControl = GetChild(index);
 			childControl.SetOriginalHeight(value);
 			// Children of a type 5 control get the same height so its inner layout matches.
-			if(childControl.DockTypeID == 5)
+			if(childControl.DockTypeID == DockType.Container)
 			{
 				for(int i = 0; i < childControl.ChildCount; i++)
 					childControl.GetChild(i).SetOriginalHeight(value);
@@ -644,7 +644,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 		}
 		public override int DockTypeID
 		{
-			get { return 6; }  
+			get { return DockType.VertContainer; }  
 		}
 		protected internal override DockElementInfo CreateElementInfo(DockSerializationInfo info)
 		{

@@ -253,7 +253,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization {
 			dockSiteName = string.Empty;
 			dock = DockStyle.None;
 			autoSize = false;
-			typeID = 0;
+			typeID = DockType.SDIDockSite;
 			zIndex = -1;
 		}
 
@@ -287,11 +287,11 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization {
 			else {
 				// A missing TypeID falls back to 0, which creates an SDI site, and 1 creates an
 				// MDI site.
-				int typeID = 0;
+				int typeID = DockType.SDIDockSite;
 				if(e.Item.ChildProperties["TypeID"] != null) {
 					typeID = Convert.ToInt32(e.Item.ChildProperties["TypeID"].Value);
 				}
-				if(typeID == 1) DockSite = new MDIDockSite();
+				if(typeID == DockType.MDIDockSite) DockSite = new MDIDockSite();
 				else DockSite = new SDIDockSite();
 				// A new site is registered under the saved name so later lookups by that name find
 				// it.

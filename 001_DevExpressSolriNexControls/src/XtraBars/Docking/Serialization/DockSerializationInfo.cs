@@ -57,7 +57,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization {
 				c.Manager = manager;
 				// A type ID of 1 marks an MDI dock site, and each of these needs a hide bar on its
 				// dock side.
-				if(c.DockTypeID == 1) {
+				if(c.DockTypeID == DockType.MDIDockSite) {
 					// One hide bar is shared per dock side: it is created on first use and added
 					// to the form.
 					HideBarControl hb = manager.HideBars[c.Dock];

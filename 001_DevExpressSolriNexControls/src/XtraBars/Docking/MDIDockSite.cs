@@ -89,12 +89,12 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		protected internal override Rectangle ClipFormClientRectangle(Rectangle bounds, DockSite autoHideControlsDockSite) {
 			Rectangle dockSiteRect = Manager.Form.RectangleToClient(HideBarControl.RectangleToScreen(HideBarControl.ClientRectangle));
 			if(!bounds.IntersectsWith(dockSiteRect)) return bounds;
-			bounds = DockUtils.InflateRect(bounds, Dock, DockUtils.GetClipSize(bounds, dockSiteRect, Dock));
+			bounds = DockUtils.DeflateRect(bounds, Dock, DockUtils.GetClipSize(bounds, dockSiteRect, Dock));
 			if(autoHideControlsDockSite == this) {
 				foreach(HideBarControl hidebar in Manager.HideBars) {
 					if(hidebar.DockSite != null) continue;
 					Rectangle r = Manager.Form.RectangleToClient(hidebar.RectangleToScreen(hidebar.ClientRectangle));
-					bounds = DockUtils.InflateRect(bounds, hidebar.Dock, DockUtils.GetClipSize(bounds, r, hidebar.Dock));
+					bounds = DockUtils.DeflateRect(bounds, hidebar.Dock, DockUtils.GetClipSize(bounds, r, hidebar.Dock));
 				}
 			}
 			return bounds;

@@ -172,7 +172,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 			} else if(ZIndex > autoHideControlsDockSite.ZIndex) {
 				clipSize = DockUtils.GetClipSize(bounds, dockSiteRect, Dock);
 			}
-			return DockUtils.InflateRect(bounds, Dock, clipSize);
+			return DockUtils.DeflateRect(bounds, Dock, clipSize);
 		}
 		/// <summary>
 		/// The bar is looked up with a null control, so it is whichever bar

@@ -11,11 +11,11 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 
 		public class DockUtils {
 			/// <summary>
-			/// Despite the name, this cuts size off the rectangle on the docked side. For Left and
+			/// Cuts size off the rectangle on the docked side. For Left and
 			/// Top the origin also moves inward, so the opposite edge stays put. Example: X=0,
 			/// Width=100, Left, size 20 gives X=20, Width=80.
 			/// </summary>
-			public static Rectangle InflateRect(Rectangle r, DockStyle style, int size) {
+			public static Rectangle DeflateRect(Rectangle r, DockStyle style, int size) {
 				switch (style) {
 					case DockStyle.Left:
 						r.Width -= size;
@@ -43,7 +43,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 				return DeflateRect(r, position, size);
 			}
 			public static Rectangle DeflateRect(Rectangle r, AutoHidePosition position, int size) {
-				return InflateRect(r, GetDockStyleByAutoHidePosition(position), size);
+				return DeflateRect(r, GetDockStyleByAutoHidePosition(position), size);
 			}
 			public static DockStyle GetDockStyleByAutoHidePosition(AutoHidePosition position) {
 				// The array index is the enum's integer value, so the AutoHidePosition order must

@@ -48,9 +48,9 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 			if(CanContainerDockHost(style))
 				AddIntoDockContainer(control, style, index);
 			else
-				PeformDefaultActionOnCreateContainerLayout(control, style, index);
+				PerformDefaultActionOnCreateContainerLayout(control, style, index);
 		}
-		protected virtual void PeformDefaultActionOnCreateContainerLayout(BaseDockControl control, DockStyle style, int index) {
+		protected virtual void PerformDefaultActionOnCreateContainerLayout(BaseDockControl control, DockStyle style, int index) {
 			CreateSideContainerLayout(control, style, index);
 		}
 		protected virtual void OnActiveChildChanged() {

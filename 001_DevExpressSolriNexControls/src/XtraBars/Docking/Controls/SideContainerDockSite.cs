@@ -58,12 +58,12 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 			AdjustChildrenBounds(control);
 		}
 
-		protected override void PeformDefaultActionOnCreateContainerLayout(BaseDockControl control, DockStyle style, int index)
+		protected override void PerformDefaultActionOnCreateContainerLayout(BaseDockControl control, DockStyle style, int index)
 		{
 			if (style == DockStyle.Fill) 
 				CreateTabContainerLayout(control, style, index);
 			else
-				base.PeformDefaultActionOnCreateContainerLayout(control, style, index);
+				base.PerformDefaultActionOnCreateContainerLayout(control, style, index);
 		}
 
 		protected override void OnActiveChildChanged()

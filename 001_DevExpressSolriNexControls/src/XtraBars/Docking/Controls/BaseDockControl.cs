@@ -424,7 +424,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls {
 					if(this is ContainerDockSite) ((ContainerDockSite)this).AutoHideChildCore();
 					return;
 				}
-				BaseDockControl target = TabContainer != null && TabContainer.CanAutoHide ? (BaseDockControl)TabContainer : this;
+				BaseDockControl target = TabContainer != null && TabContainer.CanAutoHide ? TabContainer : this;
 				if(target.CanAutoHide && target.AutoHideHostSite != null) target.MakeAutoHide();
 			}
 		}

@@ -26,7 +26,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			bool isAllowed = DockUtils.IsAllowed(DockStyle.Left, owner.AllowDockClients);
 			if (isAllowed) {
 				for (int n = 0; n < control.DockZones.Count; n++) {
-					BaseDockZone zone = control.DockZones[n] as BaseDockZone;
+					BaseDockZone zone = control.DockZones[n];
 					if (zone.DockStyle == DockStyle.Left && zone.Owner.Height == owner.Height) {
 						isAllowed = false;
 						break;

@@ -26,7 +26,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			bool isAllowed = DockUtils.IsAllowed(DockStyle.Right, owner.AllowDockClients);
 			if (isAllowed) {
 				for (int n = 0; n < control.DockZones.Count; n++) {
-					BaseDockZone zone = control.DockZones[n] as BaseDockZone;
+					BaseDockZone zone = control.DockZones[n];
 					if (zone.DockStyle == DockStyle.Right && zone.Owner.Height == owner.Height) {
 						isAllowed = false;
 						break;

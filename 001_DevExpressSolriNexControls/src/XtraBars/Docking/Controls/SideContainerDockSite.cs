@@ -164,14 +164,14 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 			{
 				// One rectangle per valid child, filled in child order, so the loop below must
 				// skip invalid children the same way.
-				Rectangle[] ChildrenBounds = new Rectangle[ValidChildCount];
+				Rectangle[] childrenBounds = new Rectangle[ValidChildCount];
 				if(ActiveChild != null)
-					AdjustChildrenBoundsWithActiveChild(ChildrenBounds);
+					AdjustChildrenBoundsWithActiveChild(childrenBounds);
 				else if(ValidChildCount > 1)
-					AdjustChildrenBoundsProportional(ChildrenBounds, excludeControl);
+					AdjustChildrenBoundsProportional(childrenBounds, excludeControl);
 				else if(ValidChildCount > 0)
-					AdjustSingleChildBounds(ChildrenBounds);
-				int objChild = 0;
+					AdjustSingleChildBounds(childrenBounds);
+				int boundsIndex = 0;
 				SuspendLayout();
 				try
 				{
@@ -179,7 +179,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 					{
 						if(IsValidChild(GetChild(i)))
 						{							
-							GetChild(i).SetControlBounds(ChildrenBounds[objChild++]);												
+							GetChild(i).SetControlBounds(childrenBounds[boundsIndex++]);												
 						}
 					}
 				}

@@ -131,28 +131,28 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			if (Owner.Parent == null || Owner.Dock == DockStyle.Fill || Owner.Dock == DockStyle.None) {
 				return outerBounds;
 			}
-			AllowDock rect = AllowDock.Left | AllowDock.Right;
+			AllowDock crossDock = AllowDock.Left | AllowDock.Right;
 			if (Owner.Dock == DockStyle.Left || Owner.Dock == DockStyle.Right) {
-				rect = AllowDock.Top | AllowDock.Bottom;
+				crossDock = AllowDock.Top | AllowDock.Bottom;
 			}
-			int size1 = 0;
-			int size2 = 0;
+			int nearSize = 0;
+			int farSize = 0;
 			foreach (System.Windows.Forms.Control ctrl in Owner.Parent.Controls) {
-				if (DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsAllowed(ctrl.Dock, rect)) {
+				if (DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsAllowed(ctrl.Dock, crossDock)) {
 					// Left and Top siblings sit before the band, so they also shift its origin.
 					if (IsLeftDock(ctrl.Dock)) {
-						size1 += GetControlSize(ctrl);
+						nearSize += GetControlSize(ctrl);
 					} else {
-						size2 += GetControlSize(ctrl);
+						farSize += GetControlSize(ctrl);
 					}
 				}
 			}
-			if (DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsAllowed(DockStyle.Left, rect)) {
-				outerBounds.Width -= size2 + size1;
-				outerBounds.X += size1;
+			if (DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsAllowed(DockStyle.Left, crossDock)) {
+				outerBounds.Width -= farSize + nearSize;
+				outerBounds.X += nearSize;
 			} else {
-				outerBounds.Height -= size2 + size1;
-				outerBounds.Y += size1;
+				outerBounds.Height -= farSize + nearSize;
+				outerBounds.Y += nearSize;
 			}
 			// If nothing is left after trimming, the result is Rectangle.Empty.
 			if (outerBounds.Width <= 0 || outerBounds.Height <= 0) {

@@ -618,9 +618,9 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
         /// </summary>
         protected override void OnStoreChildDockPosition(BaseDockControl control, DockPositionArgs args) {
             base.OnStoreChildDockPosition(control, args);
-            args.BringDockSiteToFront = AutoSize && DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsSideDock(Dock) && 
-                !(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.GetSideDockSize(Dock, this) == 
-                    DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.GetSideDockSize(Dock, this.Parent));
+            args.BringDockSiteToFront = AutoSize && DockUtils.IsSideDock(Dock) && 
+                !(DockUtils.GetSideDockSize(Dock, this) == 
+                    DockUtils.GetSideDockSize(Dock, this.Parent));
         }
         protected override void OnRestoreChildDockPosition(BaseDockControl control, DockPositionArgs args) {
             base.OnRestoreChildDockPosition(control, args);

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls;
 
 namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 	public class AutoSizeDockFillZone : DockFillZone {
@@ -8,7 +9,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 		public AutoSizeDockFillZone(DockSite owner, int width) : base(owner, width) { }
 
 
-		public override Rectangle GetDockingSelection(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
+		public override Rectangle GetDockingSelection(BaseDockControl control) {
 			// The selection is never thinner than the dragged control's original size. An owner 50
 			// wide taking a control with OriginalWidth 200 shows a band 200 wide.
 			int width = (Owner.Width < control.OriginalWidth) ? control.OriginalWidth : Owner.Width;
@@ -83,7 +84,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 		/// Right, otherwise Height.
 		/// </summary>
 		protected static int GetDockSize(DockSite dockSite) {
-			if (!DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsAllowed(dockSite.Dock, AllowDock.Left | AllowDock.Right)) {
+			if (!DockUtils.IsAllowed(dockSite.Dock, AllowDock.Left | AllowDock.Right)) {
 				return dockSite.Height;
 			}
 			return dockSite.Width;
@@ -94,7 +95,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			return rect.Contains(ptScr);
 		}
 
-		public override void Dock(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
+		public override void Dock(BaseDockControl control) {
 			base.Dock(control);
 			CheckZOrder();
 		}
@@ -114,11 +115,11 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 		public AutoSizeFrontDockFillZone(DockSite owner, int width) : base(owner, width) { }
 
 
-		public new static bool ValidateDockZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
-			return DockFillZone.ValidateDockZone(owner, control) && DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsSideDock(owner.Dock);
+		public new static bool ValidateDockZone(BaseDockControl owner, BaseDockControl control) {
+			return DockFillZone.ValidateDockZone(owner, control) && DockUtils.IsSideDock(owner.Dock);
 		}
 
-		public override Rectangle GetDockingSelection(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
+		public override Rectangle GetDockingSelection(BaseDockControl control) {
 			return FitToFrontBounds(base.GetDockingSelection(control));
 		}
 	
@@ -138,7 +139,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			int nearSize = 0;
 			int farSize = 0;
 			foreach (System.Windows.Forms.Control ctrl in Owner.Parent.Controls) {
-				if (DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsAllowed(ctrl.Dock, crossDock)) {
+				if (DockUtils.IsAllowed(ctrl.Dock, crossDock)) {
 					// Left and Top siblings sit before the band, so they also shift its origin.
 					if (IsLeftDock(ctrl.Dock)) {
 						nearSize += GetControlSize(ctrl);
@@ -147,7 +148,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 					}
 				}
 			}
-			if (DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsAllowed(DockStyle.Left, crossDock)) {
+			if (DockUtils.IsAllowed(DockStyle.Left, crossDock)) {
 				outerBounds.Width -= farSize + nearSize;
 				outerBounds.X += nearSize;
 			} else {
@@ -190,7 +191,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			} else {
 				dockSize = Width;
 			}
-			return DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.SetRectSize(GetAutoSizeBounds(Owner), Owner.Dock, dockSize).Contains(ptScr);
+			return DockUtils.SetRectSize(GetAutoSizeBounds(Owner), Owner.Dock, dockSize).Contains(ptScr);
 		}
 	}
 }

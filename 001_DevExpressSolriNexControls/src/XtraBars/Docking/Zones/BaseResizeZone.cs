@@ -1,10 +1,11 @@
 using System.Windows.Forms;
 using System.Drawing;
+using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls;
 
 namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 	public abstract class BaseResizeZone : BaseZone {
-		public BaseResizeZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner) : this(owner, 0) {}
-		public BaseResizeZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, int width) : base(owner, width) {}
+		public BaseResizeZone(BaseDockControl owner) : this(owner, 0) {}
+		public BaseResizeZone(BaseDockControl owner, int width) : base(owner, width) {}
 
 
 
@@ -44,8 +45,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 
 	public class ResizeLeftZone : BaseResizeZone {
 
-		public ResizeLeftZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner) : this(owner, 0) {}
-		public ResizeLeftZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, int width) : base(owner, width) {}
+		public ResizeLeftZone(BaseDockControl owner) : this(owner, 0) {}
+		public ResizeLeftZone(BaseDockControl owner, int width) : base(owner, width) {}
 
 
 		public override Rectangle GetResizingSelection(Point pt) {
@@ -60,7 +61,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			int width = Owner.Width + (startPoint.X - endPoint.X);
 			return Owner.MinWidth <= width && width < Owner.MaxWidth && Owner.CanResizing(width, Owner.Height);
 		}
-		public static bool ValidateResizeZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
+		public static bool ValidateResizeZone(BaseDockControl owner, BaseDockControl control) {
 			// Only a right-docked child of a dock control gets a left-edge handle.
 			return owner.ParentDockControl != null && owner.DockStyle == DockStyle.Right;
 		}
@@ -78,8 +79,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 
 	public class ResizeRightZone : BaseResizeZone {
 
-		public ResizeRightZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner) : this(owner, 0) {}
-		public ResizeRightZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, int width) : base(owner, width) {}
+		public ResizeRightZone(BaseDockControl owner) : this(owner, 0) {}
+		public ResizeRightZone(BaseDockControl owner, int width) : base(owner, width) {}
 
 		public override Rectangle GetResizingSelection(Point pt) {
 			Rectangle rect = Owner.RectangleToScreen(Owner.ClientRectangle);
@@ -95,7 +96,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			return Owner.MinWidth <= width && width < Owner.MaxWidth && Owner.CanResizing(width, Owner.Height);
 		}
 
-		public static bool ValidateResizeZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
+		public static bool ValidateResizeZone(BaseDockControl owner, BaseDockControl control) {
 			return owner.ParentDockControl != null && owner.DockStyle == DockStyle.Left;
 		}
 
@@ -109,8 +110,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 
 	public class ResizeTopZone : BaseResizeZone {
 
-		public ResizeTopZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner) : this(owner, 0) {}
-		public ResizeTopZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, int width) : base(owner, width) {}
+		public ResizeTopZone(BaseDockControl owner) : this(owner, 0) {}
+		public ResizeTopZone(BaseDockControl owner, int width) : base(owner, width) {}
 
 
 		public override Rectangle GetResizingSelection(Point pt) {
@@ -126,7 +127,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			return Owner.MinHeight <= height && height < Owner.MaxHeight && Owner.CanResizing(Owner.Width, height);
 		}
 
-		public static bool ValidateResizeZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
+		public static bool ValidateResizeZone(BaseDockControl owner, BaseDockControl control) {
 			// Only a bottom-docked child of a dock control gets a top-edge handle.
 			return owner.ParentDockControl != null && owner.DockStyle == DockStyle.Bottom;
 		}
@@ -141,8 +142,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 
 	public class ResizeBottomZone : BaseResizeZone {
 
-		public ResizeBottomZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner) : this(owner, 0) {}
-		public ResizeBottomZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, int width) : base(owner, width) {}
+		public ResizeBottomZone(BaseDockControl owner) : this(owner, 0) {}
+		public ResizeBottomZone(BaseDockControl owner, int width) : base(owner, width) {}
 
 		public override Rectangle GetResizingSelection(Point pt) {
 			Rectangle rect = Owner.RectangleToScreen(Owner.ClientRectangle);
@@ -157,7 +158,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 			return Owner.MinHeight <= height && height < Owner.MaxHeight && Owner.CanResizing(Owner.Width, height);
 		}
 
-		public static bool ValidateResizeZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
+		public static bool ValidateResizeZone(BaseDockControl owner, BaseDockControl control) {
 			// Only a top-docked child of a dock control gets a bottom-edge handle.
 			return owner.ParentDockControl != null && owner.DockStyle == DockStyle.Top;
 		}
@@ -172,8 +173,8 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 
 	public class AutoHideLeftZone : ResizeLeftZone {
 
-		public AutoHideLeftZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner) : this(owner, 0) {}
-		public AutoHideLeftZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, int width) : base(owner, width) {}
+		public AutoHideLeftZone(BaseDockControl owner) : this(owner, 0) {}
+		public AutoHideLeftZone(BaseDockControl owner, int width) : base(owner, width) {}
 
 
 		/// <summary>
@@ -189,7 +190,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 				!Owner.AutoHideHostSite.AutoSize && width < Owner.AutoHideHostSite.Width;
 			return canResize && Owner.CanResizing(width, height);
 		}
-		public new static bool ValidateResizeZone(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl owner, DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.BaseDockControl control) {
+		public new static bool ValidateResizeZone(BaseDockControl owner, BaseDockControl control) {
 			// Applies only to an auto-hidden panel shown from the Right position, whose left edge
 			// is the one dragged.
 			return owner.AutoHide && owner.AutoHideHostSite != null && owner.AutoHideHostSite.GetPositionByControl(owner) == AutoHidePosition.Right;

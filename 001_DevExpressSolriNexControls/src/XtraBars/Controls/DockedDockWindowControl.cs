@@ -301,7 +301,6 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
         /// per row index. Example: row 2 leaves 80 extra pixels.
         /// </summary>
         Point CalcSizerPos(Point p) {
-            Size DockedSize = DockWindow.DockedSize;
             BarDockControl opposite = CalcOppositeDockControl(sizingMode);
             if(SizingMode == SizingModeEnum.Vertical) {
                 int minVerticalX = 0, maxVerticalX = 0;
@@ -472,9 +471,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
         }
         public override bool IsVertical { get { return DockWindow.DockStyle == BarDockStyle.Left || DockWindow.DockStyle == BarDockStyle.Right; } }
         public override Size CalcSize(int width, int maxHeight) {
-            Size result = DockWindow.DockedSize;
-            if(!IsVertical) return result;
-            return result;
+            return DockWindow.DockedSize;
         }
         protected override void OnResize(EventArgs e) {
             base.OnResize(e);

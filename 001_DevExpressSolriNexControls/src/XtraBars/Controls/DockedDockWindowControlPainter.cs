@@ -21,7 +21,6 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
         /// </summary>
         public override void Draw(GraphicsInfoArgs e, CustomViewInfo info, object sourceInfo) {
             DockedDockWindowControlViewInfo info2 = info as DockedDockWindowControlViewInfo;
-            bool SizerVisible = info2.BarControl.sizerVisible;
             foreach(BorderEl border in info2.BarControl.Borders)
                 border.DoDraw(e);
             // Selection is set from the current focus only for this paint. CancelUpdate closes the

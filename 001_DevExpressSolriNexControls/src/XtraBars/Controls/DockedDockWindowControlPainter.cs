@@ -20,19 +20,19 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Controls {
         /// strips last, painted in the main menu back color.
         /// </summary>
         public override void Draw(GraphicsInfoArgs e, CustomViewInfo info, object sourceInfo) {
-            DockedDockWindowControlViewInfo info2 = info as DockedDockWindowControlViewInfo;
-            foreach(BorderEl border in info2.BarControl.Borders)
+            DockedDockWindowControlViewInfo viewInfo = info as DockedDockWindowControlViewInfo;
+            foreach(BorderEl border in viewInfo.BarControl.Borders)
                 border.DoDraw(e);
             // Selection is set from the current focus only for this paint. CancelUpdate closes the
             // update block without applying the change as a layout update.
-            info2.BarControl.TitleBar.BeginUpdate();
-            info2.BarControl.TitleBar.Selected = info2.BarControl.ContainsFocus && !info2.BarControl.DockWindow.IsDesignMode;
-            info2.BarControl.TitleBar.DoDraw(e);
-            info2.BarControl.TitleBar.CancelUpdate();
-            info2.BarControl.TabBar.DoDraw(e);
-            Brush sizeBrush = info2.DrawParameters.GetBackBrush(BarAppearance.MainMenu, e.Cache);
-            PaintHelper.FillRectangle(e.Graphics, sizeBrush, info2.SizingRectV);
-            PaintHelper.FillRectangle(e.Graphics, sizeBrush, info2.SizingRectH);
+            viewInfo.BarControl.TitleBar.BeginUpdate();
+            viewInfo.BarControl.TitleBar.Selected = viewInfo.BarControl.ContainsFocus && !viewInfo.BarControl.DockWindow.IsDesignMode;
+            viewInfo.BarControl.TitleBar.DoDraw(e);
+            viewInfo.BarControl.TitleBar.CancelUpdate();
+            viewInfo.BarControl.TabBar.DoDraw(e);
+            Brush sizeBrush = viewInfo.DrawParameters.GetBackBrush(BarAppearance.MainMenu, e.Cache);
+            PaintHelper.FillRectangle(e.Graphics, sizeBrush, viewInfo.SizingRectV);
+            PaintHelper.FillRectangle(e.Graphics, sizeBrush, viewInfo.SizingRectH);
         }
     }
 }

@@ -20,17 +20,17 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
 
         public override bool CanResize(Point startPoint, Point endPoint) {
             // Dragging right grows the width: with Width 200 and a drag from x=100 to x=130,
-            // maxWidth is 200 - (100 - 130) = 230.
-            int maxWidth = Owner.Width - (startPoint.X - endPoint.X);
-            int maxHeight = Owner.Height;
+            // width is 200 - (100 - 130) = 230.
+            int width = Owner.Width - (startPoint.X - endPoint.X);
+            int height = Owner.Height;
 
             // && binds tighter than ||, so this reads (positive and AutoSize and within the parent
             // minus the host site) or (not AutoSize and within the host site).
-            bool success = (maxWidth > 0 && Owner.AutoHideHostSite.AutoSize && 
-                        maxWidth < Owner.AutoHideContainer.Parent.Width - Owner.AutoHideHostSite.Width ||
-                        !Owner.AutoHideHostSite.AutoSize && maxWidth < Owner.AutoHideHostSite.Width);
+            bool success = (width > 0 && Owner.AutoHideHostSite.AutoSize && 
+                        width < Owner.AutoHideContainer.Parent.Width - Owner.AutoHideHostSite.Width ||
+                        !Owner.AutoHideHostSite.AutoSize && width < Owner.AutoHideHostSite.Width);
 
-            return success && Owner.CanResizing(maxWidth, maxHeight);
+            return success && Owner.CanResizing(width, height);
         }
 
         /// <summary>
@@ -50,16 +50,16 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
         public AutoHideTopZone(BaseDockControl owner, int width) : base(owner, width) { }
 
         public override bool CanResize(Point startPoint, Point endPoint) {
-            // The top edge grows upward: with Height 150 and a drag from y=50 to y=20, maxHeight
+            // The top edge grows upward: with Height 150 and a drag from y=50 to y=20, height
             // is 150 + 30 = 180.
-            int maxHeight = Owner.Height + (startPoint.Y - endPoint.Y);
-            int maxWidth = Owner.Width;
+            int height = Owner.Height + (startPoint.Y - endPoint.Y);
+            int width = Owner.Width;
 
-            bool success = (maxHeight > 0 && Owner.AutoHideHostSite.AutoSize && 
-                maxHeight < Owner.AutoHideContainer.Parent.Height - Owner.AutoHideHostSite.Height ||
-                !Owner.AutoHideHostSite.AutoSize && maxHeight < Owner.AutoHideHostSite.Height);
+            bool success = (height > 0 && Owner.AutoHideHostSite.AutoSize && 
+                height < Owner.AutoHideContainer.Parent.Height - Owner.AutoHideHostSite.Height ||
+                !Owner.AutoHideHostSite.AutoSize && height < Owner.AutoHideHostSite.Height);
 
-            return success && Owner.CanResizing(maxWidth, maxHeight);
+            return success && Owner.CanResizing(width, height);
         }
 
         /// <summary>
@@ -79,15 +79,15 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Zones {
         public AutoHideBottomZone(BaseDockControl owner, int width) : base(owner, width) {}
 
         public override bool CanResize(Point startPoint, Point endPoint) {
-            // With Height 150 and a drag from y=50 to y=80, maxHeight is 150 - (50 - 80) = 180.
-            int maxHeight = Owner.Height - (startPoint.Y - endPoint.Y);
-            int maxWidth = Owner.Width;
+            // With Height 150 and a drag from y=50 to y=80, height is 150 - (50 - 80) = 180.
+            int height = Owner.Height - (startPoint.Y - endPoint.Y);
+            int width = Owner.Width;
 
-            bool success = (maxHeight > 0 && Owner.AutoHideHostSite.AutoSize && 
-                maxHeight < Owner.AutoHideContainer.Parent.Height - Owner.AutoHideHostSite.Height ||
-                !Owner.AutoHideHostSite.AutoSize && maxHeight < Owner.AutoHideHostSite.Height);
+            bool success = (height > 0 && Owner.AutoHideHostSite.AutoSize && 
+                height < Owner.AutoHideContainer.Parent.Height - Owner.AutoHideHostSite.Height ||
+                !Owner.AutoHideHostSite.AutoSize && height < Owner.AutoHideHostSite.Height);
 
-            return success && Owner.CanResizing(maxWidth, maxHeight);
+            return success && Owner.CanResizing(width, height);
         }
 
         /// <summary>

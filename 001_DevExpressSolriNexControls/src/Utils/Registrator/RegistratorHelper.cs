@@ -55,12 +55,12 @@ namespace DevExpress.SolriNex.Controls.Utils.Registrator {
 				if ((loadedAssemblies == null) || (loadedAssemblies.Length == 0))
 					return;
 
-				foreach (Assembly ass in loadedAssemblies) {
+				foreach (Assembly assembly in loadedAssemblies) {
 					// Matching is exact against the lowercased simple name, so "system.core" or
 					// "devexpress.xtrabars" are not skipped.
-					if (Array.IndexOf(systemNames, ass.GetName().Name.ToLower(CultureInfo.InvariantCulture)) == -1) {
+					if (Array.IndexOf(systemNames, assembly.GetName().Name.ToLower(CultureInfo.InvariantCulture)) == -1) {
 						Type[] types;
-						try { types = ass.GetTypes(); } catch(ReflectionTypeLoadException) { continue; }
+						try { types = assembly.GetTypes(); } catch(ReflectionTypeLoadException) { continue; }
 						foreach (Type type in types) {
 							// A null baseType passes every type; IsSubclassOf excludes baseType
 							// itself.

@@ -13,7 +13,7 @@ namespace DevExpress.SolriNex.Controls.XtraEditors.Controls {
 		public static void SetDataObject(object data) {
 			// An image is held under the Bitmap format, which Mono's DataObject does not map to.
 			held = data == null ? null : new DataObject(data is System.Drawing.Image ? DataFormats.Bitmap : data.GetType().FullName, data);
-			System.Windows.Forms.Clipboard.SetDataObject(data == null ? (object)string.Empty : data);
+			System.Windows.Forms.Clipboard.SetDataObject(data == null ? string.Empty : data);
 		}
 		public static IDataObject GetDataObject() {
 			IDataObject desktop = System.Windows.Forms.Clipboard.GetDataObject();

@@ -8,14 +8,12 @@ using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Design;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.ReadOnlyPanels;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Zones;
 using System.Reflection.Emit;
 using System.Web.UI.Design;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.ViewInfo;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Drawers;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.Animation;
 using System.Xml.Serialization;
 using System.Resources;
 

@@ -1,5 +1,4 @@
 using System.Drawing;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.Utils;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Zones;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls;
 

@@ -6,11 +6,8 @@ using System.Drawing.Drawing2D;
 using DevExpress.SolriNex.Controls.Utils;
 using DevExpress.SolriNex.Controls.Utils.Drawing;
 using DevExpress.SolriNex.Controls.XtraBars;
-using DevExpress.SolriNex.Controls.XtraBars.Localization;
 using DevExpress.SolriNex.Controls.XtraBars.Docking;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Zones;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.ButtonsPanel;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.Helpers;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization;
 
 namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls

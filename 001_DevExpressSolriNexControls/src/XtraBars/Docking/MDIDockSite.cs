@@ -89,12 +89,12 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		protected internal override Rectangle ClipFormClientRectangle(Rectangle bounds, DockSite autoHideControlsDockSite) {
 			Rectangle dockSiteRect = Manager.Form.RectangleToClient(HideBarControl.RectangleToScreen(HideBarControl.ClientRectangle));
 			if(!bounds.IntersectsWith(dockSiteRect)) return bounds;
-			bounds = DockUtils.InflateRect(bounds, Dock, DockUtils.GetClipSize(bounds, dockSiteRect, Dock));
+			bounds = DockUtils.DeflateRect(bounds, Dock, DockUtils.GetClipSize(bounds, dockSiteRect, Dock));
 			if(autoHideControlsDockSite == this) {
 				foreach(HideBarControl hidebar in Manager.HideBars) {
 					if(hidebar.DockSite != null) continue;
 					Rectangle r = Manager.Form.RectangleToClient(hidebar.RectangleToScreen(hidebar.ClientRectangle));
-					bounds = DockUtils.InflateRect(bounds, hidebar.Dock, DockUtils.GetClipSize(bounds, r, hidebar.Dock));
+					bounds = DockUtils.DeflateRect(bounds, hidebar.Dock, DockUtils.GetClipSize(bounds, r, hidebar.Dock));
 				}
 			}
 			return bounds;
@@ -124,7 +124,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		}
 		protected internal override bool HasAutoHideControls { get { return HideBar.DockControlCount > 0; } }
 		protected internal override bool CanAdjustFormClientRectangle { get { return false; }}
-		public override int DockTypeID { get { return 1; }}
+		public override int DockTypeID { get { return DockType.MDIDockSite; }}
 		public override DockStyle Dock {
 			get { return base.Dock; }
 			// Once the site is docked to a side, a later non-side value is silently ignored. A

@@ -172,7 +172,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 			} else if(ZIndex > autoHideControlsDockSite.ZIndex) {
 				clipSize = DockUtils.GetClipSize(bounds, dockSiteRect, Dock);
 			}
-			return DockUtils.InflateRect(bounds, Dock, clipSize);
+			return DockUtils.DeflateRect(bounds, Dock, clipSize);
 		}
 		/// <summary>
 		/// The bar is looked up with a null control, so it is whichever bar
@@ -192,7 +192,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
 		protected int HideBarCount {
 			get { return hideBars != null ? hideBars.Count : 0; }
 		}
-		public override int DockTypeID { get { return 0; } }
+		public override int DockTypeID { get { return DockType.SDIDockSite; } }
 		/// <summary>
 		/// True when any of the four bars holds at least one panel.
 		/// </summary>

@@ -6,11 +6,8 @@ using System.Drawing.Drawing2D;
 using DevExpress.SolriNex.Controls.Utils;
 using DevExpress.SolriNex.Controls.Utils.Drawing;
 using DevExpress.SolriNex.Controls.XtraBars;
-using DevExpress.SolriNex.Controls.XtraBars.Localization;
 using DevExpress.SolriNex.Controls.XtraBars.Docking;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Zones;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.ButtonsPanel;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.Helpers;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization;
 
 namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
@@ -58,12 +55,12 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 			AdjustChildrenBounds(control);
 		}
 
-		protected override void PeformDefaultActionOnCreateContainerLayout(BaseDockControl control, DockStyle style, int index)
+		protected override void PerformDefaultActionOnCreateContainerLayout(BaseDockControl control, DockStyle style, int index)
 		{
 			if (style == DockStyle.Fill) 
 				CreateTabContainerLayout(control, style, index);
 			else
-				base.PeformDefaultActionOnCreateContainerLayout(control, style, index);
+				base.PerformDefaultActionOnCreateContainerLayout(control, style, index);
 		}
 
 		protected override void OnActiveChildChanged()
@@ -164,14 +161,14 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 			{
 				// One rectangle per valid child, filled in child order, so the loop below must
 				// skip invalid children the same way.
-				Rectangle[] ChildrenBounds = new Rectangle[ValidChildCount];
+				Rectangle[] childrenBounds = new Rectangle[ValidChildCount];
 				if(ActiveChild != null)
-					AdjustChildrenBoundsWithActiveChild(ChildrenBounds);
+					AdjustChildrenBoundsWithActiveChild(childrenBounds);
 				else if(ValidChildCount > 1)
-					AdjustChildrenBoundsProportional(ChildrenBounds, excludeControl);
+					AdjustChildrenBoundsProportional(childrenBounds, excludeControl);
 				else if(ValidChildCount > 0)
-					AdjustSingleChildBounds(ChildrenBounds);
-				int objChild = 0;
+					AdjustSingleChildBounds(childrenBounds);
+				int boundsIndex = 0;
 				SuspendLayout();
 				try
 				{
@@ -179,7 +176,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 					{
 						if(IsValidChild(GetChild(i)))
 						{							
-							GetChild(i).SetControlBounds(ChildrenBounds[objChild++]);												
+							GetChild(i).SetControlBounds(childrenBounds[boundsIndex++]);												
 						}
 					}
 				}
@@ -532,7 +529,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 			BaseDockControl childControl = GetChild(index);
 			childControl.SetOriginalWidth(value);
 			// Children of a type 5 control get the same width so its inner layout matches.
-			if(childControl.DockTypeID == 5)
+			if(childControl.DockTypeID == DockType.Container)
 			{
 				for(int i = 0; i < childControl.ChildCount; i++)
 					childControl.GetChild(i).SetOriginalWidth(value);
@@ -563,7 +560,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 		}
 		public override int DockTypeID
 		{
-			get { return 7; }  
+			get { return DockType.HorzContainer; }  
 		}
 		protected internal override DockElementInfo CreateElementInfo(DockSerializationInfo info)
 		{
@@ -612,7 +609,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 			BaseDockControl childControl = GetChild(index);
 			childControl.SetOriginalHeight(value);
 			// Children of a type 5 control get the same height so its inner layout matches.
-			if(childControl.DockTypeID == 5)
+			if(childControl.DockTypeID == DockType.Container)
 			{
 				for(int i = 0; i < childControl.ChildCount; i++)
 					childControl.GetChild(i).SetOriginalHeight(value);
@@ -644,7 +641,7 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking.Controls
 		}
 		public override int DockTypeID
 		{
-			get { return 6; }  
+			get { return DockType.VertContainer; }  
 		}
 		protected internal override DockElementInfo CreateElementInfo(DockSerializationInfo info)
 		{

@@ -8,14 +8,12 @@ using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Design;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.ReadOnlyPanels;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Zones;
 using System.Reflection.Emit;
 using System.Web.UI.Design;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.ViewInfo;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Drawers;
 using DevExpress.SolriNex.Controls.XtraBars.Docking.Serialization;
-using DevExpress.SolriNex.Controls.XtraBars.Docking.Animation;
 using System.Xml.Serialization;
 using System.Resources;
 
@@ -618,9 +616,9 @@ namespace DevExpress.SolriNex.Controls.XtraBars.Docking {
         /// </summary>
         protected override void OnStoreChildDockPosition(BaseDockControl control, DockPositionArgs args) {
             base.OnStoreChildDockPosition(control, args);
-            args.BringDockSiteToFront = AutoSize && DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.IsSideDock(Dock) && 
-                !(DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.GetSideDockSize(Dock, this) == 
-                    DevExpress.SolriNex.Controls.XtraBars.Docking.Controls.DockUtils.GetSideDockSize(Dock, this.Parent));
+            args.BringDockSiteToFront = AutoSize && DockUtils.IsSideDock(Dock) && 
+                !(DockUtils.GetSideDockSize(Dock, this) == 
+                    DockUtils.GetSideDockSize(Dock, this.Parent));
         }
         protected override void OnRestoreChildDockPosition(BaseDockControl control, DockPositionArgs args) {
             base.OnRestoreChildDockPosition(control, args);

@@ -12,7 +12,6 @@ using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 using DevExpress.SolriNex.Controls.Utils.Drawing;
 using DevExpress.SolriNex.Controls.XtraEditors.Popup;
-using DevExpress.SolriNex.Controls.Data;
 
 namespace DevExpress.SolriNex.Controls.XtraEditors {
 	/// <summary>

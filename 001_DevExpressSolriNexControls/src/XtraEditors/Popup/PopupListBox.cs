@@ -8,7 +8,6 @@ using DevExpress.SolriNex.Controls.Utils.Drawing;
 using DevExpress.SolriNex.Controls.XtraEditors;
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 using DevExpress.SolriNex.Controls.Utils;
-using DevExpress.SolriNex.Controls.Accessibility;
 namespace DevExpress.SolriNex.Controls.XtraEditors.Popup {
 	/// <summary>
 	/// Summary description for PopupListBox.

@@ -4,8 +4,6 @@ using System.Drawing.Design;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
 using DevExpress.SolriNex.Controls.XtraEditors.Drawing;
 using DevExpress.SolriNex.Controls.Utils;
-using DevExpress.SolriNex.Controls.Utils.Data;
-using DevExpress.SolriNex.Controls.Utils.Serializing;
 namespace DevExpress.SolriNex.Controls.XtraEditors.Repository {
 /// <summary>
 /// Settings for radio group editors: items, column count, glyph alignment and the selection-change

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using DevExpress.SolriNex.Controls.Utils;
 using DevExpress.SolriNex.Controls.Utils.Drawing;
 using DevExpress.SolriNex.Controls.XtraEditors.Controls;
-using DevExpress.SolriNex.Controls.ObjectsRecoveryInfo;
 using DevExpress.SolriNex.Controls.XtraEditors.Drawing;
 using DevExpress.SolriNex.Controls.XtraEditors.Repository;
 namespace DevExpress.SolriNex.Controls.XtraEditors.ViewInfo {

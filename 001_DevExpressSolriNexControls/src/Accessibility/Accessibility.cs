@@ -1,3 +1,0 @@
-// PopupListBox imports this namespace and calls nothing from it; declaring it is enough.
-namespace DevExpress.SolriNex.Controls.Accessibility {
-}

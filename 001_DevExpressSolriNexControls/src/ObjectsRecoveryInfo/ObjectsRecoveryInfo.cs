@@ -1,3 +1,0 @@
-// ComboBoxViewInfo imports this namespace and calls nothing from it; declaring it is enough.
-namespace DevExpress.SolriNex.Controls.ObjectsRecoveryInfo {
-}

@@ -1,3 +1,0 @@
-// RepositoryItemRadioGroup imports this namespace and calls nothing from it; declaring it is enough.
-namespace DevExpress.SolriNex.Controls.Utils.Serializing {
-}

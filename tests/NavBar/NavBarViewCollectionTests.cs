@@ -2,7 +2,7 @@ using DevExpress.SolriNex.Controls.XtraNavBar;
 using DevExpress.SolriNex.Controls.XtraNavBar.ViewInfo;
 using Xunit;
 
-namespace Tests.Siblings {
+namespace Tests.NavBar {
 	public class NavBarViewCollectionTests {
 		[Fact]
 		public void ViewsAreFoundByIndexAndByExactName() {

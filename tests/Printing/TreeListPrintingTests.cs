@@ -5,11 +5,10 @@ using DevExpress.SolriNex.Controls.XtraTreeList;
 using DevExpress.SolriNex.Controls.XtraTreeList.Columns;
 using DevExpress.SolriNex.Controls.XtraTreeList.Printing;
 using DevExpress.SolriNex.Controls.XtraPrinting;
-using Tests.Printing;
 using Tests.Editors;
 using Xunit;
 
-namespace Tests.Siblings {
+namespace Tests.Printing {
 	public class TreeListPrintingTests {
 		[Fact]
 		public void PrintHeightsComeFromTheViewInfoOrTheStyles() {

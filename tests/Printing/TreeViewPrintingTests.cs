@@ -8,10 +8,9 @@ using DevExpress.SolriNex.Controls.XtraPrinting;
 using DevExpress.SolriNex.Controls.XtraPrinting.Export.Web;
 using DevExpress.SolriNex.Controls.XtraPrintingLinks;
 using Tests.Editors;
-using Tests.Printing;
 using Xunit;
 
-namespace Tests.Siblings {
+namespace Tests.Printing {
 	public class TreeViewPrintingTests {
 		// Three levels with check boxes and a green image; "Delta" is collapsed, so "Hidden" is not
 		// printed.

@@ -5,7 +5,7 @@ using DevExpress.SolriNex.Controls.XtraVerticalGrid.ViewInfo;
 using Tests.Editors;
 using Xunit;
 
-namespace Tests.Siblings {
+namespace Tests.VerticalGrid {
 	public class VerticalGridLayoutTests {
 		// A category "Main" with the rows "Name" and "Age"; three records 100 wide, 10 apart, after
 		// an 80-wide header and a 2-wide separator, with 1-pixel lines.

@@ -207,8 +207,8 @@ short GetAsyncKeyState(int vKey)
 /* --- the device broadcast ------------------------------------------------------------- */
 
 /* One DEV_BROADCAST_VOLUME per drive, kept for the life of the process: the posted message
- * reaches the window after the send returns. They lie in the low 2 GB, since a client
- * message carries 32 bits a field. */
+ * reaches the window after the send returns. They lie in the low 2 GB, at the first free
+ * address there, since a client message carries 32 bits a field. */
 static DEV_BROADCAST_VOLUME *volumes;
 
 static void post_to_window(Display *display, Atom post, Window target, Window handle, long wparam, DEV_BROADCAST_VOLUME *volume)
@@ -287,7 +287,9 @@ static void remove_fifo(void)
 
 __attribute__((constructor)) static void start_broadcast_listener(void)
 {
-	volumes = mmap(NULL, 26 * sizeof(DEV_BROADCAST_VOLUME), PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_32BIT, -1, 0);
+	for (uintptr_t address = 0x10000; address < 0x80000000u; address += 0x10000)
+		if ((volumes = mmap((void *)address, 26 * sizeof(DEV_BROADCAST_VOLUME), PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS | MAP_FIXED_NOREPLACE, -1, 0)) != MAP_FAILED)
+			break;
 	if (volumes == MAP_FAILED)
 		return;
 	for (int drive = 0; drive < 26; drive++) {
